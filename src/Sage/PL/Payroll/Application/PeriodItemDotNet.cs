@@ -1,0 +1,462 @@
+namespace Sage.PL.Payroll.Application;
+
+using System;
+
+/// <summary>
+/// Mutable holder for one settlement period. All properties are plain field accessors, and the
+/// native-backed methods fill them through CopyValue.
+/// </summary>
+public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemUnsafe
+{
+
+    private long id;
+
+    private string name;
+
+    private int flags;
+
+    private int type;
+
+    private System.DateTime periodBase;
+
+    private System.DateTime periodPodDoch;
+
+    private System.DateTime periodZUS;
+
+    private System.DateTime dataBegin;
+
+    private System.DateTime dataEnd;
+
+    private long idPrev;
+
+    private long idTpl;
+
+    private long szablon;
+
+    private long zestaw;
+
+    private long zestElem;
+
+    private long rapSet0;
+
+    private long rapSet1;
+
+    private long idKorygowanego;
+
+    private System.DateTime datWyplaty;
+
+    public virtual long Id
+    {
+        get
+        {
+            long value = this.id;
+            return value;
+        }
+        set
+        {
+            this.id = value;
+        }
+    }
+
+    public virtual string Name
+    {
+        get
+        {
+            string value = this.name;
+            return value;
+        }
+        set
+        {
+            this.name = value;
+        }
+    }
+
+    public virtual int Flags
+    {
+        get
+        {
+            int value = this.flags;
+            return value;
+        }
+        set
+        {
+            this.flags = value;
+        }
+    }
+
+    public virtual int Type
+    {
+        get
+        {
+            int value = this.type;
+            return value;
+        }
+        set
+        {
+            this.type = value;
+        }
+    }
+
+    public virtual System.DateTime PeriodBase
+    {
+        get
+        {
+            System.DateTime value = this.periodBase;
+            return value;
+        }
+        set
+        {
+            this.periodBase = value;
+        }
+    }
+
+    public virtual System.DateTime PeriodPodDoch
+    {
+        get
+        {
+            System.DateTime value = this.periodPodDoch;
+            return value;
+        }
+        set
+        {
+            this.periodPodDoch = value;
+        }
+    }
+
+    public virtual System.DateTime PeriodZUS
+    {
+        get
+        {
+            System.DateTime value = this.periodZUS;
+            return value;
+        }
+        set
+        {
+            this.periodZUS = value;
+        }
+    }
+
+    public virtual System.DateTime DataBegin
+    {
+        get
+        {
+            System.DateTime value = this.dataBegin;
+            return value;
+        }
+        set
+        {
+            this.dataBegin = value;
+        }
+    }
+
+    public virtual System.DateTime DataEnd
+    {
+        get
+        {
+            System.DateTime value = this.dataEnd;
+            return value;
+        }
+        set
+        {
+            this.dataEnd = value;
+        }
+    }
+
+    public virtual long IdPrev
+    {
+        get
+        {
+            long value = this.idPrev;
+            return value;
+        }
+        set
+        {
+            this.idPrev = value;
+        }
+    }
+
+    public virtual long IdTpl
+    {
+        get
+        {
+            long value = this.idTpl;
+            return value;
+        }
+        set
+        {
+            this.idTpl = value;
+        }
+    }
+
+    public virtual long Szablon
+    {
+        get
+        {
+            long value = this.szablon;
+            return value;
+        }
+        set
+        {
+            this.szablon = value;
+        }
+    }
+
+    public virtual long Zestaw
+    {
+        get
+        {
+            long value = this.zestaw;
+            return value;
+        }
+        set
+        {
+            this.zestaw = value;
+        }
+    }
+
+    public virtual long ZestElem
+    {
+        get
+        {
+            long value = this.zestElem;
+            return value;
+        }
+        set
+        {
+            this.zestElem = value;
+        }
+    }
+
+    public virtual long RapSet0
+    {
+        get
+        {
+            long value = this.rapSet0;
+            return value;
+        }
+        set
+        {
+            this.rapSet0 = value;
+        }
+    }
+
+    public virtual long RapSet1
+    {
+        get
+        {
+            long value = this.rapSet1;
+            return value;
+        }
+        set
+        {
+            this.rapSet1 = value;
+        }
+    }
+
+    public virtual long IdKorygowanego
+    {
+        get
+        {
+            long value = this.idKorygowanego;
+            return value;
+        }
+        set
+        {
+            this.idKorygowanego = value;
+        }
+    }
+
+    public virtual System.DateTime dat_wyplaty
+    {
+        get
+        {
+            System.DateTime value = this.datWyplaty;
+            return value;
+        }
+        set
+        {
+            this.datWyplaty = value;
+        }
+    }
+
+    /// <summary>
+    /// Loads the first period from the period manager into this object and returns the same value
+    /// that CopyValue stores in Id, or 0 when no item came back.
+    /// </summary>
+    public unsafe virtual long FirstByOrder()
+    {
+        ATL.AMOBJ.CAmPeriodItem* item = Module1.ajzo(Module1.GetPeriodMgr());
+        // Runs before the null check below, so CopyValue receives the pointer whether or not it is
+        // null.
+        this.CopyValue(item);
+        uint num;
+        if ((item != null))
+        {
+            num = Module1.aauw(((ATL.AMOBJ.CAmSalPeriod*)(item)));
+        }
+        else
+        {
+            num = 0;
+        }
+        // Widening to long keeps the unsigned 32-bit range intact, from 0 to 4294967295.
+        long value = ((long)(num));
+        return value;
+    }
+
+    /// <summary>
+    /// Same as FirstByOrder, but starts from the last period.
+    /// </summary>
+    public unsafe virtual long LastByOrder()
+    {
+        ATL.AMOBJ.CAmPeriodItem* item = Module1.ajzl(Module1.GetPeriodMgr());
+        this.CopyValue(item);
+        uint num;
+        if ((item != null))
+        {
+            num = Module1.aauw(((ATL.AMOBJ.CAmSalPeriod*)(item)));
+        }
+        else
+        {
+            num = 0;
+        }
+        long value = ((long)(num));
+        return value;
+    }
+
+    /// <summary>
+    /// Resets every field except Name to zero or default(DateTime). default(DateTime) equals
+    /// DateTime.MinValue, the value CopyValue uses for absent dates, so cleared and absent dates
+    /// compare equal. Always returns 1.
+    /// </summary>
+    public virtual int Clear()
+    {
+        this.Id = 0;
+        string _ = this.Name;
+        this.Flags = 0;
+        this.Type = 0;
+        System.DateTime dateTime;
+        System.DateTime dateTime1;
+        System.DateTime dateTime2;
+        System.DateTime dateTime3;
+        System.DateTime dateTime4;
+        System.DateTime dateTime5;
+        dateTime5 = new System.DateTime();
+        this.PeriodBase = dateTime5;
+        dateTime4 = new System.DateTime();
+        this.PeriodPodDoch = dateTime4;
+        dateTime3 = new System.DateTime();
+        this.PeriodZUS = dateTime3;
+        dateTime2 = new System.DateTime();
+        this.DataBegin = dateTime2;
+        dateTime1 = new System.DateTime();
+        this.DataEnd = dateTime1;
+        dateTime = new System.DateTime();
+        this.dat_wyplaty = dateTime;
+        this.IdPrev = 0;
+        this.IdTpl = 0;
+        this.Szablon = 0;
+        this.Zestaw = 0;
+        this.ZestElem = 0;
+        this.RapSet0 = 0;
+        this.RapSet1 = 0;
+        this.IdKorygowanego = 0;
+        int value = 1;
+        return value;
+    }
+
+    /// <summary>
+    /// Fills every property from one native period item, reading fields at fixed byte offsets that
+    /// must match the native record layout. The item is dereferenced without a check, so it must
+    /// not be null.
+    /// </summary>
+    private unsafe void CopyValue(ATL.AMOBJ.CAmPeriodItem* value)
+    {
+        this.Id = ((long)(Module1.aauw(((ATL.AMOBJ.CAmSalPeriod*)(value)))));
+        // The string constructor copies the characters into a managed string, so Name no longer
+        // depends on the native buffer afterwards.
+        this.Name = new string(Module1.ajgq(((ATL.ATLSQLOB.FF_STR_TYPE*)(((byte*)(value) + 16)))));
+        this.Flags = Module1.aeke(((ATL.AMOBJ.CAmPeriodFlag*)(value)));
+        this.Type = Module1.aeki(value);
+        System.DateTime dateTime;
+        System.DateTime dateTime1;
+        System.DateTime dateTime2;
+        System.DateTime dateTime3;
+        System.DateTime dateTime4;
+        // A zero result from the check leaves the date as DateTime.MinValue; otherwise the three
+        // parts go to the year, month and day constructor, which throws
+        // ArgumentOutOfRangeException on an impossible combination such as month 13. The same rule
+        // applies to every date below.
+        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 8)))) != 0))
+        {
+            System.DateTime dateTime5 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 8)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 8)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 8)))));
+            this.PeriodBase = dateTime5;
+        }
+        else
+        {
+            dateTime4 = System.DateTime.MinValue;
+            this.PeriodBase = dateTime4;
+        }
+        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 20)))) != 0))
+        {
+            dateTime4 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 20)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 20)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 20)))));
+            this.PeriodPodDoch = dateTime4;
+        }
+        else
+        {
+            dateTime3 = System.DateTime.MinValue;
+            this.PeriodPodDoch = dateTime3;
+        }
+        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 24)))) != 0))
+        {
+            dateTime3 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 24)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 24)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 24)))));
+            this.PeriodZUS = dateTime3;
+        }
+        else
+        {
+            dateTime2 = System.DateTime.MinValue;
+            this.PeriodZUS = dateTime2;
+        }
+        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 70)))) != 0))
+        {
+            dateTime2 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 70)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 70)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 70)))));
+            this.DataBegin = dateTime2;
+        }
+        else
+        {
+            dateTime1 = System.DateTime.MinValue;
+            this.DataBegin = dateTime1;
+        }
+        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 74)))) != 0))
+        {
+            dateTime1 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 74)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 74)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 74)))));
+            this.DataEnd = dateTime1;
+        }
+        else
+        {
+            dateTime = System.DateTime.MinValue;
+            this.DataEnd = dateTime;
+        }
+        // Native 32-bit fields are read as unsigned, so a stored -1 becomes 4294967295 here rather
+        // than -1; the same holds for every uint-to-long cast below.
+        this.IdPrev = ((long)((uint)(*(((int*)(((byte*)(value) + 28)))))));
+        this.IdTpl = ((long)(Module1.aekf(value)));
+        this.Szablon = ((long)(Module1.aekg(value)));
+        this.Zestaw = ((long)(Module1.aekh(value)));
+        this.ZestElem = ((long)((uint)(*(((int*)(((byte*)(value) + 54)))))));
+        // Index 0 of a run of 4-byte slots starting at offset 58; RapSet1 reads slot 1, at 58 + 4
+        // * 1 = 62.
+        this.RapSet0 = ((long)((uint)(*(((int*)(((byte*)(value) + (58 + (4 * 0))))))))); // konstans 0
+        this.RapSet1 = ((long)((uint)(*(((int*)(((byte*)(value) + 62)))))));
+        this.IdKorygowanego = ((long)((uint)(*(((int*)(((byte*)(value) + 4)))))));
+        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 78)))) != 0))
+        {
+            dateTime = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 78)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 78)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 78)))));
+            this.dat_wyplaty = dateTime;
+        }
+        else
+        {
+            dateTime = System.DateTime.MinValue;
+            this.dat_wyplaty = dateTime;
+        }
+    }
+}
