@@ -1,5 +1,5 @@
 using Sage.PL.Payroll.Interfaces.Business;
-using Microsoft.Practices.Unity;
+using Unity;
 using AMEXT_EVENTMGR;
 
 /// <summary>

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Security;
+using ATL.Misc;
 using Forte.Kadry.X3.Structures;
-using Symfonia.Common.StructTree.Struct;
 
 internal unsafe partial class Module1
 {
@@ -1383,7 +1383,7 @@ internal unsafe partial class Module1
           // The existing elements are moved as raw bytes into the new buffer and are not
           // copy-constructed. Only the added tail is constructed, and the old buffer is then freed
           // without running destructors.
-          aarj(pNewData, (uint)(nNewMax * 8), (void*)*(int*)((nint)this_ + 4), (uint)(*(int*)((nint)this_ + 8) * 8));
+          aejm(pNewData, (uint)(nNewMax * 8), (void*)*(int*)((nint)this_ + 4), (uint)(*(int*)((nint)this_ + 8) * 8));
           memset((void*)((nint)pNewData + *(int*)((nint)this_ + 8) * 8), 0, (uint)((nNewSize - *(int*)((nint)this_ + 8)) * 8));
           for (int k = 0; k < nNewSize - *(int*)((nint)this_ + 8); ++k)
             ConstructIdAndName((CIdAndName*)@new(8, (void*)((nint)pNewData + *(int*)((nint)this_ + 8) * 8 + k * 8)));

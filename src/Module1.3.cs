@@ -178,7 +178,7 @@ internal partial class Module1
     internal static unsafe ATL.ec* aimi(std.bvg* a, uint _Pos)
     {
         // No bounds check; _Pos must be below the size.
-        ATL.ec* b = *(int*)albu((std.bvh*)a) + (int)(_Pos * 4u);
+        ATL.ec* b = (ATL.ec*)(*(int*)albu((std.bvh*)a) + (int)(_Pos * 4u));
         return b;
     }
 
@@ -196,7 +196,7 @@ internal partial class Module1
 
     internal static unsafe CLR_REPDOK.SWaluta* aiml(std.bve* a, uint _Pos)
     {
-        CLR_REPDOK.SWaluta* b = *(int*)albw((std.bvi*)a) + (int)(_Pos * 16u);
+        CLR_REPDOK.SWaluta* b = (CLR_REPDOK.SWaluta*)(*(int*)albw((std.bvi*)a) + (int)(_Pos * 16u));
         return b;
     }
 
@@ -224,7 +224,7 @@ internal partial class Module1
         }
         else
         {
-            CLR_REPDOK.SWaluta* c = aioo(a, *(int*)albv((std.bvi*)a), aiol(b));
+            CLR_REPDOK.SWaluta* c = aioo(a, (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a), aiol(b));
         }
     }
 
@@ -232,8 +232,8 @@ internal partial class Module1
     {
         // Constructs first and advances last by 16 bytes afterwards, so a throwing copy leaves the
         // size unchanged.
-        aion(aimw((std.bvi*)a), aiom(*(int*)albv((std.bvi*)a)), aiol(b));
-        aimz(a, *(int*)albv((std.bvi*)a), *(int*)albv((std.bvi*)a));
+        aion(aimw((std.bvi*)a), aiom((CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a)), aiol(b));
+        aimz(a, (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a));
         CLR_REPDOK.SWaluta** d = albv((std.bvi*)a);
         *(int*)d = *(int*)d + 16;
     }
@@ -317,8 +317,8 @@ internal partial class Module1
         aing((std.bvh*)a);
         if (*(int*)albu((std.bvh*)a) != 0)
         {
-            ainm(a, *(int*)albu((std.bvh*)a), *(int*)albt((std.bvh*)a));
-            aino(ainf((std.bvh*)a), *(int*)albu((std.bvh*)a), ainn(a));
+            ainm(a, (ATL.ec*)*(int*)albu((std.bvh*)a), (ATL.ec*)*(int*)albt((std.bvh*)a));
+            aino(ainf((std.bvh*)a), (ATL.ec*)*(int*)albu((std.bvh*)a), ainn(a));
             *(int*)albu((std.bvh*)a) = 0;
             *(int*)albt((std.bvh*)a) = 0;
             *(int*)aind((std.bvh*)a) = 0;
@@ -334,8 +334,8 @@ internal partial class Module1
         ainl((std.bvi*)a);
         if (*(int*)albw((std.bvi*)a) != 0)
         {
-            ainp(a, *(int*)albw((std.bvi*)a), *(int*)albv((std.bvi*)a));
-            ainr(aimw((std.bvi*)a), *(int*)albw((std.bvi*)a), ainq(a));
+            ainp(a, (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a));
+            ainr(aimw((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)a), ainq(a));
             *(int*)albw((std.bvi*)a) = 0;
             *(int*)albv((std.bvi*)a) = 0;
             *(int*)alcb((std.bvi*)a) = 0;
@@ -528,12 +528,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe void ainw(bvf* a)
     {
-        bvf.CNode* b = *(int*)((nint)a + 4);
+        bvf.CNode* b = (bvf.CNode*)*(int*)((nint)a + 4);
         while (b != null)
         {
             aiow((CLR_REPDOK.DocTypeData*)((nint)b + 8), 0u);
             // The next-node pointer is the first field of each node.
-            b = *(int*)b;
+            b = (bvf.CNode*)*(int*)b;
         }
 
         *(int*)((nint)a + 12) = 0;
@@ -563,7 +563,7 @@ internal partial class Module1
         ATL.ec* b = default;
         if (nIndex >= 0 && nIndex < *(int*)((nint)a + 8))
         {
-            b = *(int*)((nint)a + 4) + nIndex * 4;
+            b = (ATL.ec*)(*(int*)((nint)a + 4) + nIndex * 4);
         }
         else
         {
@@ -601,16 +601,16 @@ internal partial class Module1
             aipn(a, (int)b, -1);
         }
 
-        ajjj(A_0, *(int*)((nint)a + 4), *(int*)((nint)a + 8));
+        ajjj(A_0, (ATL.ec*)*(int*)((nint)a + 4), *(int*)((nint)a + 8));
     }
 
     internal static unsafe void aiog(bpk* a)
     {
-        bpk.CNode* b = *(int*)((nint)a + 4);
+        bpk.CNode* b = (bpk.CNode*)*(int*)((nint)a + 4);
         while (b != null)
         {
             aipa((CLR_REPDOK.CfgData*)((nint)b + 8), 0u);
-            b = *(int*)b;
+            b = (bpk.CNode*)*(int*)b;
         }
 
         *(int*)((nint)a + 12) = 0;
@@ -623,7 +623,7 @@ internal partial class Module1
 
     internal static unsafe __POSITION* aioh(bpk* a)
     {
-        __POSITION* b = *(int*)((nint)a + 4);
+        __POSITION* b = (__POSITION*)*(int*)((nint)a + 4);
         return b;
     }
 
@@ -633,7 +633,7 @@ internal partial class Module1
     /// </summary>
     internal static unsafe CLR_REPDOK.CfgData* aioi(bpk* a, __POSITION** rPosition)
     {
-        bpk.CNode* b = *(int*)rPosition;
+        bpk.CNode* b = (bpk.CNode*)*(int*)rPosition;
         *(int*)rPosition = *(int*)b;
         CLR_REPDOK.CfgData* c = (CLR_REPDOK.CfgData*)((nint)b + 8);
         return c;
@@ -748,11 +748,11 @@ internal partial class Module1
         ainl((std.bvi*)a);
         if (*(int*)albw((std.bvi*)a) != 0)
         {
-            ainp(a, *(int*)albw((std.bvi*)a), *(int*)albv((std.bvi*)a));
-            ainr(aimw((std.bvi*)a), *(int*)albw((std.bvi*)a), ainq(a));
+            ainp(a, (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a));
+            ainr(aimw((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)a), ainq(a));
         }
 
-        *(int*)albw((std.bvi*)a) = _Newvec;
+        *(int*)albw((std.bvi*)a) = (int)_Newvec;
         *(int*)albv((std.bvi*)a) = (int)((nint)_Newvec + (int)_Newsize * 16);
         *(int*)alcb((std.bvi*)a) = (int)((nint)_Newvec + (int)_Newcapacity * 16);
     }
@@ -858,11 +858,11 @@ internal partial class Module1
                 int i = 0;
                 while (i < *(int*)((nint)a + 8))
                 {
-                    aads(*(int*)((nint)a + 4) + i * 4, 0u);
+                    aads((ATL.ec*)(*(int*)((nint)a + 4) + i * 4), 0u);
                     i = i + 1;
                 }
 
-                ajgs(*(int*)((nint)a + 4));
+                ajgs((void*)*(int*)((nint)a + 4));
                 *(int*)((nint)a + 4) = 0;
             }
 
@@ -889,12 +889,12 @@ internal partial class Module1
 
                 l = (uint)o;
                 byte* n = (byte*)ajkh(l * 4u);
-                *(int*)((nint)a + 4) = n;
-                memset(*(int*)((nint)a + 4), 0, l * 4u);
+                *(int*)((nint)a + 4) = (int)n;
+                memset((void*)*(int*)((nint)a + 4), 0, l * 4u);
                 h = 0;
                 while (h < nNewSize)
                 {
-                    ajgy((ATL.ec*)@new(4u, *(int*)((nint)a + 4) + h * 4));
+                    ajgy((ATL.ec*)@new(4u, (void*)(*(int*)((nint)a + 4) + h * 4)));
                     h = h + 1;
                 }
 
@@ -907,11 +907,11 @@ internal partial class Module1
                 // live range are constructed or destroyed.
                 if (nNewSize > *(int*)((nint)a + 8))
                 {
-                    memset(*(int*)((nint)a + 4) + *(int*)((nint)a + 8) * 4, 0, (uint)((nNewSize - *(int*)((nint)a + 8)) * 4));
+                    memset((void*)(*(int*)((nint)a + 4) + *(int*)((nint)a + 8) * 4), 0, (uint)((nNewSize - *(int*)((nint)a + 8)) * 4));
                     f = 0;
                     while (f < nNewSize - *(int*)((nint)a + 8))
                     {
-                        ajgy((ATL.ec*)@new(4u, *(int*)((nint)a + 4) + *(int*)((nint)a + 8) * 4 + f * 4));
+                        ajgy((ATL.ec*)@new(4u, (void*)(*(int*)((nint)a + 4) + *(int*)((nint)a + 8) * 4 + f * 4)));
                         f = f + 1;
                     }
                 }
@@ -920,7 +920,7 @@ internal partial class Module1
                     e = 0;
                     while (e < *(int*)((nint)a + 8) - nNewSize)
                     {
-                        aads(*(int*)((nint)a + 4) + nNewSize * 4 + e * 4, 0u);
+                        aads((ATL.ec*)(*(int*)((nint)a + 4) + nNewSize * 4 + e * 4), 0u);
                         e = e + 1;
                     }
                 }
@@ -978,7 +978,7 @@ internal partial class Module1
                 d = (ATL.ec*)ajkh((uint)(b * 4));
                 // Old elements are copied as raw bytes and never destroyed, so the old buffer is
                 // freed below without running element destructors.
-                aarj((void*)d, (uint)(b * 4), *(int*)((nint)a + 4), (uint)(*(int*)((nint)a + 8) * 4));
+                aejm((void*)d, (uint)(b * 4), (void*)*(int*)((nint)a + 4), (uint)(*(int*)((nint)a + 8) * 4));
                 memset((void*)((nint)d + *(int*)((nint)a + 8) * 4), 0, (uint)((nNewSize - *(int*)((nint)a + 8)) * 4));
                 c = 0;
                 while (c < nNewSize - *(int*)((nint)a + 8))
@@ -987,8 +987,8 @@ internal partial class Module1
                     c = c + 1;
                 }
 
-                ajgs(*(int*)((nint)a + 4));
-                *(int*)((nint)a + 4) = d;
+                ajgs((void*)*(int*)((nint)a + 4));
+                *(int*)((nint)a + 4) = (int)d;
                 *(int*)((nint)a + 8) = nNewSize;
                 *(int*)((nint)a + 12) = b;
             }
@@ -1011,7 +1011,7 @@ internal partial class Module1
             aipn(a, nIndex + 1, -1);
         }
 
-        ajgv(*(int*)((nint)a + 4) + nIndex * 4, newElement);
+        ajgv((ATL.ec*)(*(int*)((nint)a + 4) + nIndex * 4), newElement);
     }
 
     /// <summary>
@@ -1184,7 +1184,7 @@ internal partial class Module1
 
     internal static unsafe void aiqh(CLR_REPDOK.SWaluta** _It, CLR_REPDOK.SWaluta* _UIt)
     {
-        *(int*)_It = _UIt;
+        *(int*)_It = (int)_UIt;
     }
 
     internal static unsafe void* aiqk(CLR_REPDOK.SWaluta* a, uint A_0)

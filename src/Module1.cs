@@ -1,5 +1,7 @@
 using System;
 using System.Runtime.InteropServices;
+using ATL.AMOBJ;
+using ATL.Misc;
 using Sage.PL.Common.Controls.Views;
 using Sage.PL.Payroll.Interfaces.Business;
 using Sage.PL.Payroll.PersonalFiles.ApplicationLayer;
@@ -41,7 +43,7 @@ internal partial class Module1 {
 
 
   internal unsafe static ATL.ec* aejd(std.bju* __t) {
-    return aeha((ATL.ec*)(*(int*)__t));
+    return aeje((ATL.ec*)(*(int*)__t));
   }
 
 

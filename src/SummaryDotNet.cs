@@ -7,8 +7,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using System.Windows;
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
-using Sage.PL.Payroll.Interfaces;
+using Unity;
 public unsafe partial class SummaryDotNet : ISummaryUnsafe
 {
     /// <summary>
@@ -18,7 +17,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     protected IUnityContainer container;
     private CAmSalarySystem* _m_pSalarySystem;
 
-    protected virtual CAmSalarySystem* m_pSalarySystem
+    protected internal virtual CAmSalarySystem* m_pSalarySystem
     {
         get
         {
@@ -48,7 +47,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     }
     private CAmExtSummary* _m_pExtSummary;
 
-    protected virtual CAmExtSummary* m_pExtSummary
+    protected internal virtual CAmExtSummary* m_pExtSummary
     {
         get
         {
@@ -63,7 +62,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     }
     private CAmSalaryStat* _m_pStatSummary;
 
-    protected virtual CAmSalaryStat* m_pStatSummary
+    protected internal virtual CAmSalaryStat* m_pStatSummary
     {
         get
         {

@@ -9,10 +9,7 @@ using System.Security;
 using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
-using Microsoft.Practices.Unity;
-using DevExpress.XtraGrid;
-using DevExpress.XtraLayout;
-using Sage.PL.Payroll.Interfaces;
+using Unity;
 public unsafe partial class WorkMgrDotNet : IWorkMgrUnsafe, IDisposable
 {
     /// <summary>

@@ -1,14 +1,13 @@
 using System;
 using Sage.PL.Payroll.Interfaces.Business;
-using Sage.PL.Payroll.Interfaces.Business.Enums;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 using System.Security;
 using System.Windows;
 using System.Windows.Controls;
-using Sage.PL.Payroll.Interfaces;
 public unsafe partial class ZestawMgrDotNet : IZestawMgrUnsafe, IDisposable
 {
     protected CZestawArray* m_ZestawArray;

@@ -4,13 +4,8 @@ namespace ALRAVIA
 {
     #region Using Directive(s)
 
-using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 
-using Sage.PL.Payroll.Definitions;
-using Sage.PL.Payroll.Definitions.ComplexValues;
 using Sage.PL.Payroll.Interfaces.Business;
-using Sage.PL.Common.Controls;
 using System.Windows.Forms;
 
     #endregion
@@ -255,5 +250,5 @@ public unsafe class InfoPozKsiegDotNet: Sage.PL.Payroll.Interfaces.Business.IInf
         /// Raw native pointers; this class never frees them.
         /// </summary>
         protected virtual CPozKsiegElem* m_pPoz { get; set; }
-        protected virtual CPozKsiegElemList* m_pLstPoz { get; set; }
+        protected internal virtual CPozKsiegElemList* m_pLstPoz { get; set; }
     }

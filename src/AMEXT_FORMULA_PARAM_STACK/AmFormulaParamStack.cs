@@ -8,7 +8,7 @@ namespace AMEXT_FORMULA_PARAM_STACK
 {
 	public class AmFormulaParamStack : ICppFormulaParamStack
 	{
-		protected unsafe CFormulaParamStack* formulaParamStack;
+		protected internal unsafe CFormulaParamStack* formulaParamStack;
 
 		private unsafe void DestroyInstance()
 		{

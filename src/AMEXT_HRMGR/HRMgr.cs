@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Microsoft.Practices.Unity;
+using Unity;
 using Sage.PL.Payroll.Interfaces.Business;
 
 
@@ -38,7 +38,7 @@ namespace AMEXT_HRMGR
 		{
 			foreach (int employeeId in employeeIds)
 			{
-				NativeMethods.RefreshEmployee(NativeMethods.GetEmployeeMgr(), (uint)employeeId, 3);
+				NativeMethods.RefreshEmployee(Module1.GetEmployeeMgr(), (uint)employeeId, 3);
 			}
 		}
 

@@ -1,7 +1,7 @@
 using Sage.PL.Payroll.Interfaces.Cpp;
 using System;
 using System.Runtime.InteropServices;
-using Microsoft.Practices.Unity;
+using Unity;
 
 namespace AMEXT_MAINFRAME
 {

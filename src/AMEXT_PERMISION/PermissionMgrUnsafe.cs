@@ -1,11 +1,9 @@
 using System;
 using System.Windows.Forms;
 
-using Microsoft.Practices.Unity;
+using Unity;
 
-using DevExpress.XtraGrid.Views.Grid;
 
-using Sage.PL.Payroll.Interfaces.Cpp;
 using Sage.PL.Payroll.Interfaces.Business;
 using System.Runtime.InteropServices;
 

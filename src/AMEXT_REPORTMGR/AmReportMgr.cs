@@ -2,8 +2,7 @@ using System;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using DevExpress.XtraGrid.Views.Grid;
-using Microsoft.Practices.Unity;
+using Unity;
 
 
 using Sage.PL.Payroll.Interfaces.Business;

@@ -3,9 +3,9 @@ using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
-using Microsoft.Practices.Unity;
+using Unity;
+using Unity.Resolution;
 
-using DevExpress.XtraGrid.Views.Grid;
 
 using Sage.PL.Payroll.Interfaces.Business;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.ExceptionServices;
 using System.Runtime.InteropServices;
-using Microsoft.Practices.Unity;
+using Unity;
 using Sage.PL.Payroll.Interfaces.Business;
 
 

@@ -286,9 +286,8 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     public unsafe virtual long FirstByOrder()
     {
         ATL.AMOBJ.CAmPeriodItem* item = Module1.ajzo(Module1.GetPeriodMgr());
-        // Runs before the null check below, so CopyValue receives the pointer whether or not it is
-        // null.
-        this.CopyValue(item);
+        // CopyValue must not get a null item; with no period the properties read as cleared.
+        if (item != null) this.CopyValue(item); else this.Clear();
         uint num;
         if ((item != null))
         {
@@ -309,7 +308,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     public unsafe virtual long LastByOrder()
     {
         ATL.AMOBJ.CAmPeriodItem* item = Module1.ajzl(Module1.GetPeriodMgr());
-        this.CopyValue(item);
+        if (item != null) this.CopyValue(item); else this.Clear();
         uint num;
         if ((item != null))
         {
