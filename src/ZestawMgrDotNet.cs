@@ -47,7 +47,7 @@ public unsafe partial class ZestawMgrDotNet : IZestawMgrUnsafe, IDisposable
             // The element is resolved from the container and then filled from fixed byte offsets
             // of the native element. The 32-bit fields are zero-extended through uint, so
             // 0xFFFFFFFF becomes 4294967295, not -1.
-            ElementZestawu = (IInfoElementZestawu)container.Resolve(typeof(IInfoElementZestawu), "", overrides);
+            ElementZestawu = (IInfoElementZestawu)container.Resolve(typeof(IInfoElementZestawu), null, overrides);
             ((IInfoElementZestawuUnsafe)ElementZestawu).IdZestawu = (long)(uint)(*(int*)((byte*)element+10));
             ((IInfoElementZestawuUnsafe)ElementZestawu).IdElementu = (long)(uint)(*(int*)((byte*)element+14));
             ((IInfoElementZestawuUnsafe)ElementZestawu).IdAtrybutu = (long)(uint)(*(int*)((byte*)element+18));
