@@ -12,10 +12,8 @@ namespace AMEXT_HRMGR
 		/// </summary>
 		protected unsafe int BaseAddValue2(int index, bool paczka, bool kopia, bool kopiaForce, DateTime dataPoc, DateTime dataKon)
 		{
-			ATL.Misc.FF_DATE poc;
-			ATL.Misc.FF_DATE kon;
-			NativeMethods.FF_DATESetDate(&poc, dataPoc.Year, dataPoc.Month, dataPoc.Day);
-			NativeMethods.FF_DATESetDate(&kon, dataKon.Year, dataKon.Month, dataKon.Day);
+			ATL.Misc.FF_DATE poc = ToNative(dataPoc);
+			ATL.Misc.FF_DATE kon = ToNative(dataKon);
 			return NativeMethods.CAmHRComponentAddValue2(m_pHRComponent, index, paczka ? 1 : 0, kopia ? 1 : 0, kopiaForce ? 1 : 0, &poc, &kon);
 		}
 
@@ -25,10 +23,8 @@ namespace AMEXT_HRMGR
 		/// </summary>
 		public virtual unsafe bool GetCalcStateValue(out IHRValue value, DateTime BeginDate, DateTime EndDate, int nMode)
 		{
-			ATL.Misc.FF_DATE poc;
-			ATL.Misc.FF_DATE kon;
-			NativeMethods.FF_DATESetDate(&poc, BeginDate.Year, BeginDate.Month, BeginDate.Day);
-			NativeMethods.FF_DATESetDate(&kon, EndDate.Year, EndDate.Month, EndDate.Day);
+			ATL.Misc.FF_DATE poc = ToNative(BeginDate);
+			ATL.Misc.FF_DATE kon = ToNative(EndDate);
 			CAmHRValue* native = NativeMethods.CAmHRComponentGetCalcStateValue(m_pHRComponent, &poc, &kon, nMode);
 			if (native == null)
 			{
@@ -44,6 +40,13 @@ namespace AMEXT_HRMGR
 			result.m_lIdValue = native->m_lIdValue;
 			value = result;
 			return true;
+		}
+
+		private static unsafe ATL.Misc.FF_DATE ToNative(DateTime date)
+		{
+			ATL.Misc.FF_DATE result;
+			NativeMethods.FF_DATESetDate(&result, date.Year, date.Month, date.Day);
+			return result;
 		}
 
 		private static unsafe DateTime ToDate(ATL.Misc.FF_DATE* date, DateTime none)
