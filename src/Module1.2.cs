@@ -29,7 +29,7 @@ internal unsafe partial class Module1
     int? id_okres_platniczy;
     id_okres_platniczy = null; data_od = null; data_do = null;
     documents = null;
-    Forte.Kadry.X3.FDocumentsPK.GetDocumentsPK(id_dok, id_okres_platniczy, data_od, data_do, ref documents);
+    details_result.Add(Forte.Kadry.X3.FDocumentsPK.GetDocumentsPK(id_dok, id_okres_platniczy, data_od, data_do, ref documents));
     if (details_result.Error)
     {
       return_value = 0;
