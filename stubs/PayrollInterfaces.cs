@@ -21,22 +21,16 @@ namespace Sage.PL.Payroll.Interfaces.Business
 
     public interface IInfoDni
     {
-        int Robocze { get; set; }
-        int Status { get; set; }
         int Clear();
     }
 
     public interface IInfoPracUnsafe
     {
-        long Id { get; set; }
-        string Nazwisko { get; set; }
         int Zeruj();
     }
 
     public interface IInfoPracSimpleUnsafe
     {
-        long Id { get; set; }
-        string Nazwisko { get; set; }
         int Zeruj();
     }
 
@@ -48,9 +42,6 @@ namespace Sage.PL.Payroll.Interfaces.Business
 
     public interface IInfoPracaUnsafe
     {
-        ITimePeriod SumaZw { get; set; }
-        ITimePeriod NieobZw { get; set; }
-        double KwotaZwD { get; set; }
         int Clear();
     }
 
@@ -71,13 +62,10 @@ namespace Sage.PL.Payroll.Interfaces.Business
         DateTime? BeginDate { get; set; }
         DateTime? EndDate { get; set; }
         bool Blocked { get; set; }
-        bool Fixed { get; set; }
-        int id_value { get; set; }
     }
 
     public interface IHRComponentUnsafe : IDisposable
     {
-        int AddValue2(int index, bool paczka, bool kopia, bool kopiaForce, DateTime dataPoc, DateTime dataKon);
         int AddValue2(int index, bool paczka, bool kopia, DateTime dataPoc, DateTime dataKon);
         bool GetCalcStateValue(out IHRValue value, DateTime BeginDate);
         void SetEventID(long eventId);
@@ -137,22 +125,15 @@ namespace Sage.PL.Payroll.Interfaces.Business
 
     public interface IPeriodItemUnsafe
     {
-        long Id { get; set; }
         string Name { get; set; }
-        DateTime PeriodBase { get; set; }
         DateTime DataBegin { get; set; }
         DateTime DataEnd { get; set; }
         long FirstByOrder();
         long LastByOrder();
-        int Clear();
     }
 
     public interface IInfoPozKsiegUnsafe
     {
-        int Flags { get; set; }
-        float Value { get; set; }
-        string AccountWn { get; set; }
-        long IdComp { get; set; }
         int GetNext();
         int GetPrev();
         int GetAt(long Index);
@@ -204,8 +185,6 @@ namespace Sage.PL.Payroll.Interfaces.Business
 
     public interface IWorkMgrUnsafe : IDisposable
     {
-        int GetWorkCount();
-        void Clear();
     }
 
     public interface IEmplData

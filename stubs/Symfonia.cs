@@ -151,7 +151,6 @@ namespace Symfonia.Common.Subjects.Employees
 
     public interface IEmployee
     {
-        int Id { get; }
     }
 
     public static class FEmployees
@@ -175,7 +174,6 @@ namespace Symfonia.Common.Subjects.Persons
 
     public interface IPerson
     {
-        int Id { get; }
     }
 
     public static class FPersons
