@@ -19,6 +19,15 @@ public class EmployeeMgr
 }
 
 /// <summary>
+/// An MFC archive of the host: the bytes it stores, or the bytes it loads from.
+/// </summary>
+public class HostArchive
+{
+    public bool IsStoring;
+    public readonly MemoryStream Data = new MemoryStream();
+}
+
+/// <summary>
 /// A native window object of the host: whether it is attached, and what it was created as.
 /// </summary>
 public class HostWindow
@@ -39,7 +48,7 @@ internal unsafe partial class Module1
     internal static CEmployeeMgr* tuk;
     internal static OptiReadMgr* zgm;
 
-    // The host's current user, company, settings and services
+    // The host's current user and rights, its parameters, windows and services
     internal static readonly HashSet<uint> UserRights = new HashSet<uint>();
     internal static uint CurrentUser;
     internal static readonly Dictionary<(uint, int), int> StoredParameters = new Dictionary<(uint, int), int>();
@@ -429,20 +438,20 @@ internal unsafe partial class Module1
 
     internal static int aaks(CArchive* archive)
     {
-        return NativeHeap.State<MemoryStream>(archive).CanWrite && NativeHeap.State<MemoryStream>(archive).Position == NativeHeap.State<MemoryStream>(archive).Length ? 1 : 0;
+        return NativeHeap.State<HostArchive>(archive).IsStoring ? 1 : 0;
     }
 
     internal static void ajjh(CArchive* archive, void* data, uint size)
     {
         byte[] bytes = new byte[size];
         Marshal.Copy((IntPtr)data, bytes, 0, (int)size);
-        NativeHeap.State<MemoryStream>(archive).Write(bytes, 0, (int)size);
+        NativeHeap.State<HostArchive>(archive).Data.Write(bytes, 0, (int)size);
     }
 
     internal static void aakp(CArchive* archive, void* data, uint size)
     {
         byte[] bytes = new byte[size];
-        NativeHeap.State<MemoryStream>(archive).Read(bytes, 0, (int)size);
+        NativeHeap.State<HostArchive>(archive).Data.Read(bytes, 0, (int)size);
         Marshal.Copy(bytes, 0, (IntPtr)data, (int)size);
     }
 
@@ -915,9 +924,11 @@ internal unsafe partial class Module1
 
     // Queries and exports
 
+    /// <summary>
+    /// Destroys a chain query; the stand-in's queries hold no resources.
+    /// </summary>
     internal static void akff(CAmChainQuery* query)
     {
-        NativeHeap.Free(query);
     }
 
     internal static void akge(CBtbase* btbase)
