@@ -407,9 +407,7 @@ internal unsafe partial class Module1
 
     internal static int agcn(CPtrArray* array, void* element)
     {
-        PtrArray items = NativeHeap.State<PtrArray>(array);
-        items.Set(Enumerable.Range(0, items.Count).Select(i => items[i]).Concat(new[] { (IntPtr)element }).ToList());
-        return items.Count - 1;
+        return NativeHeap.State<PtrArray>(array).Add((IntPtr)element);
     }
 
     internal static void ajlk(CPtrArray* array)

@@ -27,6 +27,12 @@ public sealed unsafe class PtrArray
         pin = GCHandle.Alloc(slots, GCHandleType.Pinned);
     }
 
+    public int Add(IntPtr item)
+    {
+        Set(slots.Concat(new[] { item }));
+        return slots.Length - 1;
+    }
+
     public void** At(int index)
     {
         return (void**)pin.AddrOfPinnedObject() + index;
@@ -77,7 +83,6 @@ public static unsafe class NativeMethods
 {
     public static readonly Dictionary<uint, List<ElementZestawu>> Zestawy = new Dictionary<uint, List<ElementZestawu>>();
     public static bool SignalLogOn;
-    public static int SignalLogMode;
 
     // Pointer arrays
 
@@ -165,14 +170,7 @@ public static unsafe class NativeMethods
         *(ushort*)component = code;
         *(int*)(component + 4) = group;
         *(ushort*)(component + 8) = diffFlag;
-        PtrArray items = NativeHeap.State<PtrArray>(array);
-        List<IntPtr> all = new List<IntPtr>();
-        for (int i = 0; i < items.Count; i++)
-        {
-            all.Add(items[i]);
-        }
-        all.Add((IntPtr)component);
-        items.Set(all);
+        NativeHeap.State<PtrArray>(array).Add((IntPtr)component);
         return (CAmSalaryComponent*)component;
     }
 
@@ -336,7 +334,6 @@ public static unsafe class NativeMethods
     public static void SwitchOnLog(int mode)
     {
         SignalLogOn = true;
-        SignalLogMode = mode;
     }
 
     public static void SwitchOffLog()
