@@ -393,4 +393,70 @@ public unsafe class BridgeTests
         Assert.Equal(1, Module1.GetKsiegowaniaState(win));
         handle.Free();
     }
+
+    [Fact]
+    public void ReportContainersKeepStringsAndCurrenciesInHostMemory()
+    {
+        bpj* strings = (bpj*)NativeHeap.New(20);
+        foreach (string text in new[] { "alfa", "beta" })
+        {
+            ATL.ec element = new ATL.ec { text = NativeHeap.PinText(Z(text)) };
+            Module1.aiob(strings, &element);
+        }
+        Assert.Equal("beta", Module1.aioa(strings, 1)->ToString());
+        CArchive* archive = (CArchive*)NativeHeap.New(4, new HostArchive { IsStoring = true });
+        Module1.aiod(strings, archive);
+        NativeHeap.State<HostArchive>(archive).IsStoring = false;
+        NativeHeap.State<HostArchive>(archive).Data.Position = 0;
+        bpj* loaded = (bpj*)NativeHeap.New(20);
+        Module1.aiod(loaded, archive);
+        Assert.Equal(2, Module1.ainy(loaded));
+        Assert.Equal(new[] { "alfa", "beta" }, new[] { Module1.aioa(loaded, 0)->ToString(), Module1.aioa(loaded, 1)->ToString() });
+
+        std.bve* currencies = (std.bve*)NativeHeap.New(12);
+        long* value = stackalloc long[2];
+        value[0] = 1250;
+        Module1.aimn(currencies, (CLR_REPDOK.SWaluta*)value);
+        value[0] = 990;
+        Module1.aimn(currencies, (CLR_REPDOK.SWaluta*)value);
+        Assert.Equal(2u, Module1.aimm(currencies));
+        Assert.Equal((1250L, 990L), (*(long*)Module1.aiml(currencies, 0), *(long*)Module1.aiml(currencies, 1)));
+    }
+
+    [Fact]
+    public void NativeHelpersKeepHostPointersInTheirSlots()
+    {
+        boy* array = (boy*)NativeHeap.New(20);
+        Module1.SetIdAndNameArraySize(array, 3, 2);
+        byte* named = (byte*)NativeHeap.New(8);
+        *(int*)named = 7;
+        ((ATL.ec*)(named + 4))->text = NativeHeap.PinText(Z("Kowalski"));
+        Module1.AssignIdAndName((CIdAndName*)(*(int*)((byte*)array + 4) + 16), (CIdAndName*)named);
+        Module1.SetIdAndNameArraySize(array, 10, -1);
+        byte* third = (byte*)(*(int*)((byte*)array + 4) + 16);
+        Assert.Equal((7, "Kowalski"), (*(int*)third, ((ATL.ec*)(third + 4))->ToString()));
+        Module1.SetIdAndNameArraySize(array, 1, -1);
+        Assert.Equal((1, 10), (*(int*)((byte*)array + 8), *(int*)((byte*)array + 12)));
+
+        ATL.CComBSTR* bstr = (ATL.CComBSTR*)NativeHeap.New(4);
+        fixed (char* text = "Zażółć")
+        {
+            Module1.ConstructComBstr(bstr, text);
+        }
+        Assert.Equal("Zażółć", new string(Module1.GetBstr(bstr)));
+
+        byte* flags = (byte*)NativeHeap.New(8);
+        byte* number = (byte*)NativeHeap.New(6);
+        *(uint*)(flags + 4) = 0x10;
+        *(ushort*)(number + 4) = 3;
+        DATA* data = (DATA*)NativeHeap.New(4, new Dictionary<ushort, IntPtr> { { 1, (IntPtr)number }, { 2, (IntPtr)flags } });
+        byte* step = (byte*)NativeHeap.New(171);
+        *(int*)(step + 167) = (int)data;
+        byte* empFlags = (byte*)NativeHeap.New(10);
+        Module1.ExchangeEmpFlags((CEmpFlags*)empFlags, Module1.GetExtStepData((CExtStep*)step), 1);
+        Assert.Equal((0x10u, (ushort)3), (*(uint*)(empFlags + 4), *(ushort*)(empFlags + 8)));
+        *(uint*)(empFlags + 4) = 0x20;
+        Module1.ExchangeEmpFlags((CEmpFlags*)empFlags, Module1.GetExtStepData((CExtStep*)step), 0);
+        Assert.Equal(0x20u, *(uint*)(flags + 4));
+    }
 }

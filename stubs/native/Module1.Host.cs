@@ -248,9 +248,17 @@ internal unsafe partial class Module1
         return (sbyte*)pointer;
     }
 
+    /// <summary>
+    /// A BSTR on the native heap: its byte length in 4 bytes, then the characters and a terminator;
+    /// the pointer is to the characters.
+    /// </summary>
     internal static char* SysAllocString(char* source)
     {
-        return (char*)Marshal.StringToBSTR(new string(source));
+        int length = new string(source).Length;
+        byte* block = (byte*)NativeHeap.New(4 + length * 2 + 2);
+        *(int*)block = length * 2;
+        memcpy(block + 4, source, (uint)length * 2);
+        return (char*)(block + 4);
     }
 
     internal static bool ztr(ATL.CComBSTR* bstr)
