@@ -26,6 +26,7 @@ internal static unsafe class Program
         container.RegisterType<IInfoPracSimpleUnsafe, InfoPracSimpleDotNet>();
         container.RegisterType<IInfoPracaUnsafe, InfoPracaDotNet>();
         container.RegisterType<IInfoPozKsiegUnsafe, InfoPozKsiegDotNet>();
+        container.RegisterType<IInfoElementZestawu, InfoElementZestawuDotNet>();
         container.RegisterType<IZestawMgrUnsafe, ZestawMgrDotNet>();
         container.RegisterType<ISummaryUnsafe, SummaryDotNet>();
         container.RegisterType<IHRComponentUnsafe, HRComponent>();

@@ -1,3 +1,5 @@
+using Sage.PL.Payroll.Interfaces.Business;
+
 /// <summary>
 /// Plain holder of day counts for one payroll period. No setter checks its value, so negative or
 /// mutually inconsistent counts are stored as given.

@@ -5,6 +5,7 @@ using System.Runtime.InteropServices;
 using System.Security;
 using ATL.Misc;
 using Forte.Kadry.X3.Structures;
+using Symfonia.Common.StructTree.Struct;
 
 internal unsafe partial class Module1
 {

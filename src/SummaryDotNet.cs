@@ -8,6 +8,7 @@ using System.Security;
 using System.Windows;
 using System.Windows.Controls;
 using Unity;
+using Sage.PL.Payroll.Interfaces;
 public unsafe partial class SummaryDotNet : ISummaryUnsafe
 {
     /// <summary>

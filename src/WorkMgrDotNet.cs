@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Media;
 using System.Windows.Controls;
 using Unity;
+using Sage.PL.Payroll.Interfaces;
 public unsafe partial class WorkMgrDotNet : IWorkMgrUnsafe, IDisposable
 {
     /// <summary>
@@ -27,7 +28,7 @@ public unsafe partial class WorkMgrDotNet : IWorkMgrUnsafe, IDisposable
     private Dictionary<long, DayColors> _DayColorsCache;
     private CWorkArray* _m_Array;
 
-    protected virtual CWorkArray* m_Array
+    protected internal virtual CWorkArray* m_Array
     {
         get
         {

@@ -1,5 +1,6 @@
 using System;
 using Sage.PL.Payroll.Interfaces.Business;
+using Sage.PL.Payroll.Interfaces.Business.Enums;
 using System.Diagnostics.CodeAnalysis;
 using System.Runtime.InteropServices;
 using System.Runtime.ExceptionServices;
@@ -8,6 +9,7 @@ using Unity.Resolution;
 using System.Security;
 using System.Windows;
 using System.Windows.Controls;
+using Sage.PL.Payroll.Interfaces;
 public unsafe partial class ZestawMgrDotNet : IZestawMgrUnsafe, IDisposable
 {
     protected CZestawArray* m_ZestawArray;

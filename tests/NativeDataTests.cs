@@ -9,16 +9,6 @@ using Xunit;
 
 public unsafe class NativeDataTests
 {
-    private class ElementZestawu : IInfoElementZestawuUnsafe
-    {
-        public long IdZestawu { get; set; }
-        public long IdElementu { get; set; }
-        public long IdAtrybutu { get; set; }
-        public int Numer { get; set; }
-        public int Typ { get; set; }
-        public long Flagi { get; set; }
-    }
-
     [Fact]
     public void PayPeriodsCopyTheFirstAndLastPeriod()
     {
@@ -90,13 +80,13 @@ public unsafe class NativeDataTests
     [Fact]
     public void ComponentSetsLoadFromTheSetsManager()
     {
-        NativeMethods.Zestawy[7] = new List<global::ElementZestawu>
+        NativeMethods.Zestawy[7] = new List<ElementZestawu>
         {
-            new global::ElementZestawu { IdElementu = 11, IdAtrybutu = 12, Numer = 1, Typ = 2, Flagi = 0xFFFFFFFF },
-            new global::ElementZestawu { IdElementu = 21, IdAtrybutu = 22, Numer = 2, Typ = 3, Flagi = 1 },
+            new ElementZestawu { IdElementu = 11, IdAtrybutu = 12, Numer = 1, Typ = 2, Flagi = 0xFFFFFFFF },
+            new ElementZestawu { IdElementu = 21, IdAtrybutu = 22, Numer = 2, Typ = 3, Flagi = 1 },
         };
         IUnityContainer container = new UnityContainer();
-        container.RegisterType<IInfoElementZestawu, ElementZestawu>();
+        container.RegisterType<IInfoElementZestawu, InfoElementZestawuDotNet>();
         IZestawMgrUnsafe sets = container.Resolve<ZestawMgrDotNet>();
 
         Assert.Equal(1, sets.Load(7));

@@ -6,6 +6,7 @@ namespace ALRAVIA
 
 
 using Sage.PL.Payroll.Interfaces.Business;
+using Sage.PL.Common.Controls;
 using System.Windows.Forms;
 
     #endregion

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using Unity;
 
 
+using Sage.PL.Payroll.Interfaces.Cpp;
 using Sage.PL.Payroll.Interfaces.Business;
 using System.Runtime.InteropServices;
 

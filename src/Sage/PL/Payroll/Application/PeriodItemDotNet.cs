@@ -287,7 +287,14 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         ATL.AMOBJ.CAmPeriodItem* item = Module1.ajzo(Module1.GetPeriodMgr());
         // CopyValue must not get a null item; with no period the properties read as cleared.
-        if (item != null) this.CopyValue(item); else this.Clear();
+        if ((item != null))
+        {
+            this.CopyValue(item);
+        }
+        else
+        {
+            this.Clear();
+        }
         uint num;
         if ((item != null))
         {
@@ -308,7 +315,14 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     public unsafe virtual long LastByOrder()
     {
         ATL.AMOBJ.CAmPeriodItem* item = Module1.ajzl(Module1.GetPeriodMgr());
-        if (item != null) this.CopyValue(item); else this.Clear();
+        if ((item != null))
+        {
+            this.CopyValue(item);
+        }
+        else
+        {
+            this.Clear();
+        }
         uint num;
         if ((item != null))
         {
