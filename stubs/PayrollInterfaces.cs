@@ -1,4 +1,4 @@
-// Stand-in for the host's payroll interface assemblies (Sage.PL.Payroll.Interfaces.*): the interfaces its managed side calls this library through.
+// Stand-in for the host's payroll interface assemblies: the interfaces its managed side calls this library through.
 using System;
 using System.Collections.Generic;
 

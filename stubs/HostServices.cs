@@ -1,4 +1,4 @@
-// Stand-in for the host's service assemblies (Sage.PL.*): container, personal files, documents, parameters, messenger, performance meter, administration.
+// Stand-in for the host's service assemblies: container, personal files, documents, parameters, messenger, performance meter, administration.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;

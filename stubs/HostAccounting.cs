@@ -1,4 +1,4 @@
-// Stand-in for the host's accounting-documents assemblies (Forte.Kadry.X3.*): the documents store, BI dimensions and the documents control.
+// Stand-in for the host's accounting-documents assemblies: the documents store, BI dimensions and the documents control.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -1,4 +1,4 @@
-// Stand-in for the host's common framework assemblies (Symfonia.Common.*): results, identifiers, dictionaries, subjects, modules and menus.
+// Stand-in for the host's common framework assemblies: results, identifiers, dictionaries, subjects, modules and menus.
 using System;
 using System.Collections.Generic;
 using System.Linq;
