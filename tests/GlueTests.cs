@@ -115,6 +115,9 @@ public class GlueTests
         Assert.Equal(new[] { "Pracownicy", "Listy płac" }, subitems.Select(i => i.Text));
         Assert.True(holder.GetMenuSubItems(subitems[1], ref subitems).Success);
         Assert.Equal("Nowa", Assert.Single(subitems).Text);
+        ToolStripMenuItem separated = new ToolStripMenuItem("Plik", null, new ToolStripMenuItem("A"), new ToolStripSeparator(), new ToolStripMenuItem("B"));
+        Assert.True(holder.GetMenuSubItems(separated, ref subitems).Success);
+        Assert.Equal(new[] { "A", "B" }, subitems.Select(i => i.Text));
     }
 
     [Fact]

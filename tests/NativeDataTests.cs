@@ -179,5 +179,6 @@ public unsafe class NativeDataTests
         AmFormulaParamStack owner = new AmFormulaParamStack { formulaParamStack = stack };
         owner.Dispose();
         Assert.False(NativeHeap.IsLive(stack));
+        Assert.True(owner.formulaParamStack == null);
     }
 }

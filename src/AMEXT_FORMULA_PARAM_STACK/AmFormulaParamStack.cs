@@ -15,6 +15,7 @@ namespace AMEXT_FORMULA_PARAM_STACK
 			if (formulaParamStack != null)
 			{
 				NativeMethods.DestroyFormulaParamStack(formulaParamStack, 1u);
+				formulaParamStack = null;
 			}
 		}
 
@@ -23,11 +24,13 @@ namespace AMEXT_FORMULA_PARAM_STACK
 			if (formulaParamStack != null)
 			{
 				NativeMethods.DestroyFormulaParamStack(formulaParamStack, 1u);
+				formulaParamStack = null;
 			}
 		}
 
 		/// <summary>
-		/// Both paths free the same native stack; disposing only chooses which helper runs.
+		/// Both paths free the same native stack once and clear the pointer, so a second Dispose frees
+		/// nothing; disposing only chooses which helper runs.
 		/// </summary>
 		[HandleProcessCorruptedStateExceptions]
 		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Symfonia.Common.Defs;
 using Symfonia.Common.UI.Controls.Interfaces;
 using Symfonia.Common.Application;
@@ -290,8 +291,8 @@ namespace CLR
         }
 
         /// <summary>
-        /// subitems starts empty, so a failure leaves a partial list and no null. A drop-down entry
-        /// that is not a ToolStripMenuItem makes the cast throw.
+        /// subitems starts empty, so a failure leaves a partial list and no null. Drop-down entries
+        /// that are not a ToolStripMenuItem, such as separators, are skipped.
         /// </summary>
         public IResult GetMenuSubItems(ToolStripMenuItem menuitem, ref List<ToolStripMenuItem> subitems)
         {
@@ -300,7 +301,7 @@ namespace CLR
 
             try
             {
-                foreach (ToolStripMenuItem citem in menuitem.DropDown.Items)
+                foreach (ToolStripMenuItem citem in menuitem.DropDown.Items.OfType<ToolStripMenuItem>())
                 {
                     subitems.Add(citem);
                 }
