@@ -185,7 +185,7 @@ internal unsafe partial class Module1
 
   internal static sbyte* GetBtbaseText(CBtbase* this_)
   {
-    sbyte *return_value = ajgq((ATL.gi*)(CBtbase*)((nint)this_ + 160));
+    sbyte *return_value = ajgq((ATL.CSimpleStringA*)(CBtbase*)((nint)this_ + 160));
     return return_value;
   }
 
@@ -274,10 +274,10 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static ATL.ec* GetFactoryText(SQL.Factory* this_)
+  internal static ATL.CStringA* GetFactoryText(SQL.Factory* this_)
   {
     {
-      ATL.ec *return_value = adrp((StrFactory*)this_);
+      ATL.CStringA *return_value = adrp((StrFactory*)this_);
       return return_value;
     }
   }
@@ -627,7 +627,7 @@ internal unsafe partial class Module1
   /// A null employee gives 0. The flag checked by IsEmployeeDataFlagSet chooses which of the two
   /// GUID handlers runs.
   /// </summary>
-  internal static int HandleEmployeeGuid(CEmployeeMgr* _this, ATL.ec* strGuid, CAmEmployee* pEmpl)
+  internal static int HandleEmployeeGuid(CEmployeeMgr* _this, ATL.CStringA* strGuid, CAmEmployee* pEmpl)
   {
     {
       int return_value;
@@ -672,7 +672,7 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static void DestroyWzorzecFlagsArray(boj* this_)
+  internal static void DestroyWzorzecFlagsArray(CWzorzecFlagsArray* this_)
   {
     {
       ajlk((CPtrArray*)((void*)this_));
@@ -681,7 +681,7 @@ internal unsafe partial class Module1
 
 
   [SecuritySafeCritical]
-  internal static Symfonia.Common.Subjects.Employees.IEmployee GetEmployeeHandleTarget(bok* this_)
+  internal static Symfonia.Common.Subjects.Employees.IEmployee GetEmployeeHandleTarget(EmployeeHandle* this_)
   {
     {
       // The handle is stored as a 32-bit int at offset 0. This layout assumes a 32-bit process.
@@ -694,7 +694,7 @@ internal unsafe partial class Module1
   }
 
   [SecuritySafeCritical]
-  internal static Symfonia.Common.Subjects.Employees.IEmployee GetEmployeeHandleTargetConst(bok* this_)
+  internal static Symfonia.Common.Subjects.Employees.IEmployee GetEmployeeHandleTargetConst(EmployeeHandle* this_)
   {
     {
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
@@ -707,14 +707,14 @@ internal unsafe partial class Module1
 
 
   [SecurityCritical, DebuggerStepThrough]
-  internal static bok* SetEmployeeHandleTarget(bok* this_, Symfonia.Common.Subjects.Employees.IEmployee t)
+  internal static EmployeeHandle* SetEmployeeHandleTarget(EmployeeHandle* this_, Symfonia.Common.Subjects.Employees.IEmployee t)
   {
     {
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
       GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
       t_gc_handle.Target = t;
-      bok *return_value = this_;
+      EmployeeHandle *return_value = this_;
       return return_value;
     }
   }
@@ -724,7 +724,7 @@ internal unsafe partial class Module1
   /// not a handle that has already been freed.
   /// </summary>
   [SecurityCritical, DebuggerStepThrough]
-  internal static void FreeEmployeeHandle(bok* this_)
+  internal static void FreeEmployeeHandle(EmployeeHandle* this_)
   {
     {
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
@@ -738,7 +738,7 @@ internal unsafe partial class Module1
   /// <summary>
   /// The employee object stays reachable through this handle until FreeEmployeeHandle is called.
   /// </summary>
-  internal static bok* AllocEmployeeHandle(bok* this_, Symfonia.Common.Subjects.Employees.IEmployee t)
+  internal static EmployeeHandle* AllocEmployeeHandle(EmployeeHandle* this_, Symfonia.Common.Subjects.Employees.IEmployee t)
   {
     {
       IntPtr gc_handle_ptr = (IntPtr)GCHandle.Alloc(t);
@@ -748,7 +748,7 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static int AddWzorzecFlags(boj* this_, CWzorzecFlags* newElement)
+  internal static int AddWzorzecFlags(CWzorzecFlagsArray* this_, CWzorzecFlags* newElement)
   {
     {
       int return_value = agcn((CPtrArray*)this_, newElement);
@@ -756,7 +756,7 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static CWzorzecFlags* GetWzorzecFlagsAt(boj* this_, int nIndex)
+  internal static CWzorzecFlags* GetWzorzecFlagsAt(CWzorzecFlagsArray* this_, int nIndex)
   {
     {
       CWzorzecFlags *return_value = (CWzorzecFlags*)aarp((CPtrArray*)this_, nIndex);
@@ -768,7 +768,7 @@ internal unsafe partial class Module1
   /// When zqy reports the non-inline form, the first int is a pointer to the data. Otherwise the
   /// characters are stored inline in the object itself.
   /// </summary>
-  internal static sbyte* GetStringData(std.gu* this_)
+  internal static sbyte* GetStringData(std._String_val_char* this_)
   {
     sbyte *Ptr = (sbyte*)this_;
     if (zqy(this_))
@@ -779,7 +779,7 @@ internal unsafe partial class Module1
     return return_value;
   }
 
-  internal static void ConstructStringAllocator(std.gm* this_, std.hh* _Al)
+  internal static void ConstructStringAllocator(std._String_alloc_char* this_, std.allocator_char* _Al)
   {
     {
       CopyAllocator(akzw(this_), _Al);
@@ -790,10 +790,10 @@ internal unsafe partial class Module1
   /// Moves the 24-byte string representation byte for byte. afpm then runs on _Right, so the source
   /// must not be used as if it still held the value.
   /// </summary>
-  internal static void MoveAssignString(std.ed* this_, std.ed* _Right, std.dd __unnamed001)
+  internal static void MoveAssignString(std.basic_string_char* this_, std.basic_string_char* _Right, std.dd __unnamed001)
   {
-    std.gu *rightValue = zlq((std.gm*)((void*)_Right));
-    byte *destination = (byte*)ForwardStringValue(zlq((std.gm*)this_));
+    std._String_val_char *rightValue = zlq((std._String_alloc_char*)((void*)_Right));
+    byte *destination = (byte*)ForwardStringValue(zlq((std._String_alloc_char*)this_));
     byte *source = (byte*)ForwardStringValue(rightValue);
     memcpy(destination, source, 24);
     afpm(_Right);
@@ -808,31 +808,31 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static std.gu* ForwardStringValue(std.gu* _Val)
+  internal static std._String_val_char* ForwardStringValue(std._String_val_char* _Val)
   {
-    std.gu *return_value = _Val;
+    std._String_val_char *return_value = _Val;
     return return_value;
   }
 
-  internal static std.ed* ForwardEdValue(std.ed* _Val)
+  internal static std.basic_string_char* ForwardEdValue(std.basic_string_char* _Val)
   {
-    std.ed *return_value = _Val;
+    std.basic_string_char *return_value = _Val;
     return return_value;
   }
 
-  internal static std.ed* ForwardEdArg(std.ed* _Arg)
+  internal static std.basic_string_char* ForwardEdArg(std.basic_string_char* _Arg)
   {
-    std.ed *return_value = _Arg;
+    std.basic_string_char *return_value = _Arg;
     return return_value;
   }
 
-  internal static std.hh* ForwardAllocator(std.hh* _Arg)
+  internal static std.allocator_char* ForwardAllocator(std.allocator_char* _Arg)
   {
-    std.hh *return_value = _Arg;
+    std.allocator_char *return_value = _Arg;
     return return_value;
   }
 
-  internal static void CopyAllocator(std.hh* _Left, std.hh* _Right)
+  internal static void CopyAllocator(std.allocator_char* _Left, std.allocator_char* _Right)
   {
     {
       std.dd Unnamed = default(std.dd);
@@ -849,7 +849,7 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static void CopyAllocator(std.hh* _Left, std.hh* _Right, std.dd __unnamed002)
+  internal static void CopyAllocator(std.allocator_char* _Left, std.allocator_char* _Right, std.dd __unnamed002)
   {
     {
       ForwardAllocator(_Right);
@@ -1039,8 +1039,8 @@ internal unsafe partial class Module1
         ctrl = (Forte.Kadry.X3.UI.AccountingDocumentsControl)(object)(abbs(*(int*)((nint)this_ + 160)));
         // Handlers are added on every attach and never removed here, so a second attach adds a
         // second subscription.
-        ctrl.PrintEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.bor*)((nint)this_ + 177), this_).PrintPK);
-        ctrl.ExportEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.bor*)((nint)this_ + 177), this_).ExportPK);
+        ctrl.PrintEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.KsiegowaniaProxyFactory*)((nint)this_ + 177), this_).PrintPK);
+        ctrl.ExportEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.KsiegowaniaProxyFactory*)((nint)this_ + 177), this_).ExportPK);
         ajmi();
         if ((abfp(ajnc(), 155, 0) == 3 || agem()) && ajro(eFunActivityType.fatReadPackageX3) != 0)
         {
@@ -1063,22 +1063,22 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetDelegateProxy(msclr.delegate_map.@internal.bor* this_, CLR_KD.CWinFormsKsiegowaniaObj* pNativeTarget)
+  internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetDelegateProxy(msclr.delegate_map.@internal.KsiegowaniaProxyFactory* this_, CLR_KD.CWinFormsKsiegowaniaObj* pNativeTarget)
   {
     {
       // The proxy is created lazily on first use and kept in the GC handle at +4. Later calls
       // return the same proxy instance.
-      if (GetProxyHandleTargetConst((bos*)((nint)this_ + 4)) == null)
+      if (GetProxyHandleTargetConst((KsiegowaniaProxyHandle*)((nint)this_ + 4)) == null)
       {
-        SetProxyHandleTarget((bos*)((nint)this_ + 4), new CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type(pNativeTarget));
+        SetProxyHandleTarget((KsiegowaniaProxyHandle*)((nint)this_ + 4), new CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type(pNativeTarget));
       }
-      CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type return_value = GetProxyHandleTargetConst((bos*)((nint)this_ + 4));
+      CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type return_value = GetProxyHandleTargetConst((KsiegowaniaProxyHandle*)((nint)this_ + 4));
       return return_value;
     }
   }
 
   [SecuritySafeCritical]
-  internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetProxyHandleTarget(bos* this_)
+  internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetProxyHandleTarget(KsiegowaniaProxyHandle* this_)
   {
     {
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
@@ -1090,7 +1090,7 @@ internal unsafe partial class Module1
   }
 
   [SecuritySafeCritical]
-  internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetProxyHandleTargetConst(bos* this_)
+  internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetProxyHandleTargetConst(KsiegowaniaProxyHandle* this_)
   {
     {
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
@@ -1102,20 +1102,20 @@ internal unsafe partial class Module1
   }
 
   [SecurityCritical, DebuggerStepThrough]
-  internal static bos* SetProxyHandleTarget(bos* this_, CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type t)
+  internal static KsiegowaniaProxyHandle* SetProxyHandleTarget(KsiegowaniaProxyHandle* this_, CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type t)
   {
     {
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
       GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
       t_gc_handle.Target = t;
-      bos *return_value = this_;
+      KsiegowaniaProxyHandle *return_value = this_;
       return return_value;
     }
   }
 
   [SecurityCritical, DebuggerStepThrough]
-  internal static void FreeProxyHandle(bos* this_)
+  internal static void FreeProxyHandle(KsiegowaniaProxyHandle* this_)
   {
     {
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
@@ -1131,7 +1131,7 @@ internal unsafe partial class Module1
   /// and fill it later.
   /// </summary>
   [SecuritySafeCritical, DebuggerStepThrough]
-  internal static bos* AllocProxyHandle(bos* this_)
+  internal static KsiegowaniaProxyHandle* AllocProxyHandle(KsiegowaniaProxyHandle* this_)
   {
     {
       IntPtr gc_handle_ptr = (IntPtr)GCHandle.Alloc(null);
@@ -1216,7 +1216,7 @@ internal unsafe partial class Module1
   internal static CIdAndName* ConstructIdAndName(CIdAndName* this_)
   {
     {
-      ajgy((ATL.ec*)((nint)this_ + 4));
+      ajgy((ATL.CStringA*)((nint)this_ + 4));
       return this_;
     }
   }
@@ -1233,7 +1233,7 @@ internal unsafe partial class Module1
   internal static void DestroyIdAndName(CIdAndName* this_)
   {
     {
-      ajgr((ATL.ec*)((nint)this_ + 4));
+      ajgr((ATL.CStringA*)((nint)this_ + 4));
     }
   }
 
@@ -1244,7 +1244,7 @@ internal unsafe partial class Module1
   internal static CIdAndName* ConstructIdAndName(CIdAndName* this_, CIdAndName* A_0)
   {
     *(int*)this_ = *(int*)A_0;
-    ajgy((ATL.ec*)((nint)this_ + 4), (ATL.ec*)((nint)A_0 + 4));
+    ajgy((ATL.CStringA*)((nint)this_ + 4), (ATL.CStringA*)((nint)A_0 + 4));
     return this_;
   }
 
@@ -1270,7 +1270,7 @@ internal unsafe partial class Module1
   /// pointer, +8 the size, +12 the allocated capacity and +16 the grow step. A negative size
   /// throws. A negative nGrowBy leaves the stored step as it is.
   /// </summary>
-  internal static void SetIdAndNameArraySize(boy* this_, int nNewSize, int nGrowBy)
+  internal static void SetIdAndNameArraySize(CIdAndNameArray* this_, int nNewSize, int nGrowBy)
   {
     {
       if (nNewSize < 0) AfxThrowInvalidArgException();
@@ -1400,7 +1400,7 @@ internal unsafe partial class Module1
   internal static CIdAndName* AssignIdAndName(CIdAndName* this_, CIdAndName* A_0)
   {
     *(int*)this_ = *(int*)A_0;
-    ajgv((ATL.ec*)((nint)this_ + 4), (ATL.ec*)((nint)A_0 + 4));
+    ajgv((ATL.CStringA*)((nint)this_ + 4), (ATL.CStringA*)((nint)A_0 + 4));
     CIdAndName *return_value = this_;
     return return_value;
   }

@@ -82,7 +82,7 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe int ailp(ATL.ec* strDocumentGuid, ATL.ec* strDocumentXml)
+    internal static unsafe int ailp(ATL.CStringA* strDocumentGuid, ATL.CStringA* strDocumentXml)
     {
         int a = ailq(strDocumentGuid, strDocumentXml);
         return a;
@@ -130,7 +130,7 @@ internal partial class Module1
         *(int*)((nint)a + 4) = 0;
         *(int*)((nint)a + 8) = 1;
         *(int*)((nint)a + 12) = 1;
-        ainz((bpj*)((nint)a + 16));
+        ainz((CStringArray*)((nint)a + 16));
     }
 
     internal static unsafe int aimh(sbyte* strDocumentGuid)
@@ -175,39 +175,39 @@ internal partial class Module1
         return d;
     }
 
-    internal static unsafe ATL.ec* aimi(std.bvg* a, uint _Pos)
+    internal static unsafe ATL.CStringA* aimi(std.vector_CStringA* a, uint _Pos)
     {
         // No bounds check; _Pos must be below the size.
-        ATL.ec* b = (ATL.ec*)(*(int*)albu((std.bvh*)a) + (int)(_Pos * 4u));
+        ATL.CStringA* b = (ATL.CStringA*)(*(int*)albu((std._Vector_alloc_CStringA*)a) + (int)(_Pos * 4u));
         return b;
     }
 
-    internal static unsafe uint aimj(std.bvg* a)
+    internal static unsafe uint aimj(std.vector_CStringA* a)
     {
         // Byte distance shifted by 2 gives the 4-byte element count: 12 bytes apart is 3 elements.
-        uint b = (uint)(*(int*)aims((std.bvh*)a) - *(int*)aimt((std.bvh*)a) >> 2);
+        uint b = (uint)(*(int*)aims((std._Vector_alloc_CStringA*)a) - *(int*)aimt((std._Vector_alloc_CStringA*)a) >> 2);
         return b;
     }
 
-    internal static unsafe void aimk(std.bvg* a)
+    internal static unsafe void aimk(std.vector_CStringA* a)
     {
         aimy(a);
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta* aiml(std.bve* a, uint _Pos)
+    internal static unsafe CLR_REPDOK.SWaluta* aiml(std.vector_SWaluta* a, uint _Pos)
     {
-        CLR_REPDOK.SWaluta* b = (CLR_REPDOK.SWaluta*)(*(int*)albw((std.bvi*)a) + (int)(_Pos * 16u));
+        CLR_REPDOK.SWaluta* b = (CLR_REPDOK.SWaluta*)(*(int*)albw((std._Vector_alloc_SWaluta*)a) + (int)(_Pos * 16u));
         return b;
     }
 
-    internal static unsafe uint aimm(std.bve* a)
+    internal static unsafe uint aimm(std.vector_SWaluta* a)
     {
         // Shifted by 4 for 16-byte currency records: 48 bytes apart is 3 elements.
-        uint b = (uint)(*(int*)aimu((std.bvi*)a) - *(int*)aimv((std.bvi*)a) >> 4);
+        uint b = (uint)(*(int*)aimu((std._Vector_alloc_SWaluta*)a) - *(int*)aimv((std._Vector_alloc_SWaluta*)a) >> 4);
         return b;
     }
 
-    internal static unsafe void aimn(std.bve* a, CLR_REPDOK.SWaluta* _Val)
+    internal static unsafe void aimn(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* _Val)
     {
         aimo(a, _Val);
     }
@@ -216,7 +216,7 @@ internal partial class Module1
     /// With spare room the element is built in place; a full buffer goes through aioo at the
     /// current end.
     /// </summary>
-    internal static unsafe void aimo(std.bve* a, CLR_REPDOK.SWaluta* b)
+    internal static unsafe void aimo(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* b)
     {
         if (ainb(a))
         {
@@ -224,28 +224,28 @@ internal partial class Module1
         }
         else
         {
-            CLR_REPDOK.SWaluta* c = aioo(a, (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a), aiol(b));
+            CLR_REPDOK.SWaluta* c = aioo(a, (CLR_REPDOK.SWaluta*)*(int*)albv((std._Vector_alloc_SWaluta*)a), aiol(b));
         }
     }
 
-    internal static unsafe void aimp(std.bve* a, CLR_REPDOK.SWaluta* b)
+    internal static unsafe void aimp(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* b)
     {
         // Constructs first and advances last by 16 bytes afterwards, so a throwing copy leaves the
         // size unchanged.
-        aion(aimw((std.bvi*)a), aiom((CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a)), aiol(b));
-        aimz(a, (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a));
-        CLR_REPDOK.SWaluta** d = albv((std.bvi*)a);
+        aion(aimw((std._Vector_alloc_SWaluta*)a), aiom((CLR_REPDOK.SWaluta*)*(int*)albv((std._Vector_alloc_SWaluta*)a)), aiol(b));
+        aimz(a, (CLR_REPDOK.SWaluta*)*(int*)albv((std._Vector_alloc_SWaluta*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std._Vector_alloc_SWaluta*)a));
+        CLR_REPDOK.SWaluta** d = albv((std._Vector_alloc_SWaluta*)a);
         *(int*)d = *(int*)d + 16;
     }
 
-    internal static unsafe void aimq(std.bve* a)
+    internal static unsafe void aimq(std.vector_SWaluta* a)
     {
         aina(a);
     }
 
-    internal static unsafe std.bve* aimr(std.bve* a)
+    internal static unsafe std.vector_SWaluta* aimr(std.vector_SWaluta* a)
     {
-        aimx((std.bvi*)a);
+        aimx((std._Vector_alloc_SWaluta*)a);
         return a;
     }
 
@@ -253,58 +253,58 @@ internal partial class Module1
     /// Vector layout assumes 4-byte pointers: +0 first, +4 last, +8 end of capacity. The aine and
     /// albz paths reach the same address.
     /// </summary>
-    internal static unsafe ATL.ec** aims(std.bvh* a)
+    internal static unsafe ATL.CStringA** aims(std._Vector_alloc_CStringA* a)
     {
-        ATL.ec** b = (ATL.ec**)((nint)aine(a) + 4);
+        ATL.CStringA** b = (ATL.CStringA**)((nint)aine(a) + 4);
         return b;
     }
 
-    internal static unsafe ATL.ec** aimt(std.bvh* a)
+    internal static unsafe ATL.CStringA** aimt(std._Vector_alloc_CStringA* a)
     {
-        ATL.ec** b = (ATL.ec**)aine(a);
+        ATL.CStringA** b = (ATL.CStringA**)aine(a);
         return b;
     }
 
-    internal static unsafe ATL.ec** albu(std.bvh* a)
+    internal static unsafe ATL.CStringA** albu(std._Vector_alloc_CStringA* a)
     {
-        ATL.ec** b = (ATL.ec**)albz(a);
+        ATL.CStringA** b = (ATL.CStringA**)albz(a);
         return b;
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta** aimu(std.bvi* a)
+    internal static unsafe CLR_REPDOK.SWaluta** aimu(std._Vector_alloc_SWaluta* a)
     {
         CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)((nint)ainj(a) + 4);
         return b;
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta** albv(std.bvi* a)
+    internal static unsafe CLR_REPDOK.SWaluta** albv(std._Vector_alloc_SWaluta* a)
     {
         CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)((nint)alcc(a) + 4);
         return b;
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta** aimv(std.bvi* a)
+    internal static unsafe CLR_REPDOK.SWaluta** aimv(std._Vector_alloc_SWaluta* a)
     {
         CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)ainj(a);
         return b;
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta** albw(std.bvi* a)
+    internal static unsafe CLR_REPDOK.SWaluta** albw(std._Vector_alloc_SWaluta* a)
     {
         CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)alcc(a);
         return b;
     }
 
-    internal static unsafe std.bvj* aimw(std.bvi* a)
+    internal static unsafe std.allocator_SWaluta* aimw(std._Vector_alloc_SWaluta* a)
     {
-        std.bvj* b = ainh((std.bvm*)a);
+        std.allocator_SWaluta* b = ainh((std._Compressed_pair_SWaluta*)a);
         return b;
     }
 
-    internal static unsafe std.bvi* aimx(std.bvi* a)
+    internal static unsafe std._Vector_alloc_SWaluta* aimx(std._Vector_alloc_SWaluta* a)
     {
         std._Zero_then_variadic_args_t b;
-        aios((std.bvm*)a, b);
+        aios((std._Compressed_pair_SWaluta*)a, b);
         return a;
     }
 
@@ -312,43 +312,43 @@ internal partial class Module1
     /// Clears the 4-byte vector: destroys [first, last) and frees capacity-many slots. The pointers
     /// are zeroed afterwards, so a second call does nothing.
     /// </summary>
-    internal static unsafe void aimy(std.bvg* a)
+    internal static unsafe void aimy(std.vector_CStringA* a)
     {
-        aing((std.bvh*)a);
-        if (*(int*)albu((std.bvh*)a) != 0)
+        aing((std._Vector_alloc_CStringA*)a);
+        if (*(int*)albu((std._Vector_alloc_CStringA*)a) != 0)
         {
-            ainm(a, (ATL.ec*)*(int*)albu((std.bvh*)a), (ATL.ec*)*(int*)albt((std.bvh*)a));
-            aino(ainf((std.bvh*)a), (ATL.ec*)*(int*)albu((std.bvh*)a), ainn(a));
-            *(int*)albu((std.bvh*)a) = 0;
-            *(int*)albt((std.bvh*)a) = 0;
-            *(int*)aind((std.bvh*)a) = 0;
+            ainm(a, (ATL.CStringA*)*(int*)albu((std._Vector_alloc_CStringA*)a), (ATL.CStringA*)*(int*)albt((std._Vector_alloc_CStringA*)a));
+            aino(ainf((std._Vector_alloc_CStringA*)a), (ATL.CStringA*)*(int*)albu((std._Vector_alloc_CStringA*)a), ainn(a));
+            *(int*)albu((std._Vector_alloc_CStringA*)a) = 0;
+            *(int*)albt((std._Vector_alloc_CStringA*)a) = 0;
+            *(int*)aind((std._Vector_alloc_CStringA*)a) = 0;
         }
     }
 
-    internal static unsafe void aimz(std.bve* a, CLR_REPDOK.SWaluta* A_0, CLR_REPDOK.SWaluta* A_1)
+    internal static unsafe void aimz(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* A_0, CLR_REPDOK.SWaluta* A_1)
     {
     }
 
-    internal static unsafe void aina(std.bve* a)
+    internal static unsafe void aina(std.vector_SWaluta* a)
     {
-        ainl((std.bvi*)a);
-        if (*(int*)albw((std.bvi*)a) != 0)
+        ainl((std._Vector_alloc_SWaluta*)a);
+        if (*(int*)albw((std._Vector_alloc_SWaluta*)a) != 0)
         {
-            ainp(a, (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a));
-            ainr(aimw((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)a), ainq(a));
-            *(int*)albw((std.bvi*)a) = 0;
-            *(int*)albv((std.bvi*)a) = 0;
-            *(int*)alcb((std.bvi*)a) = 0;
+            ainp(a, (CLR_REPDOK.SWaluta*)*(int*)albw((std._Vector_alloc_SWaluta*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std._Vector_alloc_SWaluta*)a));
+            ainr(aimw((std._Vector_alloc_SWaluta*)a), (CLR_REPDOK.SWaluta*)*(int*)albw((std._Vector_alloc_SWaluta*)a), ainq(a));
+            *(int*)albw((std._Vector_alloc_SWaluta*)a) = 0;
+            *(int*)albv((std._Vector_alloc_SWaluta*)a) = 0;
+            *(int*)alcb((std._Vector_alloc_SWaluta*)a) = 0;
         }
     }
 
     [return: System.Runtime.InteropServices.MarshalAs(System.Runtime.InteropServices.UnmanagedType.U1)]
-    internal static unsafe bool ainb(std.bve* a)
+    internal static unsafe bool ainb(std.vector_SWaluta* a)
     {
         int c;
         // True when the end-of-capacity pointer differs from the last pointer, meaning one more
         // element fits without reallocating.
-        if (*(int*)aini((std.bvi*)a) != *(int*)aimu((std.bvi*)a))
+        if (*(int*)aini((std._Vector_alloc_SWaluta*)a) != *(int*)aimu((std._Vector_alloc_SWaluta*)a))
         {
             c = 1;
         }
@@ -365,160 +365,160 @@ internal partial class Module1
     /// Move: takes over _Right's three pointers and clears them, so only one vector ever frees the
     /// buffer.
     /// </summary>
-    internal static unsafe void ainc(std.bve* a, std.bve* _Right, std.dd __unnamed001)
+    internal static unsafe void ainc(std.vector_SWaluta* a, std.vector_SWaluta* _Right, std.dd __unnamed001)
     {
-        aink((std.bvi*)a, (std.bvi*)_Right);
-        *(int*)albw((std.bvi*)a) = *(int*)albw((std.bvi*)_Right);
-        *(int*)albv((std.bvi*)a) = *(int*)albv((std.bvi*)_Right);
-        *(int*)alcb((std.bvi*)a) = *(int*)alcb((std.bvi*)_Right);
-        *(int*)albw((std.bvi*)_Right) = 0;
-        *(int*)albv((std.bvi*)_Right) = 0;
-        *(int*)alcb((std.bvi*)_Right) = 0;
+        aink((std._Vector_alloc_SWaluta*)a, (std._Vector_alloc_SWaluta*)_Right);
+        *(int*)albw((std._Vector_alloc_SWaluta*)a) = *(int*)albw((std._Vector_alloc_SWaluta*)_Right);
+        *(int*)albv((std._Vector_alloc_SWaluta*)a) = *(int*)albv((std._Vector_alloc_SWaluta*)_Right);
+        *(int*)alcb((std._Vector_alloc_SWaluta*)a) = *(int*)alcb((std._Vector_alloc_SWaluta*)_Right);
+        *(int*)albw((std._Vector_alloc_SWaluta*)_Right) = 0;
+        *(int*)albv((std._Vector_alloc_SWaluta*)_Right) = 0;
+        *(int*)alcb((std._Vector_alloc_SWaluta*)_Right) = 0;
     }
 
-    internal static unsafe ATL.ec** aind(std.bvh* a)
+    internal static unsafe ATL.CStringA** aind(std._Vector_alloc_CStringA* a)
     {
-        ATL.ec** b = (ATL.ec**)((nint)albz(a) + 8);
+        ATL.CStringA** b = (ATL.CStringA**)((nint)albz(a) + 8);
         return b;
     }
 
-    internal static unsafe ATL.ec** albt(std.bvh* a)
+    internal static unsafe ATL.CStringA** albt(std._Vector_alloc_CStringA* a)
     {
-        ATL.ec** b = (ATL.ec**)((nint)albz(a) + 4);
+        ATL.CStringA** b = (ATL.CStringA**)((nint)albz(a) + 4);
         return b;
     }
 
-    internal static unsafe std.bvk* aine(std.bvh* a)
+    internal static unsafe std._Vector_val_CStringA* aine(std._Vector_alloc_CStringA* a)
     {
-        std.bvk* b = ains((std.bvo*)a);
+        std._Vector_val_CStringA* b = ains((std._Compressed_pair_CStringA*)a);
         return b;
     }
 
-    internal static unsafe std.bvk* albz(std.bvh* a)
+    internal static unsafe std._Vector_val_CStringA* albz(std._Vector_alloc_CStringA* a)
     {
-        std.bvk* b = alcd((std.bvo*)a);
+        std._Vector_val_CStringA* b = alcd((std._Compressed_pair_CStringA*)a);
         return b;
     }
 
-    internal static unsafe std.bvl* ainf(std.bvh* a)
+    internal static unsafe std.allocator_CStringA* ainf(std._Vector_alloc_CStringA* a)
     {
-        std.bvl* b = aint((std.bvo*)a);
+        std.allocator_CStringA* b = aint((std._Compressed_pair_CStringA*)a);
         return b;
     }
 
-    internal static unsafe void aing(std.bvh* a)
+    internal static unsafe void aing(std._Vector_alloc_CStringA* a)
     {
         zqw((std._Container_base0*)albz(a));
     }
 
-    internal static unsafe std.bvj* ainh(std.bvm* a)
+    internal static unsafe std.allocator_SWaluta* ainh(std._Compressed_pair_SWaluta* a)
     {
-        std.bvj* b = (std.bvj*)a;
+        std.allocator_SWaluta* b = (std.allocator_SWaluta*)a;
         return b;
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta** aini(std.bvi* a)
+    internal static unsafe CLR_REPDOK.SWaluta** aini(std._Vector_alloc_SWaluta* a)
     {
         CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)((nint)ainj(a) + 8);
         return b;
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta** alcb(std.bvi* a)
+    internal static unsafe CLR_REPDOK.SWaluta** alcb(std._Vector_alloc_SWaluta* a)
     {
         CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)((nint)alcc(a) + 8);
         return b;
     }
 
-    internal static unsafe std.bvn* ainj(std.bvi* a)
+    internal static unsafe std._Vector_val_SWaluta* ainj(std._Vector_alloc_SWaluta* a)
     {
-        std.bvn* b = ainu((std.bvm*)a);
+        std._Vector_val_SWaluta* b = ainu((std._Compressed_pair_SWaluta*)a);
         return b;
     }
 
-    internal static unsafe std.bvn* alcc(std.bvi* a)
+    internal static unsafe std._Vector_val_SWaluta* alcc(std._Vector_alloc_SWaluta* a)
     {
-        std.bvn* b = alce((std.bvm*)a);
+        std._Vector_val_SWaluta* b = alce((std._Compressed_pair_SWaluta*)a);
         return b;
     }
 
-    internal static unsafe void aink(std.bvi* a, std.bvi* _Right)
+    internal static unsafe void aink(std._Vector_alloc_SWaluta* a, std._Vector_alloc_SWaluta* _Right)
     {
         aiqv((std._Container_base0*)alcc(a), (std._Container_base0*)alcc(_Right));
     }
 
-    internal static unsafe void ainl(std.bvi* a)
+    internal static unsafe void ainl(std._Vector_alloc_SWaluta* a)
     {
         zqw((std._Container_base0*)alcc(a));
     }
 
-    internal static unsafe void ainm(std.bvg* a, ATL.ec* _First, ATL.ec* _Last)
+    internal static unsafe void ainm(std.vector_CStringA* a, ATL.CStringA* _First, ATL.CStringA* _Last)
     {
-        aiot(_First, _Last, ainf((std.bvh*)a));
+        aiot(_First, _Last, ainf((std._Vector_alloc_CStringA*)a));
     }
 
-    internal static unsafe uint ainn(std.bvg* a)
+    internal static unsafe uint ainn(std.vector_CStringA* a)
     {
-        uint b = (uint)(*(int*)alby((std.bvh*)a) - *(int*)aimt((std.bvh*)a) >> 2);
+        uint b = (uint)(*(int*)alby((std._Vector_alloc_CStringA*)a) - *(int*)aimt((std._Vector_alloc_CStringA*)a) >> 2);
         return b;
     }
 
     /// <summary>
     /// _Count is the capacity in elements, not the size; the freed byte count is _Count * 4.
     /// </summary>
-    internal static unsafe void aino(std.bvl* a, ATL.ec* _Ptr, uint _Count)
+    internal static unsafe void aino(std.allocator_CStringA* a, ATL.CStringA* _Ptr, uint _Count)
     {
         zok((void*)_Ptr, _Count * 4u);
     }
 
-    internal static unsafe void ainp(std.bve* a, CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last)
+    internal static unsafe void ainp(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last)
     {
-        aiou(_First, _Last, aimw((std.bvi*)a));
+        aiou(_First, _Last, aimw((std._Vector_alloc_SWaluta*)a));
     }
 
-    internal static unsafe uint ainq(std.bve* a)
+    internal static unsafe uint ainq(std.vector_SWaluta* a)
     {
-        uint b = (uint)(*(int*)aini((std.bvi*)a) - *(int*)aimv((std.bvi*)a) >> 4);
+        uint b = (uint)(*(int*)aini((std._Vector_alloc_SWaluta*)a) - *(int*)aimv((std._Vector_alloc_SWaluta*)a) >> 4);
         return b;
     }
 
-    internal static unsafe void ainr(std.bvj* a, CLR_REPDOK.SWaluta* _Ptr, uint _Count)
+    internal static unsafe void ainr(std.allocator_SWaluta* a, CLR_REPDOK.SWaluta* _Ptr, uint _Count)
     {
         zok((void*)_Ptr, _Count * 16u);
     }
 
-    internal static unsafe std.bvk* ains(std.bvo* a)
+    internal static unsafe std._Vector_val_CStringA* ains(std._Compressed_pair_CStringA* a)
     {
-        std.bvk* b = (std.bvk*)a;
+        std._Vector_val_CStringA* b = (std._Vector_val_CStringA*)a;
         return b;
     }
 
-    internal static unsafe std.bvk* alcd(std.bvo* a)
+    internal static unsafe std._Vector_val_CStringA* alcd(std._Compressed_pair_CStringA* a)
     {
-        std.bvk* b = (std.bvk*)a;
+        std._Vector_val_CStringA* b = (std._Vector_val_CStringA*)a;
         return b;
     }
 
-    internal static unsafe std.bvl* aint(std.bvo* a)
+    internal static unsafe std.allocator_CStringA* aint(std._Compressed_pair_CStringA* a)
     {
-        std.bvl* b = (std.bvl*)a;
+        std.allocator_CStringA* b = (std.allocator_CStringA*)a;
         return b;
     }
 
-    internal static unsafe ATL.ec** alby(std.bvh* a)
+    internal static unsafe ATL.CStringA** alby(std._Vector_alloc_CStringA* a)
     {
-        ATL.ec** b = (ATL.ec**)((nint)aine(a) + 8);
+        ATL.CStringA** b = (ATL.CStringA**)((nint)aine(a) + 8);
         return b;
     }
 
-    internal static unsafe std.bvn* ainu(std.bvm* a)
+    internal static unsafe std._Vector_val_SWaluta* ainu(std._Compressed_pair_SWaluta* a)
     {
-        std.bvn* b = (std.bvn*)a;
+        std._Vector_val_SWaluta* b = (std._Vector_val_SWaluta*)a;
         return b;
     }
 
-    internal static unsafe std.bvn* alce(std.bvm* a)
+    internal static unsafe std._Vector_val_SWaluta* alce(std._Compressed_pair_SWaluta* a)
     {
-        std.bvn* b = (std.bvn*)a;
+        std._Vector_val_SWaluta* b = (std._Vector_val_SWaluta*)a;
         return b;
     }
 
@@ -526,14 +526,14 @@ internal partial class Module1
     /// Empties the doc-type list. Each node's data at node + 8 is destroyed with flag 0, so node
     /// memory is not freed one by one; the pointer at +20 is passed to ajjm and then cleared.
     /// </summary>
-    internal static unsafe void ainw(bvf* a)
+    internal static unsafe void ainw(CDocTypeDataList* a)
     {
-        bvf.CNode* b = (bvf.CNode*)*(int*)((nint)a + 4);
+        CDocTypeDataList.CNode* b = (CDocTypeDataList.CNode*)*(int*)((nint)a + 4);
         while (b != null)
         {
             aiow((CLR_REPDOK.DocTypeData*)((nint)b + 8), 0u);
             // The next-node pointer is the first field of each node.
-            b = (bvf.CNode*)*(int*)b;
+            b = (CDocTypeDataList.CNode*)*(int*)b;
         }
 
         *(int*)((nint)a + 12) = 0;
@@ -544,13 +544,13 @@ internal partial class Module1
         *(int*)((nint)a + 20) = 0;
     }
 
-    internal static unsafe int ainy(bpj* a)
+    internal static unsafe int ainy(CStringArray* a)
     {
         int b = *(int*)((nint)a + 8);
         return b;
     }
 
-    internal static unsafe void ainz(bpj* a)
+    internal static unsafe void ainz(CStringArray* a)
     {
         aipn(a, 0, -1);
     }
@@ -558,12 +558,12 @@ internal partial class Module1
     /// <summary>
     /// Valid indices are 0 to size - 1; anything else throws rather than returning a pointer.
     /// </summary>
-    internal static unsafe ATL.ec* aioa(bpj* a, int nIndex)
+    internal static unsafe ATL.CStringA* aioa(CStringArray* a, int nIndex)
     {
-        ATL.ec* b = default;
+        ATL.CStringA* b = default;
         if (nIndex >= 0 && nIndex < *(int*)((nint)a + 8))
         {
-            b = (ATL.ec*)(*(int*)((nint)a + 4) + nIndex * 4);
+            b = (ATL.CStringA*)(*(int*)((nint)a + 4) + nIndex * 4);
         }
         else
         {
@@ -576,7 +576,7 @@ internal partial class Module1
     /// <summary>
     /// Appends at the old size and returns that index: with 3 elements it returns 3.
     /// </summary>
-    internal static unsafe int aiob(bpj* a, ATL.ec* newElement)
+    internal static unsafe int aiob(CStringArray* a, ATL.CStringA* newElement)
     {
         int b = *(int*)((nint)a + 8);
         aipo(a, b, newElement);
@@ -588,7 +588,7 @@ internal partial class Module1
     /// Storing writes the element count; loading reads it and resizes first, so the element pass
     /// below has room for every element.
     /// </summary>
-    internal static unsafe void aiod(bpj* a, CArchive* A_0)
+    internal static unsafe void aiod(CStringArray* a, CArchive* A_0)
     {
         zzs((CObject*)a, A_0);
         if (aaks(A_0) != 0)
@@ -601,16 +601,16 @@ internal partial class Module1
             aipn(a, (int)b, -1);
         }
 
-        ajjj(A_0, (ATL.ec*)*(int*)((nint)a + 4), *(int*)((nint)a + 8));
+        ajjj(A_0, (ATL.CStringA*)*(int*)((nint)a + 4), *(int*)((nint)a + 8));
     }
 
-    internal static unsafe void aiog(bpk* a)
+    internal static unsafe void aiog(CCfgDataList* a)
     {
-        bpk.CNode* b = (bpk.CNode*)*(int*)((nint)a + 4);
+        CCfgDataList.CNode* b = (CCfgDataList.CNode*)*(int*)((nint)a + 4);
         while (b != null)
         {
             aipa((CLR_REPDOK.CfgData*)((nint)b + 8), 0u);
-            b = (bpk.CNode*)*(int*)b;
+            b = (CCfgDataList.CNode*)*(int*)b;
         }
 
         *(int*)((nint)a + 12) = 0;
@@ -621,7 +621,7 @@ internal partial class Module1
         *(int*)((nint)a + 20) = 0;
     }
 
-    internal static unsafe __POSITION* aioh(bpk* a)
+    internal static unsafe __POSITION* aioh(CCfgDataList* a)
     {
         __POSITION* b = (__POSITION*)*(int*)((nint)a + 4);
         return b;
@@ -631,9 +631,9 @@ internal partial class Module1
     /// Returns the data at *rPosition and advances it to the next node. The position becomes null
     /// after the last node and must not be null on entry.
     /// </summary>
-    internal static unsafe CLR_REPDOK.CfgData* aioi(bpk* a, __POSITION** rPosition)
+    internal static unsafe CLR_REPDOK.CfgData* aioi(CCfgDataList* a, __POSITION** rPosition)
     {
-        bpk.CNode* b = (bpk.CNode*)*(int*)rPosition;
+        CCfgDataList.CNode* b = (CCfgDataList.CNode*)*(int*)rPosition;
         *(int*)rPosition = *(int*)b;
         CLR_REPDOK.CfgData* c = (CLR_REPDOK.CfgData*)((nint)b + 8);
         return c;
@@ -651,41 +651,41 @@ internal partial class Module1
         return a;
     }
 
-    internal static unsafe void aion(std.bvj* __unnamed000, CLR_REPDOK.SWaluta* _Ptr, CLR_REPDOK.SWaluta* a)
+    internal static unsafe void aion(std.allocator_SWaluta* __unnamed000, CLR_REPDOK.SWaluta* _Ptr, CLR_REPDOK.SWaluta* a)
     {
         aihn((CLR_REPDOK.SWaluta*)@new(16u, (void*)_Ptr), aiol(a));
     }
 
-    internal static unsafe std.bvj* aiop(std.bvj* _Arg)
+    internal static unsafe std.allocator_SWaluta* aiop(std.allocator_SWaluta* _Arg)
     {
-        std.bvj* a = _Arg;
+        std.allocator_SWaluta* a = _Arg;
         return a;
     }
 
-    internal static unsafe std.bvi* aioq(std.bvi* a, std.bvj* _Al)
+    internal static unsafe std._Vector_alloc_SWaluta* aioq(std._Vector_alloc_SWaluta* a, std.allocator_SWaluta* _Al)
     {
         std._One_then_variadic_args_t b;
-        aips((std.bvm*)a, b, aipr(_Al));
+        aips((std._Compressed_pair_SWaluta*)a, b, aipr(_Al));
         return a;
     }
 
-    internal static unsafe std.bve* aior(std.bve* _Arg)
+    internal static unsafe std.vector_SWaluta* aior(std.vector_SWaluta* _Arg)
     {
-        std.bve* a = _Arg;
+        std.vector_SWaluta* a = _Arg;
         return a;
     }
 
-    internal static unsafe std.bvm* aios(std.bvm* a, std._Zero_then_variadic_args_t A_0)
+    internal static unsafe std._Compressed_pair_SWaluta* aios(std._Compressed_pair_SWaluta* a, std._Zero_then_variadic_args_t A_0)
     {
-        aipj((std.bvj*)a);
-        aipb((std.bvn*)a);
+        aipj((std.allocator_SWaluta*)a);
+        aipb((std._Vector_val_SWaluta*)a);
         return a;
     }
 
     internal static unsafe CLR_REPDOK.DocTypeData* aiov(CLR_REPDOK.DocTypeData* a, CLR_REPDOK.DocTypeData* A_0)
     {
-        ajgv((ATL.ec*)a, (ATL.ec*)A_0);
-        ajgv((ATL.ec*)((nint)a + 4), (ATL.ec*)((nint)A_0 + 4));
+        ajgv((ATL.CStringA*)a, (ATL.CStringA*)A_0);
+        ajgv((ATL.CStringA*)((nint)a + 4), (ATL.CStringA*)((nint)A_0 + 4));
         CLR_REPDOK.DocTypeData* b = a;
         return b;
     }
@@ -712,8 +712,8 @@ internal partial class Module1
     internal static unsafe CLR_REPDOK.CfgData* aioz(CLR_REPDOK.CfgData* a, CLR_REPDOK.CfgData* A_0)
     {
         *(int*)a = *(int*)A_0;
-        ajgv((ATL.ec*)((nint)a + 4), (ATL.ec*)((nint)A_0 + 4));
-        ajgv((ATL.ec*)((nint)a + 8), (ATL.ec*)((nint)A_0 + 8));
+        ajgv((ATL.CStringA*)((nint)a + 4), (ATL.CStringA*)((nint)A_0 + 4));
+        ajgv((ATL.CStringA*)((nint)a + 8), (ATL.CStringA*)((nint)A_0 + 8));
         CLR_REPDOK.CfgData* b = a;
         return b;
     }
@@ -730,7 +730,7 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe std.bvn* aipb(std.bvn* a)
+    internal static unsafe std._Vector_val_SWaluta* aipb(std._Vector_val_SWaluta* a)
     {
         *(int*)a = 0;
         *(int*)((nint)a + 4) = 0;
@@ -743,25 +743,25 @@ internal partial class Module1
     /// must already have been copied out. Size 3 and capacity 5 put the last pointer at +48 and the
     /// end pointer at +80.
     /// </summary>
-    internal static unsafe void aipd(std.bve* a, CLR_REPDOK.SWaluta* _Newvec, uint _Newsize, uint _Newcapacity)
+    internal static unsafe void aipd(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* _Newvec, uint _Newsize, uint _Newcapacity)
     {
-        ainl((std.bvi*)a);
-        if (*(int*)albw((std.bvi*)a) != 0)
+        ainl((std._Vector_alloc_SWaluta*)a);
+        if (*(int*)albw((std._Vector_alloc_SWaluta*)a) != 0)
         {
-            ainp(a, (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)a));
-            ainr(aimw((std.bvi*)a), (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)a), ainq(a));
+            ainp(a, (CLR_REPDOK.SWaluta*)*(int*)albw((std._Vector_alloc_SWaluta*)a), (CLR_REPDOK.SWaluta*)*(int*)albv((std._Vector_alloc_SWaluta*)a));
+            ainr(aimw((std._Vector_alloc_SWaluta*)a), (CLR_REPDOK.SWaluta*)*(int*)albw((std._Vector_alloc_SWaluta*)a), ainq(a));
         }
 
-        *(int*)albw((std.bvi*)a) = (int)_Newvec;
-        *(int*)albv((std.bvi*)a) = (int)((nint)_Newvec + (int)_Newsize * 16);
-        *(int*)alcb((std.bvi*)a) = (int)((nint)_Newvec + (int)_Newcapacity * 16);
+        *(int*)albw((std._Vector_alloc_SWaluta*)a) = (int)_Newvec;
+        *(int*)albv((std._Vector_alloc_SWaluta*)a) = (int)((nint)_Newvec + (int)_Newsize * 16);
+        *(int*)alcb((std._Vector_alloc_SWaluta*)a) = (int)((nint)_Newvec + (int)_Newcapacity * 16);
     }
 
     /// <summary>
     /// New capacity for the currency vector: grow by half, or to _Newsize if that is larger.
     /// Capacity 10 gives 15; capacity 10 with 20 requested gives 20.
     /// </summary>
-    internal static unsafe uint aipe(std.bve* a, uint _Newsize)
+    internal static unsafe uint aipe(std.vector_SWaluta* a, uint _Newsize)
     {
         uint b;
         uint c = ainq(a);
@@ -787,19 +787,19 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta* aipg(std.bve* a, CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last, CLR_REPDOK.SWaluta* _Dest)
+    internal static unsafe CLR_REPDOK.SWaluta* aipg(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last, CLR_REPDOK.SWaluta* _Dest)
     {
-        CLR_REPDOK.SWaluta* b = aipv(_First, _Last, _Dest, aimw((std.bvi*)a));
+        CLR_REPDOK.SWaluta* b = aipv(_First, _Last, _Dest, aimw((std._Vector_alloc_SWaluta*)a));
         return b;
     }
 
-    internal static unsafe CLR_REPDOK.SWaluta* aipi(std.bvj* a, uint _Count)
+    internal static unsafe CLR_REPDOK.SWaluta* aipi(std.allocator_SWaluta* a, uint _Count)
     {
         CLR_REPDOK.SWaluta* b = (CLR_REPDOK.SWaluta*)zoj(aipx(_Count));
         return b;
     }
 
-    internal static unsafe std.bvj* aipj(std.bvj* a)
+    internal static unsafe std.allocator_SWaluta* aipj(std.allocator_SWaluta* a)
     {
         return a;
     }
@@ -807,26 +807,26 @@ internal partial class Module1
     /// <summary>
     /// Largest element count whose 16-byte total still fits in 32 bits; matches the limit in aipx.
     /// </summary>
-    internal static unsafe uint aipk(std.bvj* A_0)
+    internal static unsafe uint aipk(std.allocator_SWaluta* A_0)
     {
         uint a = 268435455u;
         return a;
     }
 
-    internal static unsafe std.bvj* albx(std.bvi* a)
+    internal static unsafe std.allocator_SWaluta* albx(std._Vector_alloc_SWaluta* a)
     {
-        std.bvj* b = alca((std.bvm*)a);
+        std.allocator_SWaluta* b = alca((std._Compressed_pair_SWaluta*)a);
         return b;
     }
 
-    internal static unsafe void aipl(std.bve* a, CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last, CLR_REPDOK.SWaluta* _Dest, std.dx __unnamed003)
+    internal static unsafe void aipl(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last, CLR_REPDOK.SWaluta* _Dest, std.dx __unnamed003)
     {
-        aipy(_First, _Last, _Dest, aimw((std.bvi*)a));
+        aipy(_First, _Last, _Dest, aimw((std._Vector_alloc_SWaluta*)a));
     }
 
-    internal static unsafe std.bvj* alca(std.bvm* a)
+    internal static unsafe std.allocator_SWaluta* alca(std._Compressed_pair_SWaluta* a)
     {
-        std.bvj* b = (std.bvj*)a;
+        std.allocator_SWaluta* b = (std.allocator_SWaluta*)a;
         return b;
     }
 
@@ -834,7 +834,7 @@ internal partial class Module1
     /// SetSize for the 4-byte-element array: +4 is the buffer, +8 the size, +12 the capacity, +16
     /// the grow-by. A negative size throws; nGrowBy of -1 keeps the stored grow-by.
     /// </summary>
-    internal static unsafe void aipn(bpj* a, int nNewSize, int nGrowBy)
+    internal static unsafe void aipn(CStringArray* a, int nNewSize, int nGrowBy)
     {
         if (nNewSize < 0)
         {
@@ -847,7 +847,7 @@ internal partial class Module1
         }
 
         int b, c;
-        ATL.ec* d;
+        ATL.CStringA* d;
         int e, f, h;
         if (nNewSize == 0)
         {
@@ -858,7 +858,7 @@ internal partial class Module1
                 int i = 0;
                 while (i < *(int*)((nint)a + 8))
                 {
-                    aads((ATL.ec*)(*(int*)((nint)a + 4) + i * 4), 0u);
+                    aads((ATL.CStringA*)(*(int*)((nint)a + 4) + i * 4), 0u);
                     i = i + 1;
                 }
 
@@ -894,7 +894,7 @@ internal partial class Module1
                 h = 0;
                 while (h < nNewSize)
                 {
-                    ajgy((ATL.ec*)@new(4u, (void*)(*(int*)((nint)a + 4) + h * 4)));
+                    ajgy((ATL.CStringA*)@new(4u, (void*)(*(int*)((nint)a + 4) + h * 4)));
                     h = h + 1;
                 }
 
@@ -911,7 +911,7 @@ internal partial class Module1
                     f = 0;
                     while (f < nNewSize - *(int*)((nint)a + 8))
                     {
-                        ajgy((ATL.ec*)@new(4u, (void*)(*(int*)((nint)a + 4) + *(int*)((nint)a + 8) * 4 + f * 4)));
+                        ajgy((ATL.CStringA*)@new(4u, (void*)(*(int*)((nint)a + 4) + *(int*)((nint)a + 8) * 4 + f * 4)));
                         f = f + 1;
                     }
                 }
@@ -920,7 +920,7 @@ internal partial class Module1
                     e = 0;
                     while (e < *(int*)((nint)a + 8) - nNewSize)
                     {
-                        aads((ATL.ec*)(*(int*)((nint)a + 4) + nNewSize * 4 + e * 4), 0u);
+                        aads((ATL.CStringA*)(*(int*)((nint)a + 4) + nNewSize * 4 + e * 4), 0u);
                         e = e + 1;
                     }
                 }
@@ -975,7 +975,7 @@ internal partial class Module1
                     AfxThrowInvalidArgException();
                 }
 
-                d = (ATL.ec*)ajkh((uint)(b * 4));
+                d = (ATL.CStringA*)ajkh((uint)(b * 4));
                 // Old elements are copied as raw bytes and never destroyed, so the old buffer is
                 // freed below without running element destructors.
                 aejm((void*)d, (uint)(b * 4), (void*)*(int*)((nint)a + 4), (uint)(*(int*)((nint)a + 8) * 4));
@@ -983,7 +983,7 @@ internal partial class Module1
                 c = 0;
                 while (c < nNewSize - *(int*)((nint)a + 8))
                 {
-                    ajgy((ATL.ec*)@new(4u, (void*)((nint)d + *(int*)((nint)a + 8) * 4 + c * 4)));
+                    ajgy((ATL.CStringA*)@new(4u, (void*)((nint)d + *(int*)((nint)a + 8) * 4 + c * 4)));
                     c = c + 1;
                 }
 
@@ -999,7 +999,7 @@ internal partial class Module1
     /// A negative index throws. An index at or beyond the size grows the array to nIndex + 1 before
     /// assigning.
     /// </summary>
-    internal static unsafe void aipo(bpj* a, int nIndex, ATL.ec* newElement)
+    internal static unsafe void aipo(CStringArray* a, int nIndex, ATL.CStringA* newElement)
     {
         if (nIndex < 0)
         {
@@ -1011,7 +1011,7 @@ internal partial class Module1
             aipn(a, nIndex + 1, -1);
         }
 
-        ajgv((ATL.ec*)(*(int*)((nint)a + 4) + nIndex * 4), newElement);
+        ajgv((ATL.CStringA*)(*(int*)((nint)a + 4) + nIndex * 4), newElement);
     }
 
     /// <summary>
@@ -1088,32 +1088,32 @@ internal partial class Module1
         }
     }
 
-    internal static unsafe std.bvj* aipr(std.bvj* _Arg)
+    internal static unsafe std.allocator_SWaluta* aipr(std.allocator_SWaluta* _Arg)
     {
-        std.bvj* a = _Arg;
+        std.allocator_SWaluta* a = _Arg;
         return a;
     }
 
-    internal static unsafe std.bvm* aips(std.bvm* a, std._One_then_variadic_args_t __unnamed000, std.bvj* _Val1)
+    internal static unsafe std._Compressed_pair_SWaluta* aips(std._Compressed_pair_SWaluta* a, std._One_then_variadic_args_t __unnamed000, std.allocator_SWaluta* _Val1)
     {
         aipr(_Val1);
-        aipb((std.bvn*)a);
+        aipb((std._Vector_val_SWaluta*)a);
         return a;
     }
 
     /// <summary>
     /// Runs each element's destructor with flag 0, so the range's storage stays allocated.
     /// </summary>
-    internal static unsafe void aipt(ATL.ec* _First, ATL.ec* _Last, std.bvl* _Al, std.dx __unnamed003)
+    internal static unsafe void aipt(ATL.CStringA* _First, ATL.CStringA* _Last, std.allocator_CStringA* _Al, std.dx __unnamed003)
     {
         while ((nint)_First != (nint)_Last)
         {
             aiqa(_Al, aipz(_First));
-            _First = (ATL.ec*)((nint)_First + 4);
+            _First = (ATL.CStringA*)((nint)_First + 4);
         }
     }
 
-    internal static unsafe void aipu(CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last, std.bvj* _Al, std.dx __unnamed003)
+    internal static unsafe void aipu(CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last, std.allocator_SWaluta* _Al, std.dx __unnamed003)
     {
         while ((nint)_First != (nint)_Last)
         {
@@ -1148,18 +1148,18 @@ internal partial class Module1
         return b;
     }
 
-    internal static unsafe ATL.ec* aipz(ATL.ec* _Ptr)
+    internal static unsafe ATL.CStringA* aipz(ATL.CStringA* _Ptr)
     {
-        ATL.ec* a = _Ptr;
+        ATL.CStringA* a = _Ptr;
         return a;
     }
 
-    internal static unsafe void aiqa(std.bvl* __unnamed000, ATL.ec* _Ptr)
+    internal static unsafe void aiqa(std.allocator_CStringA* __unnamed000, ATL.CStringA* _Ptr)
     {
         aads(_Ptr, 0u);
     }
 
-    internal static unsafe void aiqb(std.bvj* __unnamed000, CLR_REPDOK.SWaluta* _Ptr)
+    internal static unsafe void aiqb(std.allocator_SWaluta* __unnamed000, CLR_REPDOK.SWaluta* _Ptr)
     {
         aiqk(_Ptr, 0u);
     }

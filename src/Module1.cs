@@ -32,8 +32,8 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static ATL.ec* aejb(std.bjt* __t) {
-    return aeje((ATL.ec*)(*(int*)__t));
+  internal unsafe static ATL.CStringA* aejb(std.bjt* __t) {
+    return aeje((ATL.CStringA*)(*(int*)__t));
   }
 
 
@@ -42,12 +42,12 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static ATL.ec* aejd(std.bju* __t) {
-    return aeje((ATL.ec*)(*(int*)__t));
+  internal unsafe static ATL.CStringA* aejd(std.bju* __t) {
+    return aeje((ATL.CStringA*)(*(int*)__t));
   }
 
 
-  internal unsafe static ATL.ec* aeje(ATL.ec* __arg) {
+  internal unsafe static ATL.CStringA* aeje(ATL.CStringA* __arg) {
     return __arg;
   }
 
@@ -201,7 +201,7 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static CAmPeriodItem** aelb(bka* __builtin_this, int nIndex) {
+  internal unsafe static CAmPeriodItem** aelb(CAmPeriodItemArray* __builtin_this, int nIndex) {
     return (CAmPeriodItem**)adiw(((CPtrArray*)__builtin_this), nIndex);
   }
 
@@ -366,29 +366,29 @@ internal partial class Module1 {
   /// The delegate is created lazily on first request and then reused. This relies on the handle
   /// slot at offset 4 having been allocated beforehand.
   /// </summary>
-  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aend(msclr.delegate_map.@internal.bkc* __builtin_this, Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* pNativeTarget) {
-    if (aenn(((bkd*)((nint)__builtin_this + 4))) == null) {
-      aeno(((bkd*)((nint)__builtin_this + 4)), new Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type(pNativeTarget));
+  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aend(msclr.delegate_map.@internal.ConectedStateProxyFactory* __builtin_this, Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* pNativeTarget) {
+    if (aenn(((ConectedStateProxyHandle*)((nint)__builtin_this + 4))) == null) {
+      aeno(((ConectedStateProxyHandle*)((nint)__builtin_this + 4)), new Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type(pNativeTarget));
     }
-    return aenn(((bkd*)((nint)__builtin_this + 4)));
+    return aenn(((ConectedStateProxyHandle*)((nint)__builtin_this + 4)));
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static ActionChangeInEvent aeng(bkg* __builtin_this) {
+  internal unsafe static ActionChangeInEvent aeng(ActionChangeInEventHandle* __builtin_this) {
     return ((ActionChangeInEvent)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static ActionChangeInEvent aenh(bkg* __builtin_this) {
+  internal unsafe static ActionChangeInEvent aenh(ActionChangeInEventHandle* __builtin_this) {
     return ((ActionChangeInEvent)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
   }
 
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecurityCritical]
-  internal unsafe static bkg* aeni(bkg* __builtin_this, ActionChangeInEvent t) {
+  internal unsafe static ActionChangeInEventHandle* aeni(ActionChangeInEventHandle* __builtin_this, ActionChangeInEvent t) {
     // The handle is fetched and its Target is replaced, but the handle itself is not reallocated.
     GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this));
     handle.Target = ((System.Object)(t));
@@ -400,7 +400,7 @@ internal partial class Module1 {
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecurityCritical]
-  internal unsafe static void aenj(bkg* __builtin_this) {
+  internal unsafe static void aenj(ActionChangeInEventHandle* __builtin_this) {
     // After freeing, the slot is zeroed so that it no longer refers to a released handle. Reading
     // it again before reallocation is not valid.
     GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Free();
@@ -411,27 +411,27 @@ internal partial class Module1 {
 
   [System.Security.SecuritySafeCritical]
   [System.Diagnostics.DebuggerStepThrough]
-  internal unsafe static bkg* aenk(bkg* __builtin_this) {
+  internal unsafe static ActionChangeInEventHandle* aenk(ActionChangeInEventHandle* __builtin_this) {
     *(int*)__builtin_this = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
     return __builtin_this;
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aenm(bkd* __builtin_this) {
+  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aenm(ConectedStateProxyHandle* __builtin_this) {
     return ((Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aenn(bkd* __builtin_this) {
+  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aenn(ConectedStateProxyHandle* __builtin_this) {
     return ((Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
   }
 
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecurityCritical]
-  internal unsafe static bkd* aeno(bkd* __builtin_this, Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type t) {
+  internal unsafe static ConectedStateProxyHandle* aeno(ConectedStateProxyHandle* __builtin_this, Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type t) {
     GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this));
     handle.Target = ((System.Object)(t));
     return __builtin_this;
@@ -441,7 +441,7 @@ internal partial class Module1 {
 
   [System.Security.SecurityCritical]
   [System.Diagnostics.DebuggerStepThrough]
-  internal unsafe static void aenp(bkd* __builtin_this) {
+  internal unsafe static void aenp(ConectedStateProxyHandle* __builtin_this) {
     // After freeing, the slot is zeroed so that it no longer refers to a released handle.
     GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Free();
     *(int*)__builtin_this = 0;
@@ -451,7 +451,7 @@ internal partial class Module1 {
 
   [System.Security.SecuritySafeCritical]
   [System.Diagnostics.DebuggerStepThrough]
-  internal unsafe static bkd* aenq(bkd* __builtin_this) {
+  internal unsafe static ConectedStateProxyHandle* aenq(ConectedStateProxyHandle* __builtin_this) {
     *(int*)__builtin_this = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
     return __builtin_this;
   }
@@ -606,8 +606,8 @@ internal partial class Module1 {
   internal unsafe static void aept(CPersonalFilesDocumentsEmplWpfTblView* __builtin_this) {
     // This forwards a refresh to the list as an F5 press with no modifiers, and only while a list
     // is attached.
-    if (aepx(((bki*)((nint)__builtin_this + 176))) != null) {
-      aepw(((bki*)((nint)__builtin_this + 176))).ManageKeyDown(System.Windows.Forms.Keys.F5, false, false);
+    if (aepx(((DocumentsListHandle*)((nint)__builtin_this + 176))) != null) {
+      aepw(((DocumentsListHandle*)((nint)__builtin_this + 176))).ManageKeyDown(System.Windows.Forms.Keys.F5, false, false);
     }
   }
 
@@ -634,14 +634,14 @@ internal partial class Module1 {
     }
     bCtrlPressed = _temp_const0 != 0;
     key = ((System.Windows.Forms.Keys)nChar);
-    if (aepx(((bki*)((nint)__builtin_this + 176))) != null) {
+    if (aepx(((DocumentsListHandle*)((nint)__builtin_this + 176))) != null) {
       // Character 9 (Tab) is routed to ManageTab, while every other key goes to ManageKeyDown with
       // the modifier flags.
       if (nChar == 9) {
-        aepw(((bki*)((nint)__builtin_this + 176))).ManageTab();
+        aepw(((DocumentsListHandle*)((nint)__builtin_this + 176))).ManageTab();
       }
       else {
-        aepw(((bki*)((nint)__builtin_this + 176))).ManageKeyDown(key, bCtrlPressed, bAltPressed);
+        aepw(((DocumentsListHandle*)((nint)__builtin_this + 176))).ManageKeyDown(key, bCtrlPressed, bAltPressed);
       }
     }
   }
@@ -649,20 +649,20 @@ internal partial class Module1 {
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static DocumentsList aepw(bki* __builtin_this) {
+  internal unsafe static DocumentsList aepw(DocumentsListHandle* __builtin_this) {
     return ((DocumentsList)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static DocumentsList aepx(bki* __builtin_this) {
+  internal unsafe static DocumentsList aepx(DocumentsListHandle* __builtin_this) {
     return ((DocumentsList)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
   }
 
 
   [System.Security.SecurityCritical]
   [System.Diagnostics.DebuggerStepThrough]
-  internal unsafe static bki* aepy(bki* __builtin_this, DocumentsList t) {
+  internal unsafe static DocumentsListHandle* aepy(DocumentsListHandle* __builtin_this, DocumentsList t) {
     GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this));
     handle.Target = ((System.Object)(t));
     return __builtin_this;
@@ -673,7 +673,7 @@ internal partial class Module1 {
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecurityCritical]
-  internal unsafe static void aepz(bki* __builtin_this) {
+  internal unsafe static void aepz(DocumentsListHandle* __builtin_this) {
     // After freeing, the slot is zeroed so that it no longer refers to a released handle.
     GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Free();
     *(int*)__builtin_this = 0;
@@ -683,7 +683,7 @@ internal partial class Module1 {
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecuritySafeCritical]
-  internal unsafe static bki* aeqa(bki* __builtin_this) {
+  internal unsafe static DocumentsListHandle* aeqa(DocumentsListHandle* __builtin_this) {
     *(int*)__builtin_this = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
     return __builtin_this;
   }

@@ -336,8 +336,8 @@ public unsafe class BridgeTests
         Assert.Equal(new[] { docId }, ClientFacade.ShownLinks);
         Assert.Single(Module1.ReportedResults[1].Errors);
         Assert.Equal((0, 1, 1), (Module1.ailb(), Module1.ailc(), Module1.aild()));
-        ATL.ec key = new ATL.ec { text = NativeHeap.PinText(Z("k1")) };
-        ATL.ec xml = new ATL.ec { text = NativeHeap.PinText(Z("<doc/>")) };
+        ATL.CStringA key = new ATL.CStringA { text = NativeHeap.PinText(Z("k1")) };
+        ATL.CStringA xml = new ATL.CStringA { text = NativeHeap.PinText(Z("<doc/>")) };
         Assert.Equal(1, Module1.ailp(&key, &xml));
         Assert.Equal("<doc/>", Module1.DocumentXml["k1"]);
         NativeHeap.UnpinText(key.text);
@@ -378,7 +378,7 @@ public unsafe class BridgeTests
         GCHandle handle = GCHandle.Alloc(ctrl);
         byte* obj = (byte*)NativeHeap.New(200);
         *(int*)(obj + 160) = (int)GCHandle.ToIntPtr(handle);
-        Module1.AllocProxyHandle((bos*)(obj + 181));
+        Module1.AllocProxyHandle((KsiegowaniaProxyHandle*)(obj + 181));
         CLR_KD.CWinFormsKsiegowaniaObj* win = (CLR_KD.CWinFormsKsiegowaniaObj*)obj;
         Module1.OnAttach(win, 1);
         Assert.Equal(1, Module1.GetKsiegowaniaState(win));
@@ -397,10 +397,10 @@ public unsafe class BridgeTests
     [Fact]
     public void ReportContainersKeepStringsAndCurrenciesInHostMemory()
     {
-        bpj* strings = (bpj*)NativeHeap.New(20);
+        CStringArray* strings = (CStringArray*)NativeHeap.New(20);
         foreach (string text in new[] { "alfa", "beta" })
         {
-            ATL.ec element = new ATL.ec { text = NativeHeap.PinText(Z(text)) };
+            ATL.CStringA element = new ATL.CStringA { text = NativeHeap.PinText(Z(text)) };
             Module1.aiob(strings, &element);
         }
         Assert.Equal("beta", Module1.aioa(strings, 1)->ToString());
@@ -408,12 +408,12 @@ public unsafe class BridgeTests
         Module1.aiod(strings, archive);
         NativeHeap.State<HostArchive>(archive).IsStoring = false;
         NativeHeap.State<HostArchive>(archive).Data.Position = 0;
-        bpj* loaded = (bpj*)NativeHeap.New(20);
+        CStringArray* loaded = (CStringArray*)NativeHeap.New(20);
         Module1.aiod(loaded, archive);
         Assert.Equal(2, Module1.ainy(loaded));
         Assert.Equal(new[] { "alfa", "beta" }, new[] { Module1.aioa(loaded, 0)->ToString(), Module1.aioa(loaded, 1)->ToString() });
 
-        std.bve* currencies = (std.bve*)NativeHeap.New(12);
+        std.vector_SWaluta* currencies = (std.vector_SWaluta*)NativeHeap.New(12);
         long* value = stackalloc long[2];
         value[0] = 1250;
         Module1.aimn(currencies, (CLR_REPDOK.SWaluta*)value);
@@ -426,15 +426,15 @@ public unsafe class BridgeTests
     [Fact]
     public void NativeHelpersKeepHostPointersInTheirSlots()
     {
-        boy* array = (boy*)NativeHeap.New(20);
+        CIdAndNameArray* array = (CIdAndNameArray*)NativeHeap.New(20);
         Module1.SetIdAndNameArraySize(array, 3, 2);
         byte* named = (byte*)NativeHeap.New(8);
         *(int*)named = 7;
-        ((ATL.ec*)(named + 4))->text = NativeHeap.PinText(Z("Kowalski"));
+        ((ATL.CStringA*)(named + 4))->text = NativeHeap.PinText(Z("Kowalski"));
         Module1.AssignIdAndName((CIdAndName*)(*(int*)((byte*)array + 4) + 16), (CIdAndName*)named);
         Module1.SetIdAndNameArraySize(array, 10, -1);
         byte* third = (byte*)(*(int*)((byte*)array + 4) + 16);
-        Assert.Equal((7, "Kowalski"), (*(int*)third, ((ATL.ec*)(third + 4))->ToString()));
+        Assert.Equal((7, "Kowalski"), (*(int*)third, ((ATL.CStringA*)(third + 4))->ToString()));
         Module1.SetIdAndNameArraySize(array, 1, -1);
         Assert.Equal((1, 10), (*(int*)((byte*)array + 8), *(int*)((byte*)array + 12)));
 

@@ -173,7 +173,7 @@ internal unsafe partial class Module1
 
     // Strings
 
-    internal static sbyte* ajgq(ATL.gi* text)
+    internal static sbyte* ajgq(ATL.CSimpleStringA* text)
     {
         return (sbyte*)NativeHeap.PinnedText(text->text);
     }
@@ -183,17 +183,17 @@ internal unsafe partial class Module1
         return text->Get();
     }
 
-    internal static void ajgy(ATL.ec* text)
+    internal static void ajgy(ATL.CStringA* text)
     {
         text->text = 0;
     }
 
-    internal static void ajgy(ATL.ec* text, ATL.ec* source)
+    internal static void ajgy(ATL.CStringA* text, ATL.CStringA* source)
     {
         text->text = source->text == 0 ? 0 : NativeHeap.PinText((source->ToString() + "\0").Select(c => (sbyte)c).ToArray());
     }
 
-    internal static void ajgv(ATL.ec* text, ATL.ec* source)
+    internal static void ajgv(ATL.CStringA* text, ATL.CStringA* source)
     {
         if (text != source)
         {
@@ -202,13 +202,13 @@ internal unsafe partial class Module1
         }
     }
 
-    internal static void ajgr(ATL.ec* text)
+    internal static void ajgr(ATL.CStringA* text)
     {
         NativeHeap.UnpinText(text->text);
         text->text = 0;
     }
 
-    internal static void* aads(ATL.ec* text, uint flags)
+    internal static void* aads(ATL.CStringA* text, uint flags)
     {
         ajgr(text);
         if ((flags & 1) != 0)
@@ -218,27 +218,27 @@ internal unsafe partial class Module1
         return text;
     }
 
-    internal static void afpm(std.ed* text)
+    internal static void afpm(std.basic_string_char* text)
     {
         *(byte*)text = 0;
         *(int*)((byte*)text + 16) = 0;
         *(int*)((byte*)text + 20) = 15;
     }
 
-    internal static std.hh* akzw(std.gm* text)
+    internal static std.allocator_char* akzw(std._String_alloc_char* text)
     {
-        return (std.hh*)text;
+        return (std.allocator_char*)text;
     }
 
-    internal static std.gu* zlq(std.gm* text)
+    internal static std._String_val_char* zlq(std._String_alloc_char* text)
     {
-        return (std.gu*)text;
+        return (std._String_val_char*)text;
     }
 
     /// <summary>
     /// True when the characters live outside the object: capacity at +20 past the 16-byte buffer.
     /// </summary>
-    internal static bool zqy(std.gu* text)
+    internal static bool zqy(std._String_val_char* text)
     {
         return *(int*)((byte*)text + 20) >= 16;
     }
@@ -293,17 +293,17 @@ internal unsafe partial class Module1
 
     internal static void agfs(SQL.Factory* factory)
     {
-        ajgy((ATL.ec*)factory);
+        ajgy((ATL.CStringA*)factory);
     }
 
-    internal static ATL.ec* adrp(StrFactory* factory)
+    internal static ATL.CStringA* adrp(StrFactory* factory)
     {
-        return (ATL.ec*)factory;
+        return (ATL.CStringA*)factory;
     }
 
     internal static void aduq(std.ge* factory, sbyte* value)
     {
-        ATL.ec* text = (ATL.ec*)factory;
+        ATL.CStringA* text = (ATL.CStringA*)factory;
         string joined = text->ToString() + new string(value);
         ajgr(text);
         text->text = NativeHeap.PinText((joined + "\0").Select(c => (sbyte)c).ToArray());
@@ -311,7 +311,7 @@ internal unsafe partial class Module1
 
     internal static void adrt(StrFactory* factory)
     {
-        ajgr((ATL.ec*)factory);
+        ajgr((ATL.CStringA*)factory);
     }
 
     // Memory and CRT
@@ -473,7 +473,7 @@ internal unsafe partial class Module1
         return count;
     }
 
-    internal static void ajjj(CArchive* archive, ATL.ec* elements, int count)
+    internal static void ajjj(CArchive* archive, ATL.CStringA* elements, int count)
     {
         for (int i = 0; i < count; i++)
         {
@@ -544,13 +544,13 @@ internal unsafe partial class Module1
 
     internal static void aeix(std.bjg* pair, std.bjg* source)
     {
-        ajgy((ATL.ec*)pair, (ATL.ec*)source);
+        ajgy((ATL.CStringA*)pair, (ATL.CStringA*)source);
         *(int*)((byte*)pair + 4) = *(int*)((byte*)source + 4);
     }
 
     internal static void aeiz(std.bjg* pair, std.bju* first, std.og* second, std.bjd indices, std.bjc tmp)
     {
-        ajgy((ATL.ec*)pair, aejd(first));
+        ajgy((ATL.CStringA*)pair, aejd(first));
         *(int*)((byte*)pair + 4) = 0;
     }
 
@@ -566,32 +566,32 @@ internal unsafe partial class Module1
 
     internal static void aihz(CLR_REPDOK.DocTypeData* data)
     {
-        ajgr((ATL.ec*)data);
-        ajgr((ATL.ec*)((byte*)data + 4));
+        ajgr((ATL.CStringA*)data);
+        ajgr((ATL.CStringA*)((byte*)data + 4));
     }
 
     internal static void aiju(CLR_REPDOK.CfgData* data)
     {
-        ajgr((ATL.ec*)((byte*)data + 4));
-        ajgr((ATL.ec*)((byte*)data + 8));
+        ajgr((ATL.CStringA*)((byte*)data + 4));
+        ajgr((ATL.CStringA*)((byte*)data + 8));
     }
 
-    internal static void aiot(ATL.ec* first, ATL.ec* last, std.bvl* allocator)
+    internal static void aiot(ATL.CStringA* first, ATL.CStringA* last, std.allocator_CStringA* allocator)
     {
         aipt(first, last, allocator, default(std.dx));
     }
 
-    internal static void aiou(CLR_REPDOK.SWaluta* first, CLR_REPDOK.SWaluta* last, std.bvj* allocator)
+    internal static void aiou(CLR_REPDOK.SWaluta* first, CLR_REPDOK.SWaluta* last, std.allocator_SWaluta* allocator)
     {
         aipu(first, last, allocator, default(std.dx));
     }
 
-    internal static uint aiph(std.bve* vector)
+    internal static uint aiph(std.vector_SWaluta* vector)
     {
-        return aipk(aimw((std.bvi*)vector));
+        return aipk(aimw((std._Vector_alloc_SWaluta*)vector));
     }
 
-    internal static CLR_REPDOK.SWaluta* aipv(CLR_REPDOK.SWaluta* first, CLR_REPDOK.SWaluta* last, CLR_REPDOK.SWaluta* dest, std.bvj* allocator)
+    internal static CLR_REPDOK.SWaluta* aipv(CLR_REPDOK.SWaluta* first, CLR_REPDOK.SWaluta* last, CLR_REPDOK.SWaluta* dest, std.allocator_SWaluta* allocator)
     {
         for (; first != last; first = (CLR_REPDOK.SWaluta*)((byte*)first + 16), dest = (CLR_REPDOK.SWaluta*)((byte*)dest + 16))
         {
@@ -600,7 +600,7 @@ internal unsafe partial class Module1
         return dest;
     }
 
-    internal static void aipy(CLR_REPDOK.SWaluta* first, CLR_REPDOK.SWaluta* last, CLR_REPDOK.SWaluta* dest, std.bvj* allocator)
+    internal static void aipy(CLR_REPDOK.SWaluta* first, CLR_REPDOK.SWaluta* last, CLR_REPDOK.SWaluta* dest, std.allocator_SWaluta* allocator)
     {
         aipv(first, last, dest, allocator);
     }
@@ -608,16 +608,16 @@ internal unsafe partial class Module1
     /// <summary>
     /// Inserts value at where into a full currency vector: moves it to a larger buffer first.
     /// </summary>
-    internal static CLR_REPDOK.SWaluta* aioo(std.bve* vector, CLR_REPDOK.SWaluta* where, CLR_REPDOK.SWaluta* value)
+    internal static CLR_REPDOK.SWaluta* aioo(std.vector_SWaluta* vector, CLR_REPDOK.SWaluta* where, CLR_REPDOK.SWaluta* value)
     {
-        CLR_REPDOK.SWaluta* first = (CLR_REPDOK.SWaluta*)*(int*)albw((std.bvi*)vector);
-        CLR_REPDOK.SWaluta* last = (CLR_REPDOK.SWaluta*)*(int*)albv((std.bvi*)vector);
+        CLR_REPDOK.SWaluta* first = (CLR_REPDOK.SWaluta*)*(int*)albw((std._Vector_alloc_SWaluta*)vector);
+        CLR_REPDOK.SWaluta* last = (CLR_REPDOK.SWaluta*)*(int*)albv((std._Vector_alloc_SWaluta*)vector);
         uint size = aimm(vector) + 1;
         uint capacity = aipe(vector, size);
-        CLR_REPDOK.SWaluta* buffer = aipi(aimw((std.bvi*)vector), capacity);
-        CLR_REPDOK.SWaluta* inserted = aipv(first, where, buffer, aimw((std.bvi*)vector));
+        CLR_REPDOK.SWaluta* buffer = aipi(aimw((std._Vector_alloc_SWaluta*)vector), capacity);
+        CLR_REPDOK.SWaluta* inserted = aipv(first, where, buffer, aimw((std._Vector_alloc_SWaluta*)vector));
         aihn(inserted, value);
-        aipv(where, last, (CLR_REPDOK.SWaluta*)((byte*)inserted + 16), aimw((std.bvi*)vector));
+        aipv(where, last, (CLR_REPDOK.SWaluta*)((byte*)inserted + 16), aimw((std._Vector_alloc_SWaluta*)vector));
         aipd(vector, buffer, size, capacity);
         return inserted;
     }
@@ -843,7 +843,7 @@ internal unsafe partial class Module1
     /// </summary>
     internal static void aenb(Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* proxy)
     {
-        bkd* handle = (bkd*)((byte*)proxy + 8);
+        ConectedStateProxyHandle* handle = (ConectedStateProxyHandle*)((byte*)proxy + 8);
         if (*(int*)handle != 0)
         {
             aenp(handle);
@@ -855,7 +855,7 @@ internal unsafe partial class Module1
         return Sage.PL.CommonDocuments.Client.ClientFacade.IsInitialized ? 1 : 0;
     }
 
-    internal static int ailq(ATL.ec* strDocumentGuid, ATL.ec* strDocumentXml)
+    internal static int ailq(ATL.CStringA* strDocumentGuid, ATL.CStringA* strDocumentXml)
     {
         DocumentXml[strDocumentGuid->ToString()] = strDocumentXml->ToString();
         return 1;
@@ -900,13 +900,13 @@ internal unsafe partial class Module1
         list.AddRange(NativeHeap.State<EmployeeMgr>(mgr).Employees.Where(e => ((e.Value.EnFlags & wEksport) != 0) == (on != 0)).Select(e => e.Key));
     }
 
-    internal static int agix(CEmployeeMgr* mgr, ATL.ec* strGuid, CAmEmployee* pEmpl)
+    internal static int agix(CEmployeeMgr* mgr, ATL.CStringA* strGuid, CAmEmployee* pEmpl)
     {
         NativeHeap.State<EmployeeMgr>(mgr).Guids[(IntPtr)pEmpl] = strGuid->ToString();
         return 1;
     }
 
-    internal static int agiy(CEmployeeMgr* mgr, ATL.ec* strGuid, CAmEmployee* pEmpl)
+    internal static int agiy(CEmployeeMgr* mgr, ATL.CStringA* strGuid, CAmEmployee* pEmpl)
     {
         EmployeeMgr state = NativeHeap.State<EmployeeMgr>(mgr);
         if (state.Guids.ContainsKey((IntPtr)pEmpl))
@@ -939,7 +939,7 @@ internal unsafe partial class Module1
 
     internal static void akge(CBtbase* btbase)
     {
-        ajgr((ATL.ec*)((byte*)btbase + 160));
+        ajgr((ATL.CStringA*)((byte*)btbase + 160));
     }
 
     /// <summary>

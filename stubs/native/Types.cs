@@ -66,22 +66,22 @@ public struct OptiReadMgr { }
 public struct StrFactory { }
 public struct ZAPIS { }
 public struct __POSITION { }
-public struct bka { }
-public struct bkd { }
-public struct bkg { }
-public struct bki { }
-public struct boj { }
-public struct bok { }
-public struct bos { }
-public struct boy { }
-public struct bpj { }
+public struct CAmPeriodItemArray { }
+public struct ConectedStateProxyHandle { }
+public struct ActionChangeInEventHandle { }
+public struct DocumentsListHandle { }
+public struct CWzorzecFlagsArray { }
+public struct EmployeeHandle { }
+public struct KsiegowaniaProxyHandle { }
+public struct CIdAndNameArray { }
+public struct CStringArray { }
 
-public struct bpk
+public struct CCfgDataList
 {
     public struct CNode { }
 }
 
-public struct bvf
+public struct CDocTypeDataList
 {
     public struct CNode { }
 }
@@ -194,23 +194,23 @@ namespace std
     public struct bjk { }
     public struct bjt { }
     public struct bju { }
-    public struct bve { }
-    public struct bvg { }
-    public struct bvh { }
-    public struct bvi { }
-    public struct bvj { }
-    public struct bvk { }
-    public struct bvl { }
-    public struct bvm { }
-    public struct bvn { }
-    public struct bvo { }
+    public struct vector_SWaluta { }
+    public struct vector_CStringA { }
+    public struct _Vector_alloc_CStringA { }
+    public struct _Vector_alloc_SWaluta { }
+    public struct allocator_SWaluta { }
+    public struct _Vector_val_CStringA { }
+    public struct allocator_CStringA { }
+    public struct _Compressed_pair_SWaluta { }
+    public struct _Vector_val_SWaluta { }
+    public struct _Compressed_pair_CStringA { }
     public struct dd { }
     public struct dx { }
-    public struct ed { }
+    public struct basic_string_char { }
     public struct ge { }
-    public struct gm { }
-    public struct gu { }
-    public struct hh { }
+    public struct _String_alloc_char { }
+    public struct _String_val_char { }
+    public struct allocator_char { }
     public struct og { }
     public struct piecewise_construct_t { }
     public struct random_access_iterator_tag { }
@@ -221,7 +221,7 @@ namespace ATL
     /// <summary>
     /// ATL string: a 4-byte slot holding the GC handle of its pinned, zero-terminated characters.
     /// </summary>
-    public unsafe struct ec
+    public unsafe struct CStringA
     {
         internal int text;
 
@@ -231,7 +231,7 @@ namespace ATL
         }
     }
 
-    public struct gi
+    public struct CSimpleStringA
     {
         internal int text;
     }
@@ -299,6 +299,6 @@ namespace g
 
 namespace msclr.delegate_map.@internal
 {
-    public struct bkc { }
-    public struct bor { }
+    public struct ConectedStateProxyFactory { }
+    public struct KsiegowaniaProxyFactory { }
 }
