@@ -24,7 +24,7 @@ internal unsafe partial class Module1
 
     enumerator = null;
     document = null;
-    int? id_dok = (int?)Id;
+    int? id_dok = Id;
     Symfonia.Common.Defs.CResult details_result = new Symfonia.Common.Defs.CResult("Zapisywanie dokumentu pk");
     DateTime? data_od, data_do;
     int? id_okres_platniczy;
@@ -91,7 +91,7 @@ internal unsafe partial class Module1
 
 
     details_result = null; enumerator = null; document = null;
-    int? id_okres_platniczy = (int?)Id;
+    int? id_okres_platniczy = Id;
     details_result = new Symfonia.Common.Defs.CResult("Zapisywanie dokumentu pk");
     DateTime? data_od, data_do;
     int? id_dok;
@@ -185,14 +185,12 @@ internal unsafe partial class Module1
 
   internal static sbyte* GetBtbaseText(CBtbase* this_)
   {
-    sbyte *return_value = ajgq((ATL.CSimpleStringA*)(CBtbase*)((nint)this_ + 160));
-    return return_value;
+    return ajgq((ATL.CSimpleStringA*)((nint)this_ + 160));
   }
 
   internal static int GetBtbaseDefault(CBtbase* this_)
   {
-    int return_value = 0;
-    return return_value;
+    return 0;
   }
 
   internal static void DestroyBtbaseSlave(CBtbaseSlave* this_)
@@ -209,8 +207,7 @@ internal unsafe partial class Module1
   {
     int baseId;
     if (nBaseId != 0) baseId = nBaseId; else baseId = *(int*)((nint)this_ + 204);
-    int return_value = baseId;
-    return return_value;
+    return baseId;
   }
 
   /// <summary>
@@ -223,29 +220,25 @@ internal unsafe partial class Module1
       {
         nBaseId = *(int*)((nint)this_ + 204);
       }
-      int return_value = ajtk((CControlObject*)this_, 1011, (uint)ResolveBaseId((CBtbase*)this_, nBaseId), pUser);
-      return return_value;
+      return ajtk((CControlObject*)this_, 1011, (uint)ResolveBaseId((CBtbase*)this_, nBaseId), pUser);
     }
   }
 
   internal static DATA* GetExtStepData(CExtStep* this_)
   {
     {
-      DATA* return_value = (DATA*)*(int*)((nint)this_ + 167);
-      return return_value;
+      return (DATA*)*(int*)((nint)this_ + 167);
     }
   }
 
   internal static int GetDefaultQuerySize(CAmQuery* this_)
   {
-    int return_value = 64;
-    return return_value;
+    return 64;
   }
 
   internal static int GetSmallQuerySize(CAmQuery* this_)
   {
-    int return_value = 16;
-    return return_value;
+    return 16;
   }
 
   /// <summary>
@@ -254,31 +247,27 @@ internal unsafe partial class Module1
   internal static int GetChainQuerySize(CAmChainQuery* this_, CAmQuery* query)
   {
     {
-      int return_value = GetDefaultQuerySize(query);
-      return return_value;
+      return GetDefaultQuerySize(query);
     }
   }
 
   internal static int GetRecordsetInt(CRecordset* rs, short iField)
   {
-    int return_value = acla(rs, iField);
-    return return_value;
+    return acla(rs, iField);
   }
 
   internal static int ReadRecordsetInt(int* x, CRecordset* rs, short iField)
   {
     {
       *x = GetRecordsetInt(rs, iField);
-      int return_value = *x;
-      return return_value;
+      return *x;
     }
   }
 
   internal static ATL.CStringA* GetFactoryText(SQL.Factory* this_)
   {
     {
-      ATL.CStringA *return_value = adrp((StrFactory*)this_);
-      return return_value;
+      return adrp((StrFactory*)this_);
     }
   }
 
@@ -327,21 +316,18 @@ internal unsafe partial class Module1
       {
         flagSet = 0;
       }
-      int return_value = flagSet;
-      return return_value;
+      return flagSet;
     }
   }
 
   internal static CEmployeeMgr* GetEmployeeMgrInstance()
   {
-    CEmployeeMgr *return_value = tuk;
-    return return_value;
+    return tuk;
   }
 
   internal static OptiReadMgr* GetOptiReadMgr()
   {
-    OptiReadMgr *return_value = zgm;
-    return return_value;
+    return zgm;
   }
 
   /// <summary>
@@ -404,8 +390,7 @@ internal unsafe partial class Module1
   internal static int GetTplFlagsQuerySize(CLoadTplFlagsAllQuery* this_, CAmQuery* query)
   {
     {
-      int return_value = GetSmallQuerySize(query);
-      return return_value;
+      return GetSmallQuerySize(query);
     }
   }
 
@@ -421,15 +406,13 @@ internal unsafe partial class Module1
 
   internal static CRuntimeClass* GetEmpFlagsRuntimeClass()
   {
-    CRuntimeClass *return_value = akfa();
-    return return_value;
+    return akfa();
   }
 
   internal static CEmployeeMgr* GetEmployeeMgr()
   {
     {
-      CEmployeeMgr *return_value = GetEmployeeMgrInstance();
-      return return_value;
+      return GetEmployeeMgrInstance();
     }
   }
 
@@ -659,16 +642,14 @@ internal unsafe partial class Module1
   internal static uint RegisterEmployeeData(CEmployeeMgr* this_, CEmployeeData* pEmpl)
   {
     {
-      uint return_value = agjf(this_, pEmpl, 0);
-      return return_value;
+      return agjf(this_, pEmpl, 0);
     }
   }
 
   internal static uint RegisterEmployeeDataCopy(CEmployeeMgr* this_, CEmployeeData* pEmpl)
   {
     {
-      uint return_value = agjf(this_, pEmpl, 0);
-      return return_value;
+      return agjf(this_, pEmpl, 0);
     }
   }
 
@@ -688,8 +669,7 @@ internal unsafe partial class Module1
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
       GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      Symfonia.Common.Subjects.Employees.IEmployee return_value = (Symfonia.Common.Subjects.Employees.IEmployee)(t_gc_handle.Target);
-      return return_value;
+      return (Symfonia.Common.Subjects.Employees.IEmployee)(t_gc_handle.Target);
     }
   }
 
@@ -700,8 +680,7 @@ internal unsafe partial class Module1
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
       GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      Symfonia.Common.Subjects.Employees.IEmployee return_value = (Symfonia.Common.Subjects.Employees.IEmployee)(t_gc_handle.Target);
-      return return_value;
+      return (Symfonia.Common.Subjects.Employees.IEmployee)(t_gc_handle.Target);
     }
   }
 
@@ -714,8 +693,7 @@ internal unsafe partial class Module1
 
       GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
       t_gc_handle.Target = t;
-      EmployeeHandle *return_value = this_;
-      return return_value;
+      return this_;
     }
   }
 
@@ -751,16 +729,14 @@ internal unsafe partial class Module1
   internal static int AddWzorzecFlags(CWzorzecFlagsArray* this_, CWzorzecFlags* newElement)
   {
     {
-      int return_value = agcn((CPtrArray*)this_, newElement);
-      return return_value;
+      return agcn((CPtrArray*)this_, newElement);
     }
   }
 
   internal static CWzorzecFlags* GetWzorzecFlagsAt(CWzorzecFlagsArray* this_, int nIndex)
   {
     {
-      CWzorzecFlags *return_value = (CWzorzecFlags*)aarp((CPtrArray*)this_, nIndex);
-      return return_value;
+      return (CWzorzecFlags*)aarp((CPtrArray*)this_, nIndex);
     }
   }
 
@@ -775,8 +751,7 @@ internal unsafe partial class Module1
     {
       Ptr = zqz(*(int*)this_);
     }
-    sbyte *return_value = Ptr;
-    return return_value;
+    return Ptr;
   }
 
   internal static void ConstructStringAllocator(std._String_alloc_char* this_, std.allocator_char* _Al)
@@ -803,33 +778,28 @@ internal unsafe partial class Module1
   {
     {
       AppendToStrFactory((StrFactory*)os, value);
-      SQL.Factory *return_value = os;
-      return return_value;
+      return os;
     }
   }
 
   internal static std._String_val_char* ForwardStringValue(std._String_val_char* _Val)
   {
-    std._String_val_char *return_value = _Val;
-    return return_value;
+    return _Val;
   }
 
   internal static std.basic_string_char* ForwardEdValue(std.basic_string_char* _Val)
   {
-    std.basic_string_char *return_value = _Val;
-    return return_value;
+    return _Val;
   }
 
   internal static std.basic_string_char* ForwardEdArg(std.basic_string_char* _Arg)
   {
-    std.basic_string_char *return_value = _Arg;
-    return return_value;
+    return _Arg;
   }
 
   internal static std.allocator_char* ForwardAllocator(std.allocator_char* _Arg)
   {
-    std.allocator_char *return_value = _Arg;
-    return return_value;
+    return _Arg;
   }
 
   internal static void CopyAllocator(std.allocator_char* _Left, std.allocator_char* _Right)
@@ -844,8 +814,7 @@ internal unsafe partial class Module1
   {
     {
       aduq((std.ge*)Buf, (sbyte*)Value);
-      StrFactory *return_value = Buf;
-      return return_value;
+      return Buf;
     }
   }
 
@@ -869,8 +838,7 @@ internal unsafe partial class Module1
   internal static sbyte* FillChars(sbyte* _First, uint _Count, sbyte _Ch)
   {
     {
-      sbyte *return_value = (sbyte*)memset(_First, _Ch, _Count);
-      return return_value;
+      return (sbyte*)memset(_First, _Ch, _Count);
     }
   }
 
@@ -893,16 +861,14 @@ internal unsafe partial class Module1
           zsz(-2147024882);
         }
       }
-      ATL.CComBSTR *return_value = this_;
-      return return_value;
+      return this_;
     }
   }
 
   internal static char* GetBstr(ATL.CComBSTR* this_)
   {
     {
-      char *return_value = (char*)*(int*)this_;
-      return return_value;
+      return (char*)*(int*)this_;
     }
   }
 
@@ -962,8 +928,7 @@ internal unsafe partial class Module1
 
   internal static int IsFkDateDokumEnabled(CFkDateDokum* _this)
   {
-    int return_value = 1;
-    return return_value;
+    return 1;
   }
 
   internal static ZAPIS* ConstructZapis(ZAPIS* _this)
@@ -984,30 +949,26 @@ internal unsafe partial class Module1
     {
       int Ptr = *(int*)((CObArray*)((nint)this_ + 8));
       akgg((CObArray*)((void*)this_), Ptr, newElement);
-      int return_value = Ptr;
-      return return_value;
+      return Ptr;
     }
   }
 
   internal static int GetObArraySize(CObArray* this_)
   {
     {
-      int return_value = *(int*)((CObArray*)((nint)this_ + 8));
-      return return_value;
+      return *(int*)((CObArray*)((nint)this_ + 8));
     }
   }
 
   internal static CRuntimeClass* GetWinFormsRuntimeClass()
   {
-    CRuntimeClass *return_value = ahkb();
-    return return_value;
+    return ahkb();
   }
 
   internal static AFX_MSGMAP* GetKsiegowaniaMessageMap(CLR_KD.CWinFormsKsiegowaniaObj* this_)
   {
     {
-      AFX_MSGMAP *return_value = agnb();
-      return return_value;
+      return agnb();
     }
   }
 
@@ -1036,7 +997,7 @@ internal unsafe partial class Module1
       Forte.Kadry.X3.UI.AccountingDocumentsControl ctrl = null;
       if (bAttached != 0 && *(int*)((nint)this_ + 160) != 0)
       {
-        ctrl = (Forte.Kadry.X3.UI.AccountingDocumentsControl)(object)(abbs(*(int*)((nint)this_ + 160)));
+        ctrl = (Forte.Kadry.X3.UI.AccountingDocumentsControl)abbs(*(int*)((nint)this_ + 160));
         // Handlers are added on every attach and never removed here, so a second attach adds a
         // second subscription.
         ctrl.PrintEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.KsiegowaniaProxyFactory*)((nint)this_ + 177), this_).PrintPK);
@@ -1058,8 +1019,7 @@ internal unsafe partial class Module1
   internal static int GetKsiegowaniaState(CLR_KD.CWinFormsKsiegowaniaObj* this_)
   {
     {
-      int return_value = ahkm((CMxWinFormsObj*)((void*)this_));
-      return return_value;
+      return ahkm((CMxWinFormsObj*)((void*)this_));
     }
   }
 
@@ -1072,8 +1032,7 @@ internal unsafe partial class Module1
       {
         SetProxyHandleTarget((KsiegowaniaProxyHandle*)((nint)this_ + 4), new CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type(pNativeTarget));
       }
-      CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type return_value = GetProxyHandleTargetConst((KsiegowaniaProxyHandle*)((nint)this_ + 4));
-      return return_value;
+      return GetProxyHandleTargetConst((KsiegowaniaProxyHandle*)((nint)this_ + 4));
     }
   }
 
@@ -1084,8 +1043,7 @@ internal unsafe partial class Module1
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
       GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type return_value = (CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type)(t_gc_handle.Target);
-      return return_value;
+      return (CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type)(t_gc_handle.Target);
     }
   }
 
@@ -1096,8 +1054,7 @@ internal unsafe partial class Module1
       IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
       GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type return_value = (CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type)(t_gc_handle.Target);
-      return return_value;
+      return (CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type)(t_gc_handle.Target);
     }
   }
 
@@ -1109,8 +1066,7 @@ internal unsafe partial class Module1
 
       GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
       t_gc_handle.Target = t;
-      KsiegowaniaProxyHandle *return_value = this_;
-      return return_value;
+      return this_;
     }
   }
 
@@ -1156,8 +1112,7 @@ internal unsafe partial class Module1
       {
         beyondMax = 1;
       }
-      int return_value = beyondMax;
-      return return_value;
+      return beyondMax;
     }
   }
 
@@ -1167,8 +1122,7 @@ internal unsafe partial class Module1
   internal static ushort GetParamType(CParam* this_)
   {
     {
-      ushort return_value = (ushort)(*(ushort*)((nint)this_ + 16) & 15);
-      return return_value;
+      return (ushort)(*(ushort*)((nint)this_ + 16) & 15);
     }
   }
 
@@ -1178,8 +1132,7 @@ internal unsafe partial class Module1
   internal static ushort GetParamTypeFlags(CParam* this_)
   {
     {
-      ushort return_value = (ushort)(*(ushort*)((nint)this_ + 16) & 7936);
-      return return_value;
+      return (ushort)(*(ushort*)((nint)this_ + 16) & 7936);
     }
   }
 
@@ -1208,8 +1161,7 @@ internal unsafe partial class Module1
   internal static int GetParamExtraFlag(CParam* this_)
   {
     {
-      int return_value = GetParamTypeFlags(this_) & 4096;
-      return return_value;
+      return GetParamTypeFlags(this_) & 4096;
     }
   }
 
@@ -1260,8 +1212,7 @@ internal unsafe partial class Module1
       {
         delete((void*)this_, 8);
       }
-      void *return_value = this_;
-      return return_value;
+      return this_;
     }
   }
 
@@ -1401,7 +1352,6 @@ internal unsafe partial class Module1
   {
     *(int*)this_ = *(int*)A_0;
     ajgv((ATL.CStringA*)((nint)this_ + 4), (ATL.CStringA*)((nint)A_0 + 4));
-    CIdAndName *return_value = this_;
-    return return_value;
+    return this_;
   }
 }

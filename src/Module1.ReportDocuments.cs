@@ -63,8 +63,7 @@ internal partial class Module1
             b = Sage.PL.Tools.ParametersService.GetBoolParameterValue(Sage.PL.DocumentsSystem.ParametersFuncionality.EDF_Allow_Sending_NotSigned);
         }
 
-        int a = b ? 1 : 0;
-        return a;
+        return b ? 1 : 0;
     }
 
     internal static int aild()
@@ -84,8 +83,7 @@ internal partial class Module1
 
     internal static unsafe int ailp(ATL.CStringA* strDocumentGuid, ATL.CStringA* strDocumentXml)
     {
-        int a = ailq(strDocumentGuid, strDocumentXml);
-        return a;
+        return ailq(strDocumentGuid, strDocumentXml);
     }
 
     internal static unsafe CLR_REPDOK.SagePLPerformanceMeter* aimb(CLR_REPDOK.SagePLPerformanceMeter* a, sbyte* lpszOperation, sbyte* lpszAdditionalInfo)
@@ -157,7 +155,7 @@ internal partial class Module1
                 // Shows the link only if the document loads, is non-null and its type passes the
                 // authorization check. Any other outcome returns ahol's result without adding an
                 // error.
-                if (Sage.PL.Documents.Services.FDocuments.GetDocument(b, ref c).Success && null != (object)c && Sage.PL.DocumentsSystem.Services.DocumentsSystemManager.TestDocumentTypeAuthorization(c.TypeId.GuidId).Success)
+                if (Sage.PL.Documents.Services.FDocuments.GetDocument(b, ref c).Success && null != c && Sage.PL.DocumentsSystem.Services.DocumentsSystemManager.TestDocumentTypeAuthorization(c.TypeId.GuidId).Success)
                 {
                     System.Guid f = b.GuidId;
                     a.Check(Sage.PL.CommonDocuments.Client.ClientFacade.ShowDocumentLink(f));
@@ -178,15 +176,13 @@ internal partial class Module1
     internal static unsafe ATL.CStringA* aimi(std.vector_CStringA* a, uint _Pos)
     {
         // No bounds check; _Pos must be below the size.
-        ATL.CStringA* b = (ATL.CStringA*)(*(int*)albu((std._Vector_alloc_CStringA*)a) + (int)(_Pos * 4u));
-        return b;
+        return (ATL.CStringA*)(*(int*)albu((std._Vector_alloc_CStringA*)a) + (int)(_Pos * 4u));
     }
 
     internal static unsafe uint aimj(std.vector_CStringA* a)
     {
         // Byte distance shifted by 2 gives the 4-byte element count: 12 bytes apart is 3 elements.
-        uint b = (uint)(*(int*)aims((std._Vector_alloc_CStringA*)a) - *(int*)aimt((std._Vector_alloc_CStringA*)a) >> 2);
-        return b;
+        return (uint)(*(int*)aims((std._Vector_alloc_CStringA*)a) - *(int*)aimt((std._Vector_alloc_CStringA*)a) >> 2);
     }
 
     internal static unsafe void aimk(std.vector_CStringA* a)
@@ -196,15 +192,13 @@ internal partial class Module1
 
     internal static unsafe CLR_REPDOK.SWaluta* aiml(std.vector_SWaluta* a, uint _Pos)
     {
-        CLR_REPDOK.SWaluta* b = (CLR_REPDOK.SWaluta*)(*(int*)albw((std._Vector_alloc_SWaluta*)a) + (int)(_Pos * 16u));
-        return b;
+        return (CLR_REPDOK.SWaluta*)(*(int*)albw((std._Vector_alloc_SWaluta*)a) + (int)(_Pos * 16u));
     }
 
     internal static unsafe uint aimm(std.vector_SWaluta* a)
     {
         // Shifted by 4 for 16-byte currency records: 48 bytes apart is 3 elements.
-        uint b = (uint)(*(int*)aimu((std._Vector_alloc_SWaluta*)a) - *(int*)aimv((std._Vector_alloc_SWaluta*)a) >> 4);
-        return b;
+        return (uint)(*(int*)aimu((std._Vector_alloc_SWaluta*)a) - *(int*)aimv((std._Vector_alloc_SWaluta*)a) >> 4);
     }
 
     internal static unsafe void aimn(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* _Val)
@@ -255,50 +249,42 @@ internal partial class Module1
     /// </summary>
     internal static unsafe ATL.CStringA** aims(std._Vector_alloc_CStringA* a)
     {
-        ATL.CStringA** b = (ATL.CStringA**)((nint)aine(a) + 4);
-        return b;
+        return (ATL.CStringA**)((nint)aine(a) + 4);
     }
 
     internal static unsafe ATL.CStringA** aimt(std._Vector_alloc_CStringA* a)
     {
-        ATL.CStringA** b = (ATL.CStringA**)aine(a);
-        return b;
+        return (ATL.CStringA**)aine(a);
     }
 
     internal static unsafe ATL.CStringA** albu(std._Vector_alloc_CStringA* a)
     {
-        ATL.CStringA** b = (ATL.CStringA**)albz(a);
-        return b;
+        return (ATL.CStringA**)albz(a);
     }
 
     internal static unsafe CLR_REPDOK.SWaluta** aimu(std._Vector_alloc_SWaluta* a)
     {
-        CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)((nint)ainj(a) + 4);
-        return b;
+        return (CLR_REPDOK.SWaluta**)((nint)ainj(a) + 4);
     }
 
     internal static unsafe CLR_REPDOK.SWaluta** albv(std._Vector_alloc_SWaluta* a)
     {
-        CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)((nint)alcc(a) + 4);
-        return b;
+        return (CLR_REPDOK.SWaluta**)((nint)alcc(a) + 4);
     }
 
     internal static unsafe CLR_REPDOK.SWaluta** aimv(std._Vector_alloc_SWaluta* a)
     {
-        CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)ainj(a);
-        return b;
+        return (CLR_REPDOK.SWaluta**)ainj(a);
     }
 
     internal static unsafe CLR_REPDOK.SWaluta** albw(std._Vector_alloc_SWaluta* a)
     {
-        CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)alcc(a);
-        return b;
+        return (CLR_REPDOK.SWaluta**)alcc(a);
     }
 
     internal static unsafe std.allocator_SWaluta* aimw(std._Vector_alloc_SWaluta* a)
     {
-        std.allocator_SWaluta* b = ainh((std._Compressed_pair_SWaluta*)a);
-        return b;
+        return ainh((std._Compressed_pair_SWaluta*)a);
     }
 
     internal static unsafe std._Vector_alloc_SWaluta* aimx(std._Vector_alloc_SWaluta* a)
@@ -357,8 +343,7 @@ internal partial class Module1
             c = 0;
         }
 
-        bool b = c != 0;
-        return b;
+        return c != 0;
     }
 
     /// <summary>
@@ -378,32 +363,27 @@ internal partial class Module1
 
     internal static unsafe ATL.CStringA** aind(std._Vector_alloc_CStringA* a)
     {
-        ATL.CStringA** b = (ATL.CStringA**)((nint)albz(a) + 8);
-        return b;
+        return (ATL.CStringA**)((nint)albz(a) + 8);
     }
 
     internal static unsafe ATL.CStringA** albt(std._Vector_alloc_CStringA* a)
     {
-        ATL.CStringA** b = (ATL.CStringA**)((nint)albz(a) + 4);
-        return b;
+        return (ATL.CStringA**)((nint)albz(a) + 4);
     }
 
     internal static unsafe std._Vector_val_CStringA* aine(std._Vector_alloc_CStringA* a)
     {
-        std._Vector_val_CStringA* b = ains((std._Compressed_pair_CStringA*)a);
-        return b;
+        return ains((std._Compressed_pair_CStringA*)a);
     }
 
     internal static unsafe std._Vector_val_CStringA* albz(std._Vector_alloc_CStringA* a)
     {
-        std._Vector_val_CStringA* b = alcd((std._Compressed_pair_CStringA*)a);
-        return b;
+        return alcd((std._Compressed_pair_CStringA*)a);
     }
 
     internal static unsafe std.allocator_CStringA* ainf(std._Vector_alloc_CStringA* a)
     {
-        std.allocator_CStringA* b = aint((std._Compressed_pair_CStringA*)a);
-        return b;
+        return aint((std._Compressed_pair_CStringA*)a);
     }
 
     internal static unsafe void aing(std._Vector_alloc_CStringA* a)
@@ -413,32 +393,27 @@ internal partial class Module1
 
     internal static unsafe std.allocator_SWaluta* ainh(std._Compressed_pair_SWaluta* a)
     {
-        std.allocator_SWaluta* b = (std.allocator_SWaluta*)a;
-        return b;
+        return (std.allocator_SWaluta*)a;
     }
 
     internal static unsafe CLR_REPDOK.SWaluta** aini(std._Vector_alloc_SWaluta* a)
     {
-        CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)((nint)ainj(a) + 8);
-        return b;
+        return (CLR_REPDOK.SWaluta**)((nint)ainj(a) + 8);
     }
 
     internal static unsafe CLR_REPDOK.SWaluta** alcb(std._Vector_alloc_SWaluta* a)
     {
-        CLR_REPDOK.SWaluta** b = (CLR_REPDOK.SWaluta**)((nint)alcc(a) + 8);
-        return b;
+        return (CLR_REPDOK.SWaluta**)((nint)alcc(a) + 8);
     }
 
     internal static unsafe std._Vector_val_SWaluta* ainj(std._Vector_alloc_SWaluta* a)
     {
-        std._Vector_val_SWaluta* b = ainu((std._Compressed_pair_SWaluta*)a);
-        return b;
+        return ainu((std._Compressed_pair_SWaluta*)a);
     }
 
     internal static unsafe std._Vector_val_SWaluta* alcc(std._Vector_alloc_SWaluta* a)
     {
-        std._Vector_val_SWaluta* b = alce((std._Compressed_pair_SWaluta*)a);
-        return b;
+        return alce((std._Compressed_pair_SWaluta*)a);
     }
 
     internal static unsafe void aink(std._Vector_alloc_SWaluta* a, std._Vector_alloc_SWaluta* _Right)
@@ -458,8 +433,7 @@ internal partial class Module1
 
     internal static unsafe uint ainn(std.vector_CStringA* a)
     {
-        uint b = (uint)(*(int*)alby((std._Vector_alloc_CStringA*)a) - *(int*)aimt((std._Vector_alloc_CStringA*)a) >> 2);
-        return b;
+        return (uint)(*(int*)alby((std._Vector_alloc_CStringA*)a) - *(int*)aimt((std._Vector_alloc_CStringA*)a) >> 2);
     }
 
     /// <summary>
@@ -477,8 +451,7 @@ internal partial class Module1
 
     internal static unsafe uint ainq(std.vector_SWaluta* a)
     {
-        uint b = (uint)(*(int*)aini((std._Vector_alloc_SWaluta*)a) - *(int*)aimv((std._Vector_alloc_SWaluta*)a) >> 4);
-        return b;
+        return (uint)(*(int*)aini((std._Vector_alloc_SWaluta*)a) - *(int*)aimv((std._Vector_alloc_SWaluta*)a) >> 4);
     }
 
     internal static unsafe void ainr(std.allocator_SWaluta* a, CLR_REPDOK.SWaluta* _Ptr, uint _Count)
@@ -488,38 +461,32 @@ internal partial class Module1
 
     internal static unsafe std._Vector_val_CStringA* ains(std._Compressed_pair_CStringA* a)
     {
-        std._Vector_val_CStringA* b = (std._Vector_val_CStringA*)a;
-        return b;
+        return (std._Vector_val_CStringA*)a;
     }
 
     internal static unsafe std._Vector_val_CStringA* alcd(std._Compressed_pair_CStringA* a)
     {
-        std._Vector_val_CStringA* b = (std._Vector_val_CStringA*)a;
-        return b;
+        return (std._Vector_val_CStringA*)a;
     }
 
     internal static unsafe std.allocator_CStringA* aint(std._Compressed_pair_CStringA* a)
     {
-        std.allocator_CStringA* b = (std.allocator_CStringA*)a;
-        return b;
+        return (std.allocator_CStringA*)a;
     }
 
     internal static unsafe ATL.CStringA** alby(std._Vector_alloc_CStringA* a)
     {
-        ATL.CStringA** b = (ATL.CStringA**)((nint)aine(a) + 8);
-        return b;
+        return (ATL.CStringA**)((nint)aine(a) + 8);
     }
 
     internal static unsafe std._Vector_val_SWaluta* ainu(std._Compressed_pair_SWaluta* a)
     {
-        std._Vector_val_SWaluta* b = (std._Vector_val_SWaluta*)a;
-        return b;
+        return (std._Vector_val_SWaluta*)a;
     }
 
     internal static unsafe std._Vector_val_SWaluta* alce(std._Compressed_pair_SWaluta* a)
     {
-        std._Vector_val_SWaluta* b = (std._Vector_val_SWaluta*)a;
-        return b;
+        return (std._Vector_val_SWaluta*)a;
     }
 
     /// <summary>
@@ -546,8 +513,7 @@ internal partial class Module1
 
     internal static unsafe int ainy(CStringArray* a)
     {
-        int b = *(int*)((nint)a + 8);
-        return b;
+        return *(int*)((nint)a + 8);
     }
 
     internal static unsafe void ainz(CStringArray* a)
@@ -580,8 +546,7 @@ internal partial class Module1
     {
         int b = *(int*)((nint)a + 8);
         aipo(a, b, newElement);
-        int c = b;
-        return c;
+        return b;
     }
 
     /// <summary>
@@ -623,8 +588,7 @@ internal partial class Module1
 
     internal static unsafe __POSITION* aioh(CCfgDataList* a)
     {
-        __POSITION* b = (__POSITION*)*(int*)((nint)a + 4);
-        return b;
+        return (__POSITION*)*(int*)((nint)a + 4);
     }
 
     /// <summary>
@@ -635,20 +599,17 @@ internal partial class Module1
     {
         CCfgDataList.CNode* b = (CCfgDataList.CNode*)*(int*)rPosition;
         *(int*)rPosition = *(int*)b;
-        CLR_REPDOK.CfgData* c = (CLR_REPDOK.CfgData*)((nint)b + 8);
-        return c;
+        return (CLR_REPDOK.CfgData*)((nint)b + 8);
     }
 
     internal static unsafe CLR_REPDOK.SWaluta* aiol(CLR_REPDOK.SWaluta* _Arg)
     {
-        CLR_REPDOK.SWaluta* a = _Arg;
-        return a;
+        return _Arg;
     }
 
     internal static unsafe CLR_REPDOK.SWaluta* aiom(CLR_REPDOK.SWaluta* _Ptr)
     {
-        CLR_REPDOK.SWaluta* a = _Ptr;
-        return a;
+        return _Ptr;
     }
 
     internal static unsafe void aion(std.allocator_SWaluta* __unnamed000, CLR_REPDOK.SWaluta* _Ptr, CLR_REPDOK.SWaluta* a)
@@ -658,8 +619,7 @@ internal partial class Module1
 
     internal static unsafe std.allocator_SWaluta* aiop(std.allocator_SWaluta* _Arg)
     {
-        std.allocator_SWaluta* a = _Arg;
-        return a;
+        return _Arg;
     }
 
     internal static unsafe std._Vector_alloc_SWaluta* aioq(std._Vector_alloc_SWaluta* a, std.allocator_SWaluta* _Al)
@@ -671,8 +631,7 @@ internal partial class Module1
 
     internal static unsafe std.vector_SWaluta* aior(std.vector_SWaluta* _Arg)
     {
-        std.vector_SWaluta* a = _Arg;
-        return a;
+        return _Arg;
     }
 
     internal static unsafe std._Compressed_pair_SWaluta* aios(std._Compressed_pair_SWaluta* a, std._Zero_then_variadic_args_t A_0)
@@ -686,8 +645,7 @@ internal partial class Module1
     {
         ajgv((ATL.CStringA*)a, (ATL.CStringA*)A_0);
         ajgv((ATL.CStringA*)((nint)a + 4), (ATL.CStringA*)((nint)A_0 + 4));
-        CLR_REPDOK.DocTypeData* b = a;
-        return b;
+        return a;
     }
 
     /// <summary>
@@ -702,8 +660,7 @@ internal partial class Module1
             delete((void*)a, 8u);
         }
 
-        void* b = (void*)a;
-        return b;
+        return (void*)a;
     }
 
     /// <summary>
@@ -714,8 +671,7 @@ internal partial class Module1
         *(int*)a = *(int*)A_0;
         ajgv((ATL.CStringA*)((nint)a + 4), (ATL.CStringA*)((nint)A_0 + 4));
         ajgv((ATL.CStringA*)((nint)a + 8), (ATL.CStringA*)((nint)A_0 + 8));
-        CLR_REPDOK.CfgData* b = a;
-        return b;
+        return a;
     }
 
     internal static unsafe void* aipa(CLR_REPDOK.CfgData* a, uint A_0)
@@ -726,8 +682,7 @@ internal partial class Module1
             delete((void*)a, 12u);
         }
 
-        void* b = (void*)a;
-        return b;
+        return (void*)a;
     }
 
     internal static unsafe std._Vector_val_SWaluta* aipb(std._Vector_val_SWaluta* a)
@@ -789,14 +744,12 @@ internal partial class Module1
 
     internal static unsafe CLR_REPDOK.SWaluta* aipg(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last, CLR_REPDOK.SWaluta* _Dest)
     {
-        CLR_REPDOK.SWaluta* b = aipv(_First, _Last, _Dest, aimw((std._Vector_alloc_SWaluta*)a));
-        return b;
+        return aipv(_First, _Last, _Dest, aimw((std._Vector_alloc_SWaluta*)a));
     }
 
     internal static unsafe CLR_REPDOK.SWaluta* aipi(std.allocator_SWaluta* a, uint _Count)
     {
-        CLR_REPDOK.SWaluta* b = (CLR_REPDOK.SWaluta*)zoj(aipx(_Count));
-        return b;
+        return (CLR_REPDOK.SWaluta*)zoj(aipx(_Count));
     }
 
     internal static unsafe std.allocator_SWaluta* aipj(std.allocator_SWaluta* a)
@@ -809,14 +762,12 @@ internal partial class Module1
     /// </summary>
     internal static unsafe uint aipk(std.allocator_SWaluta* A_0)
     {
-        uint a = 268435455u;
-        return a;
+        return 268435455u;
     }
 
     internal static unsafe std.allocator_SWaluta* albx(std._Vector_alloc_SWaluta* a)
     {
-        std.allocator_SWaluta* b = alca((std._Compressed_pair_SWaluta*)a);
-        return b;
+        return alca((std._Compressed_pair_SWaluta*)a);
     }
 
     internal static unsafe void aipl(std.vector_SWaluta* a, CLR_REPDOK.SWaluta* _First, CLR_REPDOK.SWaluta* _Last, CLR_REPDOK.SWaluta* _Dest, std.dx __unnamed003)
@@ -826,8 +777,7 @@ internal partial class Module1
 
     internal static unsafe std.allocator_SWaluta* alca(std._Compressed_pair_SWaluta* a)
     {
-        std.allocator_SWaluta* b = (std.allocator_SWaluta*)a;
-        return b;
+        return (std.allocator_SWaluta*)a;
     }
 
     /// <summary>
@@ -1090,8 +1040,7 @@ internal partial class Module1
 
     internal static unsafe std.allocator_SWaluta* aipr(std.allocator_SWaluta* _Arg)
     {
-        std.allocator_SWaluta* a = _Arg;
-        return a;
+        return _Arg;
     }
 
     internal static unsafe std._Compressed_pair_SWaluta* aips(std._Compressed_pair_SWaluta* a, std._One_then_variadic_args_t __unnamed000, std.allocator_SWaluta* _Val1)
@@ -1150,8 +1099,7 @@ internal partial class Module1
 
     internal static unsafe ATL.CStringA* aipz(ATL.CStringA* _Ptr)
     {
-        ATL.CStringA* a = _Ptr;
-        return a;
+        return _Ptr;
     }
 
     internal static unsafe void aiqa(std.allocator_CStringA* __unnamed000, ATL.CStringA* _Ptr)
@@ -1166,20 +1114,17 @@ internal partial class Module1
 
     internal static unsafe CLR_REPDOK.SWaluta* aiqc(CLR_REPDOK.SWaluta* _Ptr)
     {
-        CLR_REPDOK.SWaluta* a = _Ptr;
-        return a;
+        return _Ptr;
     }
 
     internal static unsafe int aiqd(CLR_REPDOK.SWaluta** _First, CLR_REPDOK.SWaluta** _Last, std.random_access_iterator_tag __unnamed002)
     {
-        int a = *(int*)_Last - *(int*)_First >> 4;
-        return a;
+        return *(int*)_Last - *(int*)_First >> 4;
     }
 
     internal static unsafe CLR_REPDOK.SWaluta* aiqe(CLR_REPDOK.SWaluta* _Src, int __unnamed001)
     {
-        CLR_REPDOK.SWaluta* a = _Src;
-        return a;
+        return _Src;
     }
 
     internal static unsafe void aiqh(CLR_REPDOK.SWaluta** _It, CLR_REPDOK.SWaluta* _UIt)
@@ -1195,7 +1140,6 @@ internal partial class Module1
             delete((void*)a, 16u);
         }
 
-        void* b = (void*)a;
-        return b;
+        return (void*)a;
     }
 }

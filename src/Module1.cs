@@ -308,8 +308,7 @@ internal partial class Module1 {
     else {
       _temp_const = 0;
     }
-    bool _temp_const0 = _temp_const != 0;
-    return _temp_const0;
+    return _temp_const != 0;
   }
 
 
@@ -476,7 +475,7 @@ internal partial class Module1 {
     // from the WPF side is swallowed so that attaching never fails.
     if (bAttached != 0 && *(int*)((nint)__builtin_this + 160) != 0) {
       try {
-        ctrl = (CppStylesContainer)(object)abgo(*(int*)((nint)__builtin_this + 160));
+        ctrl = (CppStylesContainer)abgo(*(int*)((nint)__builtin_this + 160));
         if (ctrl != null) {
           docList = ((System.Windows.Controls.ContentControl)(ctrl)).Content as DocumentsList;
           // The employee id stored at offset 172 is passed through. An id of 0 makes the refresh
@@ -499,7 +498,7 @@ internal partial class Module1 {
     // The employee id is taken from lParam only when wParam is 0 and the pointer is non-null.
     // Otherwise the stored id is kept unchanged, and the message is still reported as handled.
     if (wParam == 0) {
-      CEmployeeForm* data = ((CEmployeeForm*)(void*)lParam);
+      CEmployeeForm* data = (CEmployeeForm*)lParam;
       if (data != null) {
         *(int*)((nint)__builtin_this + 172) = ((int)(abqe(data)));
       }
@@ -514,7 +513,7 @@ internal partial class Module1 {
     *(int*)((nint)__builtin_this + 172) = lParam;
     if (*(int*)((nint)__builtin_this + 160) != 0) {
       try {
-        ctrl = (CppStylesContainer)(object)abgo(*(int*)((nint)__builtin_this + 160));
+        ctrl = (CppStylesContainer)abgo(*(int*)((nint)__builtin_this + 160));
         if (ctrl != null) {
           docList = ((System.Windows.Controls.ContentControl)(ctrl)).Content as DocumentsList;
           aepi(__builtin_this, docList, ((uint)(*(int*)((nint)__builtin_this + 172))));
@@ -572,7 +571,7 @@ internal partial class Module1 {
     _temp_const = 1;
     if (*(int*)((nint)__builtin_this + 160) != 0) {
       try {
-        ctrl = (CppStylesContainer)(object)abgo(*(int*)((nint)__builtin_this + 160));
+        ctrl = (CppStylesContainer)abgo(*(int*)((nint)__builtin_this + 160));
         if (ctrl != null) {
           docList = ((System.Windows.Controls.ContentControl)(ctrl)).Content as DocumentsList;
           if (docList != null) {
@@ -691,8 +690,7 @@ internal partial class Module1 {
 
   internal unsafe static int aeqt(CEmployeeData* __builtin_this) {
     // Only bit 3 of the flag word is kept, so a set bit yields 8, not 1.
-    int _temp_const = *(ushort*)((nint)__builtin_this + 42) & 8;
-    return _temp_const;
+    return *(ushort*)((nint)__builtin_this + 42) & 8;
   }
 
   internal static int aeqy() {

@@ -22,13 +22,12 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     {
         get
         {
-            CAmSalarySystem* salarySystem = _m_pSalarySystem;
-            return salarySystem;
+            return _m_pSalarySystem;
         }
 
         set
         {
-            _m_pSalarySystem = (CAmSalarySystem*)value;
+            _m_pSalarySystem = value;
         }
     }
     private CChainItemList* _m_pChainItemList;
@@ -37,13 +36,12 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     {
         get
         {
-            CChainItemList* chainItemList = _m_pChainItemList;
-            return chainItemList;
+            return _m_pChainItemList;
         }
 
         set
         {
-            _m_pChainItemList = (CChainItemList*)value;
+            _m_pChainItemList = value;
         }
     }
     private CAmExtSummary* _m_pExtSummary;
@@ -52,13 +50,12 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     {
         get
         {
-            CAmExtSummary* extSummary = _m_pExtSummary;
-            return extSummary;
+            return _m_pExtSummary;
         }
 
         set
         {
-            _m_pExtSummary = (CAmExtSummary*)value;
+            _m_pExtSummary = value;
         }
     }
     private CAmSalaryStat* _m_pStatSummary;
@@ -67,13 +64,12 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     {
         get
         {
-            CAmSalaryStat* statSummary = _m_pStatSummary;
-            return statSummary;
+            return _m_pStatSummary;
         }
 
         set
         {
-            _m_pStatSummary = (CAmSalaryStat*)value;
+            _m_pStatSummary = value;
         }
     }
     /// <summary>
@@ -86,13 +82,12 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     {
         get
         {
-            int agrCount = _m_nAgrCount;
-            return agrCount;
+            return _m_nAgrCount;
         }
 
         set
         {
-            _m_nAgrCount = (int)value;
+            _m_nAgrCount = value;
         }
     }
     private int _m_bFormula;
@@ -101,13 +96,12 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     {
         get
         {
-            int formula = _m_bFormula;
-            return formula;
+            return _m_bFormula;
         }
 
         set
         {
-            _m_bFormula = (int)value;
+            _m_bFormula = value;
         }
     }
 
@@ -141,7 +135,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         Dispose(true);
         // After an explicit dispose, this stops the finalizer path from running Clear a second
         // time.
-        GC.SuppressFinalize((object)this);
+        GC.SuppressFinalize(this);
     }
 
     /// <summary>

@@ -32,68 +32,62 @@ public unsafe partial class WorkMgrDotNet : IWorkMgrUnsafe, IDisposable
     {
         get
         {
-            CWorkArray* array = _m_Array;
-            return array;
+            return _m_Array;
         }
 
         set
         {
-            _m_Array = (CWorkArray*)value;
+            _m_Array = value;
         }
     }
 
     public virtual string Skrot
     {
         get {
-            string skrot = _Skrot;
-            return skrot;
+            return _Skrot;
         }
         set {
-            _Skrot = (string)value;
+            _Skrot = value;
         }
     }
 
     public virtual int TypDnia
     {
         get {
-            int typDnia = _TypDnia;
-            return typDnia;
+            return _TypDnia;
         }
         set {
-            _TypDnia = (int)value;
+            _TypDnia = value;
         }
     }
 
     public virtual Color KolorCzcionki
     {
         get {
-            Color kolorCzcionki = _KolorCzcionki;
-            return kolorCzcionki;
+            return _KolorCzcionki;
         }
         set {
-            _KolorCzcionki = (Color)value;
+            _KolorCzcionki = value;
         }
     }
 
     public virtual Color KolorTla
     {
         get {
-            Color kolorTla = _KolorTla;
-            return kolorTla;
+            return _KolorTla;
         }
         set {
-            _KolorTla = (Color)value;
+            _KolorTla = value;
         }
     }
 
     public virtual Dictionary<long, DayColors> DayColorsCache
     {
         get {
-            Dictionary<long, DayColors> cache = _DayColorsCache;
-            return cache;
+            return _DayColorsCache;
         }
         set {
-            _DayColorsCache = (Dictionary<long, DayColors>)value;
+            _DayColorsCache = value;
         }
     }
     private CTimeMgr* _m_pTimeMgr;
@@ -102,13 +96,12 @@ public unsafe partial class WorkMgrDotNet : IWorkMgrUnsafe, IDisposable
     {
         get
         {
-            CTimeMgr* timeMgr = _m_pTimeMgr;
-            return timeMgr;
+            return _m_pTimeMgr;
         }
 
         set
         {
-            _m_pTimeMgr = (CTimeMgr*)value;
+            _m_pTimeMgr = value;
         }
     }
     private CTimeObjectMgr* _m_pTimeObjMgr;
@@ -117,13 +110,12 @@ public unsafe partial class WorkMgrDotNet : IWorkMgrUnsafe, IDisposable
     {
         get
         {
-            CTimeObjectMgr* timeObjMgr = _m_pTimeObjMgr;
-            return timeObjMgr;
+            return _m_pTimeObjMgr;
         }
 
         set
         {
-            _m_pTimeObjMgr = (CTimeObjectMgr*)value;
+            _m_pTimeObjMgr = value;
         }
     }
 
@@ -146,7 +138,7 @@ public unsafe partial class WorkMgrDotNet : IWorkMgrUnsafe, IDisposable
     {
         Dispose(true);
         // After an explicit dispose, this stops the finalizer path from running again.
-        GC.SuppressFinalize((object)this);
+        GC.SuppressFinalize(this);
     }
 
     public virtual int GetWorkCount()

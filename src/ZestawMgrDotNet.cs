@@ -81,7 +81,7 @@ public unsafe partial class ZestawMgrDotNet : IZestawMgrUnsafe, IDisposable
     public void Dispose()
     {
         Dispose(true);
-        GC.SuppressFinalize((object)this);
+        GC.SuppressFinalize(this);
     }
 internal IUnityContainer container;
 }

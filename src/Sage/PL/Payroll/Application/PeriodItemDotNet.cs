@@ -49,8 +49,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.id;
-            return value;
+            return this.id;
         }
         set
         {
@@ -62,8 +61,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            string value = this.name;
-            return value;
+            return this.name;
         }
         set
         {
@@ -75,8 +73,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            int value = this.flags;
-            return value;
+            return this.flags;
         }
         set
         {
@@ -88,8 +85,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            int value = this.type;
-            return value;
+            return this.type;
         }
         set
         {
@@ -101,8 +97,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            System.DateTime value = this.periodBase;
-            return value;
+            return this.periodBase;
         }
         set
         {
@@ -114,8 +109,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            System.DateTime value = this.periodPodDoch;
-            return value;
+            return this.periodPodDoch;
         }
         set
         {
@@ -127,8 +121,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            System.DateTime value = this.periodZUS;
-            return value;
+            return this.periodZUS;
         }
         set
         {
@@ -140,8 +133,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            System.DateTime value = this.dataBegin;
-            return value;
+            return this.dataBegin;
         }
         set
         {
@@ -153,8 +145,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            System.DateTime value = this.dataEnd;
-            return value;
+            return this.dataEnd;
         }
         set
         {
@@ -166,8 +157,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.idPrev;
-            return value;
+            return this.idPrev;
         }
         set
         {
@@ -179,8 +169,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.idTpl;
-            return value;
+            return this.idTpl;
         }
         set
         {
@@ -192,8 +181,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.szablon;
-            return value;
+            return this.szablon;
         }
         set
         {
@@ -205,8 +193,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.zestaw;
-            return value;
+            return this.zestaw;
         }
         set
         {
@@ -218,8 +205,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.zestElem;
-            return value;
+            return this.zestElem;
         }
         set
         {
@@ -231,8 +217,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.rapSet0;
-            return value;
+            return this.rapSet0;
         }
         set
         {
@@ -244,8 +229,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.rapSet1;
-            return value;
+            return this.rapSet1;
         }
         set
         {
@@ -257,8 +241,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            long value = this.idKorygowanego;
-            return value;
+            return this.idKorygowanego;
         }
         set
         {
@@ -270,8 +253,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         get
         {
-            System.DateTime value = this.datWyplaty;
-            return value;
+            return this.datWyplaty;
         }
         set
         {
@@ -305,8 +287,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
             num = 0;
         }
         // Widening to long keeps the unsigned 32-bit range intact, from 0 to 4294967295.
-        long value = ((long)(num));
-        return value;
+        return ((long)(num));
     }
 
     /// <summary>
@@ -332,8 +313,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
         {
             num = 0;
         }
-        long value = ((long)(num));
-        return value;
+        return ((long)(num));
     }
 
     /// <summary>
@@ -373,8 +353,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
         this.RapSet0 = 0;
         this.RapSet1 = 0;
         this.IdKorygowanego = 0;
-        int value = 1;
-        return value;
+        return 1;
     }
 
     /// <summary>
