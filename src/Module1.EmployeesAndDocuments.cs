@@ -765,7 +765,7 @@ internal unsafe partial class Module1
   /// Moves the 24-byte string representation byte for byte. afpm then runs on _Right, so the source
   /// must not be used as if it still held the value.
   /// </summary>
-  internal static void MoveAssignString(std.basic_string_char* this_, std.basic_string_char* _Right, std.dd __unnamed001)
+  internal static void MoveAssignString(std.basic_string_char* this_, std.basic_string_char* _Right, std.dd tag)
   {
     std._String_val_char *rightValue = zlq((std._String_alloc_char*)((void*)_Right));
     byte *destination = (byte*)ForwardStringValue(zlq((std._String_alloc_char*)this_));
@@ -805,8 +805,8 @@ internal unsafe partial class Module1
   internal static void CopyAllocator(std.allocator_char* _Left, std.allocator_char* _Right)
   {
     {
-      std.dd Unnamed = default(std.dd);
-      CopyAllocator(_Left, _Right, Unnamed);
+      std.dd tag = default(std.dd);
+      CopyAllocator(_Left, _Right, tag);
     }
   }
 
@@ -818,7 +818,7 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static void CopyAllocator(std.allocator_char* _Left, std.allocator_char* _Right, std.dd __unnamed002)
+  internal static void CopyAllocator(std.allocator_char* _Left, std.allocator_char* _Right, std.dd tag)
   {
     {
       ForwardAllocator(_Right);
@@ -1193,22 +1193,22 @@ internal unsafe partial class Module1
   /// Copies the id and then copy-constructs the string at +4, so the two objects do not share one
   /// string buffer.
   /// </summary>
-  internal static CIdAndName* ConstructIdAndName(CIdAndName* this_, CIdAndName* A_0)
+  internal static CIdAndName* ConstructIdAndName(CIdAndName* this_, CIdAndName* other)
   {
-    *(int*)this_ = *(int*)A_0;
-    ajgy((ATL.CStringA*)((nint)this_ + 4), (ATL.CStringA*)((nint)A_0 + 4));
+    *(int*)this_ = *(int*)other;
+    ajgy((ATL.CStringA*)((nint)this_ + 4), (ATL.CStringA*)((nint)other + 4));
     return this_;
   }
 
   /// <summary>
-  /// Bit 0 of A_0 selects whether the 8-byte storage is freed after the destructor. Without that
+  /// Bit 0 of flags selects whether the 8-byte storage is freed after the destructor. Without that
   /// bit the object is only destroyed in place.
   /// </summary>
-  internal static void* DeleteIdAndName(CIdAndName* this_, uint A_0)
+  internal static void* DeleteIdAndName(CIdAndName* this_, uint flags)
   {
     {
       DestroyIdAndName(this_);
-      if ((A_0 & 1) != 0)
+      if ((flags & 1) != 0)
       {
         delete((void*)this_, 8);
       }
@@ -1348,10 +1348,10 @@ internal unsafe partial class Module1
     }
   }
 
-  internal static CIdAndName* AssignIdAndName(CIdAndName* this_, CIdAndName* A_0)
+  internal static CIdAndName* AssignIdAndName(CIdAndName* this_, CIdAndName* other)
   {
-    *(int*)this_ = *(int*)A_0;
-    ajgv((ATL.CStringA*)((nint)this_ + 4), (ATL.CStringA*)((nint)A_0 + 4));
+    *(int*)this_ = *(int*)other;
+    ajgv((ATL.CStringA*)((nint)this_ + 4), (ATL.CStringA*)((nint)other + 4));
     return this_;
   }
 }

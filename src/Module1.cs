@@ -58,16 +58,16 @@ internal partial class Module1 {
 
 
 
-  internal unsafe static ATL.CTime* aejk(ATL.CTime* __builtin_this, long time) {
-    *(long*)__builtin_this = time;
-    return __builtin_this;
+  internal unsafe static ATL.CTime* aejk(ATL.CTime* this_, long time) {
+    *(long*)this_ = time;
+    return this_;
   }
 
 
 
-  internal unsafe static ATL.CTime* aejl(ATL.CTime* __retstr_) {
-    aejk(__retstr_, _time64(null));
-    return __retstr_;
+  internal unsafe static ATL.CTime* aejl(ATL.CTime* result) {
+    aejk(result, _time64(null));
+    return result;
   }
 
   /// <summary>
@@ -144,65 +144,65 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static int aekd(CAmSalPeriod* __builtin_this) {
-    int _temp_const;
-    if (*(int*)((nint)__builtin_this + 4) != 0) {
-      _temp_const = 1;
+  internal unsafe static int aekd(CAmSalPeriod* this_) {
+    int return_value;
+    if (*(int*)((nint)this_ + 4) != 0) {
+      return_value = 1;
     }
     else {
-      _temp_const = 0;
+      return_value = 0;
     }
-    return _temp_const;
+    return return_value;
   }
 
 
-  internal unsafe static CAmPeriodFlag* aaig(CAmPeriodFlag* __builtin_this, CAmSalPeriod* period, ushort wFlags) {
-    aaif(((CAmSalPeriod*)__builtin_this), period);
-    *(ushort*)((nint)__builtin_this + 12) = wFlags;
-    return __builtin_this;
+  internal unsafe static CAmPeriodFlag* aaig(CAmPeriodFlag* this_, CAmSalPeriod* period, ushort wFlags) {
+    aaif(((CAmSalPeriod*)this_), period);
+    *(ushort*)((nint)this_ + 12) = wFlags;
+    return this_;
   }
 
 
 
-  internal unsafe static ushort aeke(CAmPeriodFlag* __builtin_this) {
-    return *(ushort*)((nint)__builtin_this + 12);
+  internal unsafe static ushort aeke(CAmPeriodFlag* this_) {
+    return *(ushort*)((nint)this_ + 12);
   }
 
 
-  internal unsafe static uint aekf(CAmPeriodItem* __builtin_this) {
-    return (uint)(*(int*)((nint)__builtin_this + 42));
+  internal unsafe static uint aekf(CAmPeriodItem* this_) {
+    return (uint)(*(int*)((nint)this_ + 42));
   }
 
 
-  internal unsafe static uint aekg(CAmPeriodItem* __builtin_this) {
-    return (uint)(*(int*)((nint)__builtin_this + 46));
+  internal unsafe static uint aekg(CAmPeriodItem* this_) {
+    return (uint)(*(int*)((nint)this_ + 46));
   }
 
 
-  internal unsafe static uint aekh(CAmPeriodItem* __builtin_this) {
-    return (uint)(*(int*)((nint)__builtin_this + 50));
+  internal unsafe static uint aekh(CAmPeriodItem* this_) {
+    return (uint)(*(int*)((nint)this_ + 50));
   }
 
 
-  internal unsafe static ushort aeki(CAmPeriodItem* __builtin_this) {
-    return *(ushort*)((nint)__builtin_this + 14);
+  internal unsafe static ushort aeki(CAmPeriodItem* this_) {
+    return *(ushort*)((nint)this_ + 14);
   }
 
 
-  internal unsafe static FF_POC* aekz(CAmPeriodItem* __builtin_this, FF_POC* date) {
-    zjg(date, ((FF_DATE*)((nint)__builtin_this + 32)));
+  internal unsafe static FF_POC* aekz(CAmPeriodItem* this_, FF_POC* date) {
+    zjg(date, ((FF_DATE*)((nint)this_ + 32)));
     return date;
   }
 
 
-  internal unsafe static FF_KON* aela(CAmPeriodItem* __builtin_this, FF_KON* date) {
-    zjj(date, ((FF_DATE*)((nint)__builtin_this + 36)));
+  internal unsafe static FF_KON* aela(CAmPeriodItem* this_, FF_KON* date) {
+    zjj(date, ((FF_DATE*)((nint)this_ + 36)));
     return date;
   }
 
 
-  internal unsafe static CAmPeriodItem** aelb(CAmPeriodItemArray* __builtin_this, int nIndex) {
-    return (CAmPeriodItem**)adiw(((CPtrArray*)__builtin_this), nIndex);
+  internal unsafe static CAmPeriodItem** aelb(CAmPeriodItemArray* this_, int nIndex) {
+    return (CAmPeriodItem**)adiw(((CPtrArray*)this_), nIndex);
   }
 
 
@@ -211,7 +211,7 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static AFX_MSGMAP* aelx(PersonalFilesConectedState* __builtin_this) {
+  internal unsafe static AFX_MSGMAP* aelx(PersonalFilesConectedState* this_) {
     return aely();
   }
 
@@ -222,93 +222,93 @@ internal partial class Module1 {
   /// The destructor always runs. Bit 0 of flags decides whether the 12-byte block is also freed, so
   /// callers that own the storage themselves pass 0.
   /// </summary>
-  internal unsafe static void* aemc(Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* __builtin_this, uint flags) {
-    aenb(__builtin_this);
+  internal unsafe static void* aemc(Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* this_, uint flags) {
+    aenb(this_);
     if ((flags & 1) != 0) {
-      delete((void*)__builtin_this, 12u);
+      delete((void*)this_, 12u);
     }
-    return (void*)__builtin_this;
+    return (void*)this_;
   }
 
 
-  internal unsafe static int aemd(PersonalFilesConectedState* __builtin_this) {
-    int _temp_const;
-    PersonalFilesConectedState.State_conection_personal_FILES _temp_state = PersonalFilesConectedState.State_conection_personal_FILES.Undefined;
+  internal unsafe static int aemd(PersonalFilesConectedState* this_) {
+    int return_value;
+    PersonalFilesConectedState.State_conection_personal_FILES state = PersonalFilesConectedState.State_conection_personal_FILES.Undefined;
     // Both feature checks must pass before the cached flags are touched; if either fails, the
     // result stays Undefined and the flags are left as they were.
     if (ajro(((eFunActivityType)(1008))) != 0 && ajrp(41u) != 0) {
       // The first flag is recomputed only while it is unset (-1) or false (0), so a true value is
       // kept for the life of this object. The second flag is recomputed on every call.
-      if (*(int*)((nint)__builtin_this + 104) == -1 || *(int*)((nint)__builtin_this + 104) == 0) {
-        *(int*)((nint)__builtin_this + 104) = aemg(__builtin_this, true) ? 1 : 0;
+      if (*(int*)((nint)this_ + 104) == -1 || *(int*)((nint)this_ + 104) == 0) {
+        *(int*)((nint)this_ + 104) = aemg(this_, true) ? 1 : 0;
       }
-      *(int*)((nint)__builtin_this + 108) = aemi(__builtin_this) ? 1 : 0;
+      *(int*)((nint)this_ + 108) = aemi(this_) ? 1 : 0;
       // A flag value of 0 or less means not connected; the -1 "unset" value falls in the same
       // case.
-      if (*(int*)((nint)__builtin_this + 108) <= 0 || *(int*)((nint)__builtin_this + 104) <= 0) {
-        _temp_state = PersonalFilesConectedState.State_conection_personal_FILES.NoConnected;
-        _temp_const = (int)_temp_state;
+      if (*(int*)((nint)this_ + 108) <= 0 || *(int*)((nint)this_ + 104) <= 0) {
+        state = PersonalFilesConectedState.State_conection_personal_FILES.NoConnected;
+        return_value = (int)state;
       }
       else {
         if (!aerq()) {
-          _temp_const = (int)PersonalFilesConectedState.State_conection_personal_FILES.ToDoMigration;
-          return _temp_const;
+          return_value = (int)PersonalFilesConectedState.State_conection_personal_FILES.ToDoMigration;
+          return return_value;
         }
         // The online check swallows every exception as "not active", so a failure here gives
         // ConnectedLocaly rather than an error.
-        if (aeme(__builtin_this)) {
-          _temp_const = (int)PersonalFilesConectedState.State_conection_personal_FILES.ConnectedPersonalFilesOnline;
+        if (aeme(this_)) {
+          return_value = (int)PersonalFilesConectedState.State_conection_personal_FILES.ConnectedPersonalFilesOnline;
         }
         else {
-          _temp_const = (int)PersonalFilesConectedState.State_conection_personal_FILES.ConnectedLocaly;
+          return_value = (int)PersonalFilesConectedState.State_conection_personal_FILES.ConnectedLocaly;
         }
       }
     }
     else {
-      _temp_const = (int)_temp_state;
+      return_value = (int)state;
     }
-    return _temp_const;
+    return return_value;
   }
 
 
 
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal unsafe static bool aeme(PersonalFilesConectedState* __builtin_this) {
-    bool _temp_const;
+  internal unsafe static bool aeme(PersonalFilesConectedState* this_) {
+    bool return_value;
     IConnectionManager connectionManager = null;
     try {
       connectionManager = ((IConnectionManager)(Sage.PL.Payroll.Application.DIContainer.Resolve(typeof(IConnectionManager))));
       // IsConnectionActive is called with false here, while other callers pass a caller-chosen
       // flag.
       if (connectionManager != null && connectionManager.IsConnectionActive(false)) {
-        _temp_const = true;
+        return_value = true;
       }
       else {
-        _temp_const = false;
+        return_value = false;
       }
     }
     catch (System.Exception) {
-      _temp_const = false;
+      return_value = false;
     }
-    return _temp_const;
+    return return_value;
   }
 
 
 
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal unsafe static bool aemf(PersonalFilesConectedState* __builtin_this) {
-    int _temp_const;
+  internal unsafe static bool aemf(PersonalFilesConectedState* this_) {
+    int return_value;
     // This is evaluated fresh each time and writes neither cached flag. The first check is called
     // with false, unlike the refresh paths, which pass true.
-    if (aemg(__builtin_this, false) && aemi(__builtin_this)) {
-      _temp_const = 1;
+    if (aemg(this_, false) && aemi(this_)) {
+      return_value = 1;
     }
     else {
-      _temp_const = 0;
+      return_value = 0;
     }
-    return _temp_const != 0;
+    return return_value != 0;
   }
 
 
@@ -316,9 +316,9 @@ internal partial class Module1 {
   /// This refreshes both cached flags unconditionally, unlike the state query, and then raises the
   /// same signal that the proxy raises.
   /// </summary>
-  internal unsafe static void aemh(PersonalFilesConectedState* __builtin_this) {
-    *(int*)((nint)__builtin_this + 104) = aemg(__builtin_this, true) ? 1 : 0;
-    *(int*)((nint)__builtin_this + 108) = aemi(__builtin_this) ? 1 : 0;
+  internal unsafe static void aemh(PersonalFilesConectedState* this_) {
+    *(int*)((nint)this_ + 104) = aemg(this_, true) ? 1 : 0;
+    *(int*)((nint)this_ + 108) = aemi(this_) ? 1 : 0;
     akaz(10450, 0U, 0, uint.MaxValue, ((ESignalPriority)(0)), ((signal_mode_t)(0)));
   }
 
@@ -326,13 +326,13 @@ internal partial class Module1 {
 
 
   [return: MarshalAs(UnmanagedType.U1)]
-  internal unsafe static bool aemi(PersonalFilesConectedState* __builtin_this) {
-    bool _temp_const;
+  internal unsafe static bool aemi(PersonalFilesConectedState* this_) {
+    bool return_value;
     IUserSettingSynchronization userSetting = null;
     // A mapping state of 0 short-circuits to false without resolving the settings service.
     uint mappingState = ajnc();
     if (mappingState == 0) {
-      _temp_const = false;
+      return_value = false;
     }
     else {
       try {
@@ -340,21 +340,21 @@ internal partial class Module1 {
         // Only a resolved service that returns null mapping data gives false. If the service
         // resolves to null, the result is true.
         if (userSetting != null && userSetting.GetCurrentUserMapingData() == null) {
-          _temp_const = false;
+          return_value = false;
         }
         else {
-          _temp_const = true;
+          return_value = true;
         }
       }
       catch (System.Exception) {
-        _temp_const = false;
+        return_value = false;
       }
     }
-    return _temp_const;
+    return return_value;
   }
 
 
-  internal unsafe static void aenc(Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* __builtin_this) {
+  internal unsafe static void aenc(Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* this_) {
     akaz(10450, 0U, 0, uint.MaxValue, ((ESignalPriority)(0)), ((signal_mode_t)(0)));
   }
 
@@ -365,33 +365,33 @@ internal partial class Module1 {
   /// The delegate is created lazily on first request and then reused. This relies on the handle
   /// slot at offset 4 having been allocated beforehand.
   /// </summary>
-  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aend(msclr.delegate_map.@internal.ConectedStateProxyFactory* __builtin_this, Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* pNativeTarget) {
-    if (aenn(((ConectedStateProxyHandle*)((nint)__builtin_this + 4))) == null) {
-      aeno(((ConectedStateProxyHandle*)((nint)__builtin_this + 4)), new Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type(pNativeTarget));
+  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aend(msclr.delegate_map.@internal.ConectedStateProxyFactory* this_, Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy* pNativeTarget) {
+    if (aenn(((ConectedStateProxyHandle*)((nint)this_ + 4))) == null) {
+      aeno(((ConectedStateProxyHandle*)((nint)this_ + 4)), new Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type(pNativeTarget));
     }
-    return aenn(((ConectedStateProxyHandle*)((nint)__builtin_this + 4)));
+    return aenn(((ConectedStateProxyHandle*)((nint)this_ + 4)));
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static ActionChangeInEvent aeng(ActionChangeInEventHandle* __builtin_this) {
-    return ((ActionChangeInEvent)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
+  internal unsafe static ActionChangeInEvent aeng(ActionChangeInEventHandle* this_) {
+    return ((ActionChangeInEvent)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Target));
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static ActionChangeInEvent aenh(ActionChangeInEventHandle* __builtin_this) {
-    return ((ActionChangeInEvent)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
+  internal unsafe static ActionChangeInEvent aenh(ActionChangeInEventHandle* this_) {
+    return ((ActionChangeInEvent)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Target));
   }
 
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecurityCritical]
-  internal unsafe static ActionChangeInEventHandle* aeni(ActionChangeInEventHandle* __builtin_this, ActionChangeInEvent t) {
+  internal unsafe static ActionChangeInEventHandle* aeni(ActionChangeInEventHandle* this_, ActionChangeInEvent t) {
     // The handle is fetched and its Target is replaced, but the handle itself is not reallocated.
-    GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this));
+    GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_));
     handle.Target = ((System.Object)(t));
-    return __builtin_this;
+    return this_;
   }
 
 
@@ -399,60 +399,60 @@ internal partial class Module1 {
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecurityCritical]
-  internal unsafe static void aenj(ActionChangeInEventHandle* __builtin_this) {
+  internal unsafe static void aenj(ActionChangeInEventHandle* this_) {
     // After freeing, the slot is zeroed so that it no longer refers to a released handle. Reading
     // it again before reallocation is not valid.
-    GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Free();
-    *(int*)__builtin_this = 0;
+    GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Free();
+    *(int*)this_ = 0;
   }
 
 
 
   [System.Security.SecuritySafeCritical]
   [System.Diagnostics.DebuggerStepThrough]
-  internal unsafe static ActionChangeInEventHandle* aenk(ActionChangeInEventHandle* __builtin_this) {
-    *(int*)__builtin_this = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
-    return __builtin_this;
+  internal unsafe static ActionChangeInEventHandle* aenk(ActionChangeInEventHandle* this_) {
+    *(int*)this_ = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
+    return this_;
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aenm(ConectedStateProxyHandle* __builtin_this) {
-    return ((Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
+  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aenm(ConectedStateProxyHandle* this_) {
+    return ((Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Target));
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aenn(ConectedStateProxyHandle* __builtin_this) {
-    return ((Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
+  internal unsafe static Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type aenn(ConectedStateProxyHandle* this_) {
+    return ((Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Target));
   }
 
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecurityCritical]
-  internal unsafe static ConectedStateProxyHandle* aeno(ConectedStateProxyHandle* __builtin_this, Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type t) {
-    GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this));
+  internal unsafe static ConectedStateProxyHandle* aeno(ConectedStateProxyHandle* this_, Sage.PL.Payroll.PersonalFiles.PersonalFilesConectedStateProxy.delegate_proxy_type t) {
+    GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_));
     handle.Target = ((System.Object)(t));
-    return __builtin_this;
+    return this_;
   }
 
 
 
   [System.Security.SecurityCritical]
   [System.Diagnostics.DebuggerStepThrough]
-  internal unsafe static void aenp(ConectedStateProxyHandle* __builtin_this) {
+  internal unsafe static void aenp(ConectedStateProxyHandle* this_) {
     // After freeing, the slot is zeroed so that it no longer refers to a released handle.
-    GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Free();
-    *(int*)__builtin_this = 0;
+    GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Free();
+    *(int*)this_ = 0;
   }
 
 
 
   [System.Security.SecuritySafeCritical]
   [System.Diagnostics.DebuggerStepThrough]
-  internal unsafe static ConectedStateProxyHandle* aenq(ConectedStateProxyHandle* __builtin_this) {
-    *(int*)__builtin_this = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
-    return __builtin_this;
+  internal unsafe static ConectedStateProxyHandle* aenq(ConectedStateProxyHandle* this_) {
+    *(int*)this_ = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
+    return this_;
   }
 
 
@@ -461,26 +461,26 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static AFX_MSGMAP* aeon(CPersonalFilesDocumentsEmplControlObj* __builtin_this) {
+  internal unsafe static AFX_MSGMAP* aeon(CPersonalFilesDocumentsEmplControlObj* this_) {
     return aeoo();
   }
 
 
-  internal unsafe static void aeoy(CPersonalFilesDocumentsEmplControlObj* __builtin_this, int bAttached) {
+  internal unsafe static void aeoy(CPersonalFilesDocumentsEmplControlObj* this_, int bAttached) {
     CppStylesContainer ctrl = null;
     DocumentsList docList = null;
     // The base attach logic runs first, whether or not the list refresh below happens.
-    aabv((CWpfTblControlObj*)__builtin_this, bAttached);
+    aabv((CWpfTblControlObj*)this_, bAttached);
     // The list is refreshed only on attach and only when a control handle exists. Any exception
     // from the WPF side is swallowed so that attaching never fails.
-    if (bAttached != 0 && *(int*)((nint)__builtin_this + 160) != 0) {
+    if (bAttached != 0 && *(int*)((nint)this_ + 160) != 0) {
       try {
-        ctrl = (CppStylesContainer)abgo(*(int*)((nint)__builtin_this + 160));
+        ctrl = (CppStylesContainer)abgo(*(int*)((nint)this_ + 160));
         if (ctrl != null) {
           docList = ((System.Windows.Controls.ContentControl)(ctrl)).Content as DocumentsList;
           // The employee id stored at offset 172 is passed through. An id of 0 makes the refresh
           // do nothing.
-          aepi(__builtin_this, docList, ((uint)(*(int*)((nint)__builtin_this + 172))));
+          aepi(this_, docList, ((uint)(*(int*)((nint)this_ + 172))));
         }
       }
       catch (System.Exception) {
@@ -489,34 +489,34 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static int aeoz(CPersonalFilesDocumentsEmplControlObj* __builtin_this, uint wParam, int lParam) {
+  internal unsafe static int aeoz(CPersonalFilesDocumentsEmplControlObj* this_, uint wParam, int lParam) {
     return 0;
   }
 
 
-  internal unsafe static int aepa(CPersonalFilesDocumentsEmplControlObj* __builtin_this, uint wParam, int lParam) {
+  internal unsafe static int aepa(CPersonalFilesDocumentsEmplControlObj* this_, uint wParam, int lParam) {
     // The employee id is taken from lParam only when wParam is 0 and the pointer is non-null.
     // Otherwise the stored id is kept unchanged, and the message is still reported as handled.
     if (wParam == 0) {
       CEmployeeForm* data = (CEmployeeForm*)lParam;
       if (data != null) {
-        *(int*)((nint)__builtin_this + 172) = ((int)(abqe(data)));
+        *(int*)((nint)this_ + 172) = ((int)(abqe(data)));
       }
     }
     return 1;
   }
 
 
-  internal unsafe static int aepb(CPersonalFilesDocumentsEmplControlObj* __builtin_this, uint wParam, int lParam) {
+  internal unsafe static int aepb(CPersonalFilesDocumentsEmplControlObj* this_, uint wParam, int lParam) {
     CppStylesContainer ctrl = null;
     DocumentsList docList = null;
-    *(int*)((nint)__builtin_this + 172) = lParam;
-    if (*(int*)((nint)__builtin_this + 160) != 0) {
+    *(int*)((nint)this_ + 172) = lParam;
+    if (*(int*)((nint)this_ + 160) != 0) {
       try {
-        ctrl = (CppStylesContainer)abgo(*(int*)((nint)__builtin_this + 160));
+        ctrl = (CppStylesContainer)abgo(*(int*)((nint)this_ + 160));
         if (ctrl != null) {
           docList = ((System.Windows.Controls.ContentControl)(ctrl)).Content as DocumentsList;
-          aepi(__builtin_this, docList, ((uint)(*(int*)((nint)__builtin_this + 172))));
+          aepi(this_, docList, ((uint)(*(int*)((nint)this_ + 172))));
         }
       }
       catch (System.Exception) {
@@ -526,32 +526,32 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static int aepf(CPersonalFilesDocumentsEmplControlObj* __builtin_this, sbyte* lpszName) {
-    int _temp_const;
-    if (aabu((CWpfTblControlObj*)__builtin_this, lpszName) == 0) {
-      _temp_const = 0;
+  internal unsafe static int aepf(CPersonalFilesDocumentsEmplControlObj* this_, sbyte* lpszName) {
+    int return_value;
+    if (aabu((CWpfTblControlObj*)this_, lpszName) == 0) {
+      return_value = 0;
     }
     else {
-      _temp_const = 1;
+      return_value = 1;
     }
-    return _temp_const;
+    return return_value;
   }
 
 
-  internal unsafe static System.Windows.Controls.Control aepg(CPersonalFilesDocumentsEmplControlObj* __builtin_this) {
+  internal unsafe static System.Windows.Controls.Control aepg(CPersonalFilesDocumentsEmplControlObj* this_) {
     return null;
   }
 
 
 
 
-  internal unsafe static void aepi(CPersonalFilesDocumentsEmplControlObj* __builtin_this, DocumentsList Control, uint dwIdEmpl) {
+  internal unsafe static void aepi(CPersonalFilesDocumentsEmplControlObj* this_, DocumentsList Control, uint dwIdEmpl) {
     IEmplData empl = null;
     DocumentFilters filters = null;
     // A null control or an employee id of 0 leaves the list unchanged, as does an employee that
     // cannot be found. The filters are rebuilt from the employee before the update.
     if (Control != null && dwIdEmpl != 0) {
-      empl = aeph(__builtin_this, dwIdEmpl);
+      empl = aeph(this_, dwIdEmpl);
       if (empl != null) {
         filters = new DocumentFilters(empl);
         Control.UpdateFilters(((IDocumentFilters)(filters)), true);
@@ -560,18 +560,17 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static int aepj(CPersonalFilesDocumentsEmplControlObj* __builtin_this) {
-    int _temp_const;
+  internal unsafe static int aepj(CPersonalFilesDocumentsEmplControlObj* this_) {
+    int return_value;
     DocumentsList docList;
     CppStylesContainer ctrl = null;
     docList = null;
-    int _temp_const0;
     // The WPF list is always notified of closing first. Errors are ignored so that the base close
     // always runs and its result is returned.
-    _temp_const = 1;
-    if (*(int*)((nint)__builtin_this + 160) != 0) {
+    return_value = 1;
+    if (*(int*)((nint)this_ + 160) != 0) {
       try {
-        ctrl = (CppStylesContainer)abgo(*(int*)((nint)__builtin_this + 160));
+        ctrl = (CppStylesContainer)abgo(*(int*)((nint)this_ + 160));
         if (ctrl != null) {
           docList = ((System.Windows.Controls.ContentControl)(ctrl)).Content as DocumentsList;
           if (docList != null) {
@@ -582,11 +581,10 @@ internal partial class Module1 {
       catch (System.Exception) {
       }
     }
-    if (_temp_const != 0) {
-      _temp_const = aaby(((CWpfTblControlObj*)__builtin_this));
+    if (return_value != 0) {
+      return_value = aaby(((CWpfTblControlObj*)this_));
     }
-    _temp_const0 = _temp_const;
-    return _temp_const0;
+    return return_value;
   }
 
 
@@ -595,52 +593,52 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static AFX_MSGMAP* aepp(CPersonalFilesDocumentsEmplWpfTblView* __builtin_this) {
+  internal unsafe static AFX_MSGMAP* aepp(CPersonalFilesDocumentsEmplWpfTblView* this_) {
     return aepq();
   }
 
 
 
 
-  internal unsafe static void aept(CPersonalFilesDocumentsEmplWpfTblView* __builtin_this) {
+  internal unsafe static void aept(CPersonalFilesDocumentsEmplWpfTblView* this_) {
     // This forwards a refresh to the list as an F5 press with no modifiers, and only while a list
     // is attached.
-    if (aepx(((DocumentsListHandle*)((nint)__builtin_this + 176))) != null) {
-      aepw(((DocumentsListHandle*)((nint)__builtin_this + 176))).ManageKeyDown(System.Windows.Forms.Keys.F5, false, false);
+    if (aepx(((DocumentsListHandle*)((nint)this_ + 176))) != null) {
+      aepw(((DocumentsListHandle*)((nint)this_ + 176))).ManageKeyDown(System.Windows.Forms.Keys.F5, false, false);
     }
   }
 
 
-  internal unsafe static void aepu(CPersonalFilesDocumentsEmplWpfTblView* __builtin_this, uint nChar, uint nRepCnt, uint nFlags) {
-    int _temp_const;
+  internal unsafe static void aepu(CPersonalFilesDocumentsEmplWpfTblView* this_, uint nChar, uint nRepCnt, uint nFlags) {
+    int altDown;
     // A negative key state means the key is held down. Key 18 is Alt and key 17 is Ctrl, both
     // sampled at the moment of the keystroke.
     if (GetKeyState(18) < 0) {
-      _temp_const = 1;
+      altDown = 1;
     }
     else {
-      _temp_const = 0;
+      altDown = 0;
     }
     System.Windows.Forms.Keys key;
     bool bCtrlPressed;
-    bool bAltPressed = _temp_const != 0;
-    int _temp_const0;
+    bool bAltPressed = altDown != 0;
+    int ctrlDown;
     if (GetKeyState(17) < 0) {
-      _temp_const0 = 1;
+      ctrlDown = 1;
     }
     else {
-      _temp_const0 = 0;
+      ctrlDown = 0;
     }
-    bCtrlPressed = _temp_const0 != 0;
+    bCtrlPressed = ctrlDown != 0;
     key = ((System.Windows.Forms.Keys)nChar);
-    if (aepx(((DocumentsListHandle*)((nint)__builtin_this + 176))) != null) {
+    if (aepx(((DocumentsListHandle*)((nint)this_ + 176))) != null) {
       // Character 9 (Tab) is routed to ManageTab, while every other key goes to ManageKeyDown with
       // the modifier flags.
       if (nChar == 9) {
-        aepw(((DocumentsListHandle*)((nint)__builtin_this + 176))).ManageTab();
+        aepw(((DocumentsListHandle*)((nint)this_ + 176))).ManageTab();
       }
       else {
-        aepw(((DocumentsListHandle*)((nint)__builtin_this + 176))).ManageKeyDown(key, bCtrlPressed, bAltPressed);
+        aepw(((DocumentsListHandle*)((nint)this_ + 176))).ManageKeyDown(key, bCtrlPressed, bAltPressed);
       }
     }
   }
@@ -648,23 +646,23 @@ internal partial class Module1 {
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static DocumentsList aepw(DocumentsListHandle* __builtin_this) {
-    return ((DocumentsList)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
+  internal unsafe static DocumentsList aepw(DocumentsListHandle* this_) {
+    return ((DocumentsList)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Target));
   }
 
 
   [System.Security.SecuritySafeCritical]
-  internal unsafe static DocumentsList aepx(DocumentsListHandle* __builtin_this) {
-    return ((DocumentsList)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Target));
+  internal unsafe static DocumentsList aepx(DocumentsListHandle* this_) {
+    return ((DocumentsList)(GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Target));
   }
 
 
   [System.Security.SecurityCritical]
   [System.Diagnostics.DebuggerStepThrough]
-  internal unsafe static DocumentsListHandle* aepy(DocumentsListHandle* __builtin_this, DocumentsList t) {
-    GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this));
+  internal unsafe static DocumentsListHandle* aepy(DocumentsListHandle* this_, DocumentsList t) {
+    GCHandle handle = GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_));
     handle.Target = ((System.Object)(t));
-    return __builtin_this;
+    return this_;
   }
 
 
@@ -672,30 +670,30 @@ internal partial class Module1 {
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecurityCritical]
-  internal unsafe static void aepz(DocumentsListHandle* __builtin_this) {
+  internal unsafe static void aepz(DocumentsListHandle* this_) {
     // After freeing, the slot is zeroed so that it no longer refers to a released handle.
-    GCHandle.FromIntPtr(new System.IntPtr(*(int*)__builtin_this)).Free();
-    *(int*)__builtin_this = 0;
+    GCHandle.FromIntPtr(new System.IntPtr(*(int*)this_)).Free();
+    *(int*)this_ = 0;
   }
 
 
 
   [System.Diagnostics.DebuggerStepThrough]
   [System.Security.SecuritySafeCritical]
-  internal unsafe static DocumentsListHandle* aeqa(DocumentsListHandle* __builtin_this) {
-    *(int*)__builtin_this = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
-    return __builtin_this;
+  internal unsafe static DocumentsListHandle* aeqa(DocumentsListHandle* this_) {
+    *(int*)this_ = (int)((System.IntPtr)(GCHandle.Alloc(null))).ToPointer();
+    return this_;
   }
 
 
-  internal unsafe static int aeqt(CEmployeeData* __builtin_this) {
+  internal unsafe static int aeqt(CEmployeeData* this_) {
     // Only bit 3 of the flag word is kept, so a set bit yields 8, not 1.
-    return *(ushort*)((nint)__builtin_this + 42) & 8;
+    return *(ushort*)((nint)this_ + 42) & 8;
   }
 
   internal static int aeqy() {
     IServiceConnectionData connData;
-    int _temp_const = 0;
+    int return_value = 0;
     IPersonalFilesSettings personalFilesSettings = null;
     connData = null;
     // The result is 1 only when both feature checks pass and the admin connection is a local
@@ -707,19 +705,19 @@ internal partial class Module1 {
           connData = personalFilesSettings.GetAdminConnectionData();
           if (connData != null) {
             if (connData.IsLocalService && !string.IsNullOrEmpty(connData.LocalDBConnectionString)) {
-              _temp_const = 1;
+              return_value = 1;
             }
             else {
-              _temp_const = 0;
+              return_value = 0;
             }
           }
         }
       }
       catch (System.Exception) {
-        _temp_const = 0;
+        return_value = 0;
       }
     }
-    return _temp_const;
+    return return_value;
   }
 
   /// <summary>
@@ -727,7 +725,7 @@ internal partial class Module1 {
   /// 0, check is left unwritten, so callers must test the return value first.
   /// </summary>
   internal unsafe static int aeqz(ushort* check) {
-    int _temp_const = 0;
+    int return_value = 0;
     IServiceConnectionData connData;
     IPersonalFilesSettings personalFilesSettings = null;
     connData = null;
@@ -742,46 +740,46 @@ internal partial class Module1 {
           else {
             *(short*)check = 2;
           }
-          _temp_const = 1;
+          return_value = 1;
         }
       }
     }
     catch (System.Exception) {
-      _temp_const = 0;
+      return_value = 0;
     }
-    return _temp_const;
+    return return_value;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool aerk() {
     IPersonalFilesSettings personalFilesSettings = null;
-    bool _temp_const = false;
+    bool return_value = false;
     try {
       personalFilesSettings = ((IPersonalFilesSettings)(Sage.PL.Payroll.Application.DIContainer.Resolve(typeof(IPersonalFilesSettings))));
       if (personalFilesSettings != null) {
         // Any exception during migration is reported as false.
-        _temp_const = personalFilesSettings.MigrateConnectionSettings();
+        return_value = personalFilesSettings.MigrateConnectionSettings();
       }
     }
     catch (System.Exception) {
-      _temp_const = false;
+      return_value = false;
     }
-    return _temp_const;
+    return return_value;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
   internal static bool aerp([MarshalAs(UnmanagedType.U1)] bool bAdmin) {
-    bool _temp_const;
+    bool return_value;
     IConnectionManager connectionManager = null;
     // No try/catch or null check is used here, so a resolution failure propagates to the caller.
     connectionManager = ((IConnectionManager)(Sage.PL.Payroll.Application.DIContainer.Resolve(typeof(IConnectionManager))));
     if (!connectionManager.IsConnectionActive(bAdmin)) {
-      _temp_const = false;
+      return_value = false;
     }
     else {
-      _temp_const = true;
+      return_value = true;
     }
-    return _temp_const;
+    return return_value;
   }
 
   [return: MarshalAs(UnmanagedType.U1)]
