@@ -168,10 +168,8 @@ internal unsafe partial class Module1
 
   internal static FF_KON* ConstructKon(FF_KON* this_, int Arg)
   {
-    {
-      zjd((FX_DATE*)this_, 0);
-      return this_;
-    }
+    zjd((FX_DATE*)this_, 0);
+    return this_;
   }
 
   /// <summary>
@@ -195,9 +193,7 @@ internal unsafe partial class Module1
 
   internal static void DestroyBtbaseSlave(CBtbaseSlave* this_)
   {
-    {
-      akge((CBtbase*)((void*)this_));
-    }
+    akge((CBtbase*)this_);
   }
 
   /// <summary>
@@ -215,20 +211,16 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int CheckBaseRight(CBtbase* this_, int nBaseId, CControlObject* pUser)
   {
+    if (nBaseId == 0)
     {
-      if (nBaseId == 0)
-      {
-        nBaseId = *(int*)((nint)this_ + 204);
-      }
-      return ajtk((CControlObject*)this_, 1011, (uint)ResolveBaseId((CBtbase*)this_, nBaseId), pUser);
+      nBaseId = *(int*)((nint)this_ + 204);
     }
+    return ajtk((CControlObject*)this_, 1011, (uint)ResolveBaseId(this_, nBaseId), pUser);
   }
 
   internal static DATA* GetExtStepData(CExtStep* this_)
   {
-    {
-      return (DATA*)*(int*)((nint)this_ + 167);
-    }
+    return (DATA*)*(int*)((nint)this_ + 167);
   }
 
   internal static int GetDefaultQuerySize(CAmQuery* this_)
@@ -246,9 +238,7 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int GetChainQuerySize(CAmChainQuery* this_, CAmQuery* query)
   {
-    {
-      return GetDefaultQuerySize(query);
-    }
+    return GetDefaultQuerySize(query);
   }
 
   internal static int GetRecordsetInt(CRecordset* rs, short iField)
@@ -258,32 +248,24 @@ internal unsafe partial class Module1
 
   internal static int ReadRecordsetInt(int* x, CRecordset* rs, short iField)
   {
-    {
-      *x = GetRecordsetInt(rs, iField);
-      return *x;
-    }
+    *x = GetRecordsetInt(rs, iField);
+    return *x;
   }
 
   internal static ATL.CStringA* GetFactoryText(SQL.Factory* this_)
   {
-    {
-      return adrp((StrFactory*)this_);
-    }
+    return adrp((StrFactory*)this_);
   }
 
   internal static SQL.Query* ConstructQuery(SQL.Query* this_)
   {
-    {
-      agfs((SQL.Factory*)this_);
-      return this_;
-    }
+    agfs((SQL.Factory*)this_);
+    return this_;
   }
 
   internal static void DestroyFactory(SQL.Factory* this_)
   {
-    {
-      adrt((StrFactory*)this_);
-    }
+    adrt((StrFactory*)this_);
   }
 
   /// <summary>
@@ -292,13 +274,11 @@ internal unsafe partial class Module1
   /// </summary>
   internal static void SetDataGuidForKey(DATA* pKeyData, ushort nField, _GUID* rGuid)
   {
-    {
-      FIELDINFO *pField = akgc(pKeyData, nField);
-      if (pField == null) AfxThrowUserException();
-      void *pData = (void*)akgb(pKeyData, pField);
-      if (pData == null) AfxThrowUserException();
-      memcpy(pData, rGuid, (uint)sizeof(_GUID));
-    }
+    FIELDINFO *pField = akgc(pKeyData, nField);
+    if (pField == null) AfxThrowUserException();
+    void *pData = (void*)akgb(pKeyData, pField);
+    if (pData == null) AfxThrowUserException();
+    memcpy(pData, rGuid, (uint)sizeof(_GUID));
   }
 
   /// <summary>
@@ -306,18 +286,16 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int IsEmployeeDataFlagSet(CEmployeeData* this_)
   {
+    int flagSet;
+    if ((*(ushort*)((nint)this_ + 42) & 32768) != 0)
     {
-      int flagSet;
-      if ((*(ushort*)((nint)this_ + 42) & 32768) != 0)
-      {
-        flagSet = 1;
-      }
-      else
-      {
-        flagSet = 0;
-      }
-      return flagSet;
+      flagSet = 1;
     }
+    else
+    {
+      flagSet = 0;
+    }
+    return flagSet;
   }
 
   internal static CEmployeeMgr* GetEmployeeMgrInstance()
@@ -336,17 +314,15 @@ internal unsafe partial class Module1
   /// </summary>
   internal static CHRCompReadWay2Switch* EnterReadWay2Switch(CHRCompReadWay2Switch* this_, int nOn, int nFillCache)
   {
+    *(int*)this_ = zil;
+    // The switch is turned on only when zik is non-zero. When zik is 1 it turns on regardless of
+    // nOn. Otherwise nOn must be non-zero.
+    if (zik != 0 && (zik == 1 || nOn != 0))
     {
-      *(int*)this_ = zil;
-      // The switch is turned on only when zik is non-zero. When zik is 1 it turns on regardless of
-      // nOn. Otherwise nOn must be non-zero.
-      if (zik != 0 && (zik == 1 || nOn != 0))
-      {
-        zil = 1;
-        zij = nFillCache;
-      }
-      return this_;
+      zil = 1;
+      zij = nFillCache;
     }
+    return this_;
   }
 
   /// <summary>
@@ -363,25 +339,19 @@ internal unsafe partial class Module1
   /// </summary>
   internal static GetEmpCoreClass* EnterGetEmpCore(GetEmpCoreClass* this_, int m_bGetEmpCore)
   {
-    {
-      *(int*)this_ = tua;
-      tua = m_bGetEmpCore;
-      return this_;
-    }
+    *(int*)this_ = tua;
+    tua = m_bGetEmpCore;
+    return this_;
   }
 
   internal static void LeaveGetEmpCore(GetEmpCoreClass* this_)
   {
-    {
-      tua = *(int*)this_;
-    }
+    tua = *(int*)this_;
   }
 
   internal static void DestroyTplFlagsQuery(CLoadTplFlagsAllQuery* this_)
   {
-    {
-      akff((CAmChainQuery*)((void*)this_));
-    }
+    akff((CAmChainQuery*)this_);
   }
 
   /// <summary>
@@ -389,9 +359,7 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int GetTplFlagsQuerySize(CLoadTplFlagsAllQuery* this_, CAmQuery* query)
   {
-    {
-      return GetSmallQuerySize(query);
-    }
+    return GetSmallQuerySize(query);
   }
 
   /// <summary>
@@ -411,9 +379,7 @@ internal unsafe partial class Module1
 
   internal static CEmployeeMgr* GetEmployeeMgr()
   {
-    {
-      return GetEmployeeMgrInstance();
-    }
+    return GetEmployeeMgrInstance();
   }
 
   /// <summary>
@@ -421,18 +387,16 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int LoadEmployee(CAmEmployee* cEmpl, uint dwId)
   {
+    int return_value;
+    if (GetEmployeeMgrInstance() != null)
     {
-      int return_value;
-      if (GetEmployeeMgrInstance() != null)
-      {
-        return_value = aghz(GetEmployeeMgrInstance(), cEmpl, dwId, 0, 0);
-      }
-      else
-      {
-        return_value = 0;
-      }
-      return return_value;
+      return_value = aghz(GetEmployeeMgrInstance(), cEmpl, dwId, 0, 0);
     }
+    else
+    {
+      return_value = 0;
+    }
+    return return_value;
   }
 
   /// <summary>
@@ -440,18 +404,16 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int LoadEmployeeFull(CAmEmployee* cEmpl, uint dwId)
   {
+    int return_value;
+    if (GetEmployeeMgrInstance() != null)
     {
-      int return_value;
-      if (GetEmployeeMgrInstance() != null)
-      {
-        return_value = aghz(GetEmployeeMgrInstance(), cEmpl, dwId, 1, 0);
-      }
-      else
-      {
-        return_value = 0;
-      }
-      return return_value;
+      return_value = aghz(GetEmployeeMgrInstance(), cEmpl, dwId, 1, 0);
     }
+    else
+    {
+      return_value = 0;
+    }
+    return return_value;
   }
 
   /// <summary>
@@ -460,26 +422,24 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int LoadEmployeeCached(CAmEmployee* cEmpl, uint dwId)
   {
+    int return_value;
+    if (GetEmployeeMgrInstance() == null)
     {
-      int return_value;
-      if (GetEmployeeMgrInstance() == null)
-      {
-        return_value = 0;
-      }
-      else if (akey(GetOptiReadMgr(), dwId, cEmpl) != 0)
-      {
-        return_value = 1;
-      }
-      else if (aghz(GetEmployeeMgrInstance(), cEmpl, dwId, 0, 1) != 0)
-      {
-        return_value = 1;
-      }
-      else
-      {
-        return_value = 0;
-      }
-      return return_value;
+      return_value = 0;
     }
+    else if (akey(GetOptiReadMgr(), dwId, cEmpl) != 0)
+    {
+      return_value = 1;
+    }
+    else if (aghz(GetEmployeeMgrInstance(), cEmpl, dwId, 0, 1) != 0)
+    {
+      return_value = 1;
+    }
+    else
+    {
+      return_value = 0;
+    }
+    return return_value;
   }
 
   /// <summary>
@@ -488,39 +448,35 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int LoadEmployeeAndCache(CAmEmployee* cEmpl, uint dwId)
   {
+    int return_value;
+    if (GetEmployeeMgrInstance() == null)
     {
-      int return_value;
-      if (GetEmployeeMgrInstance() == null)
+      return_value = 0;
+    }
+    else if (akey(GetOptiReadMgr(), dwId, cEmpl) != 0)
+    {
+      return_value = 1;
+    }
+    else
+    {
+      GetEmployeeMgrInstance();
+      GetEmployeeMgrInstance();
+      if (LoadEmployee(cEmpl, dwId) != 0)
       {
-        return_value = 0;
-      }
-      else if (akey(GetOptiReadMgr(), dwId, cEmpl) != 0)
-      {
+        akex(GetOptiReadMgr(), dwId, cEmpl);
         return_value = 1;
       }
       else
       {
-        GetEmployeeMgrInstance();
-        GetEmployeeMgrInstance();
-        if (LoadEmployee(cEmpl, dwId) != 0)
-        {
-          akex(GetOptiReadMgr(), dwId, cEmpl);
-          return_value = 1;
-        }
-        else
-        {
-          return_value = 0;
-        }
+        return_value = 0;
       }
-      return return_value;
     }
+    return return_value;
   }
 
   internal static void DestroyQuery(SQL.Query* this_)
   {
-    {
-      DestroyFactory((SQL.Factory*)((void*)this_));
-    }
+    DestroyFactory((SQL.Factory*)this_);
   }
 
   /// <summary>
@@ -529,32 +485,30 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int EmployeeExists(CEmployeeMgr* _this, uint dwIdCore)
   {
-    {
-      int return_value;
-      Symfonia.Common.Defs.CResult result = null;
-      Symfonia.Common.Subjects.Employees.IEmployee employee = null;
+    int return_value;
+    Symfonia.Common.Defs.CResult result = null;
+    Symfonia.Common.Subjects.Employees.IEmployee employee = null;
 
-      if (dwIdCore == 0)
+    if (dwIdCore == 0)
+    {
+      return_value = 0;
+    }
+    else
+    {
+      result = new Symfonia.Common.Defs.CResult("Odczyt pracownika");
+
+      employee = null;
+      result.Check(Symfonia.Common.Subjects.Employees.FEmployees.GetEmployee(new Symfonia.Common.Defs.CIdentifier((int)dwIdCore, Guid.Empty), out employee));
+      if ((!result.Success) || (employee == null))
       {
         return_value = 0;
       }
       else
       {
-        result = new Symfonia.Common.Defs.CResult("Odczyt pracownika");
-
-        employee = null;
-        result.Check(Symfonia.Common.Subjects.Employees.FEmployees.GetEmployee(new Symfonia.Common.Defs.CIdentifier((int)dwIdCore, Guid.Empty), out employee));
-        if ((!result.Success) || (employee == null))
-        {
-          return_value = 0;
-        }
-        else
-        {
-          return_value = 1;
-        }
+        return_value = 1;
       }
-      return return_value;
     }
+    return return_value;
   }
 
   /// <summary>
@@ -563,47 +517,41 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int PersonExists(CEmployeeMgr* _this, uint dwIdCore)
   {
+    int return_value;
+
+    Symfonia.Common.Defs.CResult result = null;
+    Symfonia.Common.Subjects.Persons.IPerson person = null;
+
+    if (dwIdCore == 0)
     {
-      int return_value;
+      return_value = 0;
+    }
+    else
+    {
+      result = new Symfonia.Common.Defs.CResult("Odczyt osoby");
 
-      Symfonia.Common.Defs.CResult result = null;
-      Symfonia.Common.Subjects.Persons.IPerson person = null;
-
-      if (dwIdCore == 0)
+      person = null;
+      result.Check(Symfonia.Common.Subjects.Persons.FPersons.GetPerson(new Symfonia.Common.Defs.CIdentifier((int)dwIdCore, Guid.Empty), out person));
+      if ((!result.Success) || (person == null))
       {
         return_value = 0;
       }
       else
       {
-        result = new Symfonia.Common.Defs.CResult("Odczyt osoby");
-
-        person = null;
-        result.Check(Symfonia.Common.Subjects.Persons.FPersons.GetPerson(new Symfonia.Common.Defs.CIdentifier((int)dwIdCore, Guid.Empty), out person));
-        if ((!result.Success) || (person == null))
-        {
-          return_value = 0;
-        }
-        else
-        {
-          return_value = 1;
-        }
+        return_value = 1;
       }
-      return return_value;
     }
+    return return_value;
   }
 
   internal static void FillEmployeeIdsOn(CEmployeeMgr* _this, ushort wEksport, CAmEmployee* pEmpl, CDWordArray* dwIdArr)
   {
-    {
-      agis(_this, 1, wEksport, pEmpl, dwIdArr);
-    }
+    agis(_this, 1, wEksport, pEmpl, dwIdArr);
   }
 
   internal static void FillEmployeeIdsOff(CEmployeeMgr* _this, ushort wEksport, CAmEmployee* pEmpl, CDWordArray* dwIdArr)
   {
-    {
-      agis(_this, 0, wEksport, pEmpl, dwIdArr);
-    }
+    agis(_this, 0, wEksport, pEmpl, dwIdArr);
   }
 
   /// <summary>
@@ -612,22 +560,20 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int HandleEmployeeGuid(CEmployeeMgr* _this, ATL.CStringA* strGuid, CAmEmployee* pEmpl)
   {
+    int return_value;
+    if (pEmpl == null)
     {
-      int return_value;
-      if (pEmpl == null)
-      {
-        return_value = 0;
-      }
-      else if (IsEmployeeDataFlagSet((CEmployeeData*)pEmpl) != 0)
-      {
-        return_value = agix(_this, strGuid, pEmpl);
-      }
-      else
-      {
-        return_value = agiy(_this, strGuid, pEmpl);
-      }
-      return return_value;
+      return_value = 0;
     }
+    else if (IsEmployeeDataFlagSet((CEmployeeData*)pEmpl) != 0)
+    {
+      return_value = agix(_this, strGuid, pEmpl);
+    }
+    else
+    {
+      return_value = agiy(_this, strGuid, pEmpl);
+    }
+    return return_value;
   }
 
   /// <summary>
@@ -641,60 +587,48 @@ internal unsafe partial class Module1
 
   internal static uint RegisterEmployeeData(CEmployeeMgr* this_, CEmployeeData* pEmpl)
   {
-    {
-      return agjf(this_, pEmpl, 0);
-    }
+    return agjf(this_, pEmpl, 0);
   }
 
   internal static uint RegisterEmployeeDataCopy(CEmployeeMgr* this_, CEmployeeData* pEmpl)
   {
-    {
-      return agjf(this_, pEmpl, 0);
-    }
+    return agjf(this_, pEmpl, 0);
   }
 
   internal static void DestroyWzorzecFlagsArray(CWzorzecFlagsArray* this_)
   {
-    {
-      ajlk((CPtrArray*)((void*)this_));
-    }
+    ajlk((CPtrArray*)this_);
   }
 
 
   [SecuritySafeCritical]
   internal static Symfonia.Common.Subjects.Employees.IEmployee GetEmployeeHandleTarget(EmployeeHandle* this_)
   {
-    {
-      // The handle is stored as a 32-bit int at offset 0. This layout assumes a 32-bit process.
-      IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
+    // The handle is stored as a 32-bit int at offset 0. This layout assumes a 32-bit process.
+    IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
-      GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      return (Symfonia.Common.Subjects.Employees.IEmployee)(t_gc_handle.Target);
-    }
+    GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
+    return (Symfonia.Common.Subjects.Employees.IEmployee)(t_gc_handle.Target);
   }
 
   [SecuritySafeCritical]
   internal static Symfonia.Common.Subjects.Employees.IEmployee GetEmployeeHandleTargetConst(EmployeeHandle* this_)
   {
-    {
-      IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
+    IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
-      GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      return (Symfonia.Common.Subjects.Employees.IEmployee)(t_gc_handle.Target);
-    }
+    GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
+    return (Symfonia.Common.Subjects.Employees.IEmployee)(t_gc_handle.Target);
   }
 
 
   [SecurityCritical, DebuggerStepThrough]
   internal static EmployeeHandle* SetEmployeeHandleTarget(EmployeeHandle* this_, Symfonia.Common.Subjects.Employees.IEmployee t)
   {
-    {
-      IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
+    IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
-      GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      t_gc_handle.Target = t;
-      return this_;
-    }
+    GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
+    t_gc_handle.Target = t;
+    return this_;
   }
 
   /// <summary>
@@ -704,13 +638,11 @@ internal unsafe partial class Module1
   [SecurityCritical, DebuggerStepThrough]
   internal static void FreeEmployeeHandle(EmployeeHandle* this_)
   {
-    {
-      IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
+    IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
-      GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      t_gc_handle.Free();
-      *(int*)this_ = 0;
-    }
+    GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
+    t_gc_handle.Free();
+    *(int*)this_ = 0;
   }
 
   /// <summary>
@@ -718,26 +650,20 @@ internal unsafe partial class Module1
   /// </summary>
   internal static EmployeeHandle* AllocEmployeeHandle(EmployeeHandle* this_, Symfonia.Common.Subjects.Employees.IEmployee t)
   {
-    {
-      IntPtr gc_handle_ptr = (IntPtr)GCHandle.Alloc(t);
+    IntPtr gc_handle_ptr = (IntPtr)GCHandle.Alloc(t);
 
-      *(int*)this_ = (int)gc_handle_ptr;
-      return this_;
-    }
+    *(int*)this_ = (int)gc_handle_ptr;
+    return this_;
   }
 
   internal static int AddWzorzecFlags(CWzorzecFlagsArray* this_, CWzorzecFlags* newElement)
   {
-    {
-      return agcn((CPtrArray*)this_, newElement);
-    }
+    return agcn((CPtrArray*)this_, newElement);
   }
 
   internal static CWzorzecFlags* GetWzorzecFlagsAt(CWzorzecFlagsArray* this_, int nIndex)
   {
-    {
-      return (CWzorzecFlags*)aarp((CPtrArray*)this_, nIndex);
-    }
+    return (CWzorzecFlags*)aarp((CPtrArray*)this_, nIndex);
   }
 
   /// <summary>
@@ -756,9 +682,7 @@ internal unsafe partial class Module1
 
   internal static void ConstructStringAllocator(std._String_alloc_char* this_, std.allocator_char* _Al)
   {
-    {
-      CopyAllocator(akzw(this_), _Al);
-    }
+    CopyAllocator(akzw(this_), _Al);
   }
 
   /// <summary>
@@ -767,7 +691,7 @@ internal unsafe partial class Module1
   /// </summary>
   internal static void MoveAssignString(std.basic_string_char* this_, std.basic_string_char* _Right, std.dd tag)
   {
-    std._String_val_char *rightValue = zlq((std._String_alloc_char*)((void*)_Right));
+    std._String_val_char *rightValue = zlq((std._String_alloc_char*)_Right);
     byte *destination = (byte*)ForwardStringValue(zlq((std._String_alloc_char*)this_));
     byte *source = (byte*)ForwardStringValue(rightValue);
     memcpy(destination, source, 24);
@@ -776,10 +700,8 @@ internal unsafe partial class Module1
 
   internal static SQL.Factory* AppendToFactory(SQL.Factory* os, g.bog* value)
   {
-    {
-      AppendToStrFactory((StrFactory*)os, value);
-      return os;
-    }
+    AppendToStrFactory((StrFactory*)os, value);
+    return os;
   }
 
   internal static std._String_val_char* ForwardStringValue(std._String_val_char* _Val)
@@ -804,25 +726,19 @@ internal unsafe partial class Module1
 
   internal static void CopyAllocator(std.allocator_char* _Left, std.allocator_char* _Right)
   {
-    {
-      std.dd tag = default(std.dd);
-      CopyAllocator(_Left, _Right, tag);
-    }
+    std.dd tag = default(std.dd);
+    CopyAllocator(_Left, _Right, tag);
   }
 
   internal static StrFactory* AppendToStrFactory(StrFactory* Buf, g.bog* Value)
   {
-    {
-      aduq((std.ge*)Buf, (sbyte*)Value);
-      return Buf;
-    }
+    aduq((std.ge*)Buf, (sbyte*)Value);
+    return Buf;
   }
 
   internal static void CopyAllocator(std.allocator_char* _Left, std.allocator_char* _Right, std.dd tag)
   {
-    {
-      ForwardAllocator(_Right);
-    }
+    ForwardAllocator(_Right);
   }
 
   /// <summary>
@@ -830,16 +746,12 @@ internal unsafe partial class Module1
   /// </summary>
   internal static void ReadFirstRecordsetInt(int* Value, CRecordset* rs)
   {
-    {
-      ReadRecordsetInt(Value, rs, 0);
-    }
+    ReadRecordsetInt(Value, rs, 0);
   }
 
   internal static sbyte* FillChars(sbyte* _First, uint _Count, sbyte _Ch)
   {
-    {
-      return (sbyte*)memset(_First, _Ch, _Count);
-    }
+    return (sbyte*)memset(_First, _Ch, _Count);
   }
 
   /// <summary>
@@ -848,28 +760,24 @@ internal unsafe partial class Module1
   /// </summary>
   internal static ATL.CComBSTR* ConstructComBstr(ATL.CComBSTR* this_, char* pSrc)
   {
+    if (pSrc == null)
     {
-      if (pSrc == null)
-      {
-        *(int*)this_ = 0;
-      }
-      else
-      {
-        *(int*)this_ = (int)SysAllocString(pSrc);
-        if (ztr(this_))
-        {
-          zsz(-2147024882);
-        }
-      }
-      return this_;
+      *(int*)this_ = 0;
     }
+    else
+    {
+      *(int*)this_ = (int)SysAllocString(pSrc);
+      if (ztr(this_))
+      {
+        zsz(-2147024882);
+      }
+    }
+    return this_;
   }
 
   internal static char* GetBstr(ATL.CComBSTR* this_)
   {
-    {
-      return (char*)*(int*)this_;
-    }
+    return (char*)*(int*)this_;
   }
 
   /// <summary>
@@ -879,24 +787,22 @@ internal unsafe partial class Module1
   /// </summary>
   internal static char* AtlA2WHelper(char* lpw, sbyte* lpa, int nChars, uint acp)
   {
-    {
-      char *result;
+    char *result;
 
-      if (lpw != null && lpa != null)
-      {
-        *(short*)lpw = 0;
-        int nConverted = MultiByteToWideChar(acp, 0, lpa, -1, lpw, nChars);
-        if (nConverted != 0)
-          result = lpw;
-        else
-          result = null;
-      }
+    if (lpw != null && lpa != null)
+    {
+      *(short*)lpw = 0;
+      int nConverted = MultiByteToWideChar(acp, 0, lpa, -1, lpw, nChars);
+      if (nConverted != 0)
+        result = lpw;
       else
-      {
         result = null;
-      }
-      return result;
     }
+    else
+    {
+      result = null;
+    }
+    return result;
   }
 
   internal static void AddDocumentId(CFileDokum* _this, uint dwId)
@@ -910,20 +816,18 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int ExportFkDateDocuments(CFkDateDokum* _this, int bRaport, int bSumuj)
   {
+    *(int*)((CFkDateDokum*)((nint)_this + 1185)) = 0;
+    int return_value;
+    int nRes = akgl((CExportImportFK*)_this, bRaport, bSumuj);
+    if (nRes <= 0)
     {
-      *(int*)((CFkDateDokum*)((nint)_this + 1185)) = 0;
-      int return_value;
-      int nRes = akgl((CExportImportFK*)_this, bRaport, bSumuj);
-      if (nRes <= 0)
-      {
-        return_value = -1;
-      }
-      else
-      {
-        return_value = 1;
-      }
-      return return_value;
+      return_value = -1;
     }
+    else
+    {
+      return_value = 1;
+    }
+    return return_value;
   }
 
   internal static int IsFkDateDokumEnabled(CFkDateDokum* _this)
@@ -933,11 +837,9 @@ internal unsafe partial class Module1
 
   internal static ZAPIS* ConstructZapis(ZAPIS* _this)
   {
-    {
-      ziv((FF_DATE*)((ZAPIS*)((nint)_this + 59)));
-      ziv((FF_DATE*)((ZAPIS*)((nint)_this + 63)));
-      return _this;
-    }
+    ziv((FF_DATE*)((ZAPIS*)((nint)_this + 59)));
+    ziv((FF_DATE*)((ZAPIS*)((nint)_this + 63)));
+    return _this;
   }
 
   /// <summary>
@@ -946,18 +848,14 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int AddToObArray(CObArray* this_, CObject* newElement)
   {
-    {
-      int Ptr = *(int*)((CObArray*)((nint)this_ + 8));
-      akgg((CObArray*)((void*)this_), Ptr, newElement);
-      return Ptr;
-    }
+    int Ptr = *(int*)((CObArray*)((nint)this_ + 8));
+    akgg((CObArray*)this_, Ptr, newElement);
+    return Ptr;
   }
 
   internal static int GetObArraySize(CObArray* this_)
   {
-    {
-      return *(int*)((CObArray*)((nint)this_ + 8));
-    }
+    return *(int*)((CObArray*)((nint)this_ + 8));
   }
 
   internal static CRuntimeClass* GetWinFormsRuntimeClass()
@@ -967,23 +865,17 @@ internal unsafe partial class Module1
 
   internal static AFX_MSGMAP* GetKsiegowaniaMessageMap(CLR_KD.CWinFormsKsiegowaniaObj* this_)
   {
-    {
-      return agnb();
-    }
+    return agnb();
   }
 
   internal static void OnPrintPK(CLR_KD.CWinFormsKsiegowaniaObj* this_, object sender, EventArgs e)
   {
-    {
-      agnh(this_, false);
-    }
+    agnh(this_, false);
   }
 
   internal static void OnExportPK(CLR_KD.CWinFormsKsiegowaniaObj* this_, object sender, EventArgs e)
   {
-    {
-      agnh(this_, true);
-    }
+    agnh(this_, true);
   }
 
   /// <summary>
@@ -993,93 +885,79 @@ internal unsafe partial class Module1
   /// </summary>
   internal static void OnAttach(CLR_KD.CWinFormsKsiegowaniaObj* this_, int bAttached)
   {
+    Forte.Kadry.X3.UI.AccountingDocumentsControl ctrl = null;
+    if (bAttached != 0 && *(int*)((nint)this_ + 160) != 0)
     {
-      Forte.Kadry.X3.UI.AccountingDocumentsControl ctrl = null;
-      if (bAttached != 0 && *(int*)((nint)this_ + 160) != 0)
+      ctrl = (Forte.Kadry.X3.UI.AccountingDocumentsControl)abbs(*(int*)((nint)this_ + 160));
+      // Handlers are added on every attach and never removed here, so a second attach adds a
+      // second subscription.
+      ctrl.PrintEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.KsiegowaniaProxyFactory*)((nint)this_ + 177), this_).PrintPK);
+      ctrl.ExportEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.KsiegowaniaProxyFactory*)((nint)this_ + 177), this_).ExportPK);
+      ajmi();
+      if ((abfp(ajnc(), 155, 0) == 3 || agem()) && ajro(eFunActivityType.fatReadPackageX3) != 0)
       {
-        ctrl = (Forte.Kadry.X3.UI.AccountingDocumentsControl)abbs(*(int*)((nint)this_ + 160));
-        // Handlers are added on every attach and never removed here, so a second attach adds a
-        // second subscription.
-        ctrl.PrintEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.KsiegowaniaProxyFactory*)((nint)this_ + 177), this_).PrintPK);
-        ctrl.ExportEvent += new EventHandler(GetDelegateProxy((msclr.delegate_map.@internal.KsiegowaniaProxyFactory*)((nint)this_ + 177), this_).ExportPK);
-        ajmi();
-        if ((abfp(ajnc(), 155, 0) == 3 || agem()) && ajro(eFunActivityType.fatReadPackageX3) != 0)
-        {
-          ctrl.SetCooperationX3(true);
-        }
-        else
-        {
-          ctrl.SetCooperationX3(false);
-        }
+        ctrl.SetCooperationX3(true);
       }
-      ahkk((CMxWinFormsObj*)((void*)this_), bAttached);
+      else
+      {
+        ctrl.SetCooperationX3(false);
+      }
     }
+    ahkk((CMxWinFormsObj*)this_, bAttached);
   }
 
   internal static int GetKsiegowaniaState(CLR_KD.CWinFormsKsiegowaniaObj* this_)
   {
-    {
-      return ahkm((CMxWinFormsObj*)((void*)this_));
-    }
+    return ahkm((CMxWinFormsObj*)this_);
   }
 
   internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetDelegateProxy(msclr.delegate_map.@internal.KsiegowaniaProxyFactory* this_, CLR_KD.CWinFormsKsiegowaniaObj* pNativeTarget)
   {
+    // The proxy is created lazily on first use and kept in the GC handle at +4. Later calls
+    // return the same proxy instance.
+    if (GetProxyHandleTargetConst((KsiegowaniaProxyHandle*)((nint)this_ + 4)) == null)
     {
-      // The proxy is created lazily on first use and kept in the GC handle at +4. Later calls
-      // return the same proxy instance.
-      if (GetProxyHandleTargetConst((KsiegowaniaProxyHandle*)((nint)this_ + 4)) == null)
-      {
-        SetProxyHandleTarget((KsiegowaniaProxyHandle*)((nint)this_ + 4), new CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type(pNativeTarget));
-      }
-      return GetProxyHandleTargetConst((KsiegowaniaProxyHandle*)((nint)this_ + 4));
+      SetProxyHandleTarget((KsiegowaniaProxyHandle*)((nint)this_ + 4), new CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type(pNativeTarget));
     }
+    return GetProxyHandleTargetConst((KsiegowaniaProxyHandle*)((nint)this_ + 4));
   }
 
   [SecuritySafeCritical]
   internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetProxyHandleTarget(KsiegowaniaProxyHandle* this_)
   {
-    {
-      IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
+    IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
-      GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      return (CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type)(t_gc_handle.Target);
-    }
+    GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
+    return (CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type)(t_gc_handle.Target);
   }
 
   [SecuritySafeCritical]
   internal static CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type GetProxyHandleTargetConst(KsiegowaniaProxyHandle* this_)
   {
-    {
-      IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
+    IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
-      GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      return (CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type)(t_gc_handle.Target);
-    }
+    GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
+    return (CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type)(t_gc_handle.Target);
   }
 
   [SecurityCritical, DebuggerStepThrough]
   internal static KsiegowaniaProxyHandle* SetProxyHandleTarget(KsiegowaniaProxyHandle* this_, CLR_KD.CWinFormsKsiegowaniaObj.delegate_proxy_type t)
   {
-    {
-      IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
+    IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
-      GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      t_gc_handle.Target = t;
-      return this_;
-    }
+    GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
+    t_gc_handle.Target = t;
+    return this_;
   }
 
   [SecurityCritical, DebuggerStepThrough]
   internal static void FreeProxyHandle(KsiegowaniaProxyHandle* this_)
   {
-    {
-      IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
+    IntPtr gc_handle_ptr = new IntPtr(*(int*)this_);
 
-      GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
-      t_gc_handle.Free();
-      *(int*)this_ = 0;
-    }
+    GCHandle t_gc_handle = (GCHandle)gc_handle_ptr;
+    t_gc_handle.Free();
+    *(int*)this_ = 0;
   }
 
   /// <summary>
@@ -1089,12 +967,10 @@ internal unsafe partial class Module1
   [SecuritySafeCritical, DebuggerStepThrough]
   internal static KsiegowaniaProxyHandle* AllocProxyHandle(KsiegowaniaProxyHandle* this_)
   {
-    {
-      IntPtr gc_handle_ptr = (IntPtr)GCHandle.Alloc(null);
+    IntPtr gc_handle_ptr = (IntPtr)GCHandle.Alloc(null);
 
-      *(int*)this_ = (int)gc_handle_ptr;
-      return this_;
-    }
+    *(int*)this_ = (int)gc_handle_ptr;
+    return this_;
   }
 
   /// <summary>
@@ -1102,18 +978,16 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int IsYearBeyondMax(FF_DATE* this_)
   {
+    int beyondMax;
+    if (*(short*)((nint)this_ + 2) <= 9999)
     {
-      int beyondMax;
-      if (*(short*)((nint)this_ + 2) <= 9999)
-      {
-        beyondMax = 0;
-      }
-      else
-      {
-        beyondMax = 1;
-      }
-      return beyondMax;
+      beyondMax = 0;
     }
+    else
+    {
+      beyondMax = 1;
+    }
+    return beyondMax;
   }
 
   /// <summary>
@@ -1121,9 +995,7 @@ internal unsafe partial class Module1
   /// </summary>
   internal static ushort GetParamType(CParam* this_)
   {
-    {
-      return (ushort)(*(ushort*)((nint)this_ + 16) & 15);
-    }
+    return (ushort)(*(ushort*)((nint)this_ + 16) & 15);
   }
 
   /// <summary>
@@ -1131,9 +1003,7 @@ internal unsafe partial class Module1
   /// </summary>
   internal static ushort GetParamTypeFlags(CParam* this_)
   {
-    {
-      return (ushort)(*(ushort*)((nint)this_ + 16) & 7936);
-    }
+    return (ushort)(*(ushort*)((nint)this_ + 16) & 7936);
   }
 
   /// <summary>
@@ -1141,18 +1011,16 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int IsParamSpecial(CParam* this_)
   {
+    int return_value;
+    if (GetParamType(this_) != 2 && GetParamType(this_) != 4 && GetParamType(this_) != 6 && (GetParamTypeFlags(this_) & 2048) == 0)
     {
-      int return_value;
-      if (GetParamType(this_) != 2 && GetParamType(this_) != 4 && GetParamType(this_) != 6 && (GetParamTypeFlags(this_) & 2048) == 0)
-      {
-        return_value = 0;
-      }
-      else
-      {
-        return_value = 1;
-      }
-      return return_value;
+      return_value = 0;
     }
+    else
+    {
+      return_value = 1;
+    }
+    return return_value;
   }
 
   /// <summary>
@@ -1160,17 +1028,13 @@ internal unsafe partial class Module1
   /// </summary>
   internal static int GetParamExtraFlag(CParam* this_)
   {
-    {
-      return GetParamTypeFlags(this_) & 4096;
-    }
+    return GetParamTypeFlags(this_) & 4096;
   }
 
   internal static CIdAndName* ConstructIdAndName(CIdAndName* this_)
   {
-    {
-      ajgy((ATL.CStringA*)((nint)this_ + 4));
-      return this_;
-    }
+    ajgy((ATL.CStringA*)((nint)this_ + 4));
+    return this_;
   }
 
   internal static CKDFAppClassifications* ConstructClassifications(CKDFAppClassifications* this_)
@@ -1184,9 +1048,7 @@ internal unsafe partial class Module1
 
   internal static void DestroyIdAndName(CIdAndName* this_)
   {
-    {
-      ajgr((ATL.CStringA*)((nint)this_ + 4));
-    }
+    ajgr((ATL.CStringA*)((nint)this_ + 4));
   }
 
   /// <summary>
@@ -1206,14 +1068,12 @@ internal unsafe partial class Module1
   /// </summary>
   internal static void* DeleteIdAndName(CIdAndName* this_, uint flags)
   {
+    DestroyIdAndName(this_);
+    if ((flags & 1) != 0)
     {
-      DestroyIdAndName(this_);
-      if ((flags & 1) != 0)
-      {
-        delete((void*)this_, 8);
-      }
-      return this_;
+      delete((void*)this_, 8);
     }
+    return this_;
   }
 
   /// <summary>
@@ -1223,127 +1083,125 @@ internal unsafe partial class Module1
   /// </summary>
   internal static void SetIdAndNameArraySize(CIdAndNameArray* this_, int nNewSize, int nGrowBy)
   {
+    if (nNewSize < 0) AfxThrowInvalidArgException();
+    if (nGrowBy >= 0)
     {
-      if (nNewSize < 0) AfxThrowInvalidArgException();
-      if (nGrowBy >= 0)
+      *(int*)((nint)this_ + 16) = nGrowBy;
+    }
+    int nNewMax;
+    CIdAndName *pNewData;
+    // A size of zero destroys every element and frees the buffer. Both the size and the capacity
+    // end at 0, so the next call goes through the first-allocation branch.
+    if (nNewSize == 0)
+    {
+      if (*(int*)((nint)this_ + 4) != 0)
       {
-        *(int*)((nint)this_ + 16) = nGrowBy;
+        for (int i = 0; i < *(int*)((nint)this_ + 8); ++i)
+          DeleteIdAndName((CIdAndName*)(*(int*)((nint)this_ + 4) + i * 8), 0);
+        ajgs((void*)*(int*)((nint)this_ + 4));
+        *(int*)((nint)this_ + 4) = 0;
       }
-      int nNewMax;
-      CIdAndName *pNewData;
-      // A size of zero destroys every element and frees the buffer. Both the size and the capacity
-      // end at 0, so the next call goes through the first-allocation branch.
-      if (nNewSize == 0)
+      *(int*)((nint)this_ + 12) = 0;
+      *(int*)((nint)this_ + 8) = 0;
+    }
+    else
+    {
+      // On the first allocation the capacity is the larger of nNewSize and the grow step. With a
+      // step of 10 and a new size of 3, 10 slots are allocated and 3 are constructed.
+      if (*(int*)((nint)this_ + 4) == 0)
       {
-        if (*(int*)((nint)this_ + 4) != 0)
+        int nAllocCount;
+        if (nNewSize > *(int*)((nint)this_ + 16))
         {
-          for (int i = 0; i < *(int*)((nint)this_ + 8); ++i)
-            DeleteIdAndName((CIdAndName*)(*(int*)((nint)this_ + 4) + i * 8), 0);
-          ajgs((void*)*(int*)((nint)this_ + 4));
-          *(int*)((nint)this_ + 4) = 0;
-        }
-        *(int*)((nint)this_ + 12) = 0;
-        *(int*)((nint)this_ + 8) = 0;
-      }
-      else
-      {
-        // On the first allocation the capacity is the larger of nNewSize and the grow step. With a
-        // step of 10 and a new size of 3, 10 slots are allocated and 3 are constructed.
-        if (*(int*)((nint)this_ + 4) == 0)
-        {
-          int nAllocCount;
-          if (nNewSize > *(int*)((nint)this_ + 16))
-          {
-            nAllocCount = nNewSize;
-          }
-          else
-          {
-            nAllocCount = *(int*)((nint)this_ + 16);
-          }
-          uint nAllocSize = (uint)nAllocCount;
-          byte *pAllocated = (byte*)ajkh(nAllocSize * 8);
-          *(int*)((nint)this_ + 4) = (int)pAllocated;
-          // The whole buffer is zeroed before the constructors run, so slots past the size hold
-          // zero bytes and not garbage.
-          memset((void*)*(int*)((nint)this_ + 4), 0, nAllocSize * 8);
-          for (int n = 0; n < nNewSize; ++n)
-            ConstructIdAndName((CIdAndName*)@new(8, (void*)(*(int*)((nint)this_ + 4) + n * 8)));
-          *(int*)((nint)this_ + 8) = nNewSize;
-          *(int*)((nint)this_ + 12) = (int)nAllocSize;
-        }
-        else if (nNewSize <= *(int*)((nint)this_ + 12))
-        {
-          if (nNewSize > *(int*)((nint)this_ + 8))
-          {
-            memset((void*)(*(int*)((nint)this_ + 4) + *(int*)((nint)this_ + 8) * 8), 0, (uint)((nNewSize - *(int*)((nint)this_ + 8)) * 8));
-            for (int n = 0; n < nNewSize - *(int*)((nint)this_ + 8); ++n)
-              ConstructIdAndName((CIdAndName*)@new(8, (void*)(*(int*)((nint)this_ + 4) + *(int*)((nint)this_ + 8) * 8 + n * 8)));
-          }
-          else if (*(int*)((nint)this_ + 8) > nNewSize)
-          {
-            // Elements are destroyed with flag 0, which runs the destructor only. Their storage
-            // belongs to the array buffer, so each slot must not be freed on its own.
-            for (int j = 0; j < *(int*)((nint)this_ + 8) - nNewSize; ++j)
-              DeleteIdAndName((CIdAndName*)(*(int*)((nint)this_ + 4) + nNewSize * 8 + j * 8), 0);
-          }
-          *(int*)((nint)this_ + 8) = nNewSize;
+          nAllocCount = nNewSize;
         }
         else
         {
-          // When the stored step is 0, the step is size/8 clamped to the range 4..1024. A size of
-          // 16 gives 2, raised to 4. A size of 100 gives 12. A size of 10000 gives 1250, capped at
-          // 1024.
-          nGrowBy = *(int*)((nint)this_ + 16);
-          if (nGrowBy == 0)
+          nAllocCount = *(int*)((nint)this_ + 16);
+        }
+        uint nAllocSize = (uint)nAllocCount;
+        byte *pAllocated = (byte*)ajkh(nAllocSize * 8);
+        *(int*)((nint)this_ + 4) = (int)pAllocated;
+        // The whole buffer is zeroed before the constructors run, so slots past the size hold
+        // zero bytes and not garbage.
+        memset((void*)*(int*)((nint)this_ + 4), 0, nAllocSize * 8);
+        for (int n = 0; n < nNewSize; ++n)
+          ConstructIdAndName((CIdAndName*)@new(8, (void*)(*(int*)((nint)this_ + 4) + n * 8)));
+        *(int*)((nint)this_ + 8) = nNewSize;
+        *(int*)((nint)this_ + 12) = (int)nAllocSize;
+      }
+      else if (nNewSize <= *(int*)((nint)this_ + 12))
+      {
+        if (nNewSize > *(int*)((nint)this_ + 8))
+        {
+          memset((void*)(*(int*)((nint)this_ + 4) + *(int*)((nint)this_ + 8) * 8), 0, (uint)((nNewSize - *(int*)((nint)this_ + 8)) * 8));
+          for (int n = 0; n < nNewSize - *(int*)((nint)this_ + 8); ++n)
+            ConstructIdAndName((CIdAndName*)@new(8, (void*)(*(int*)((nint)this_ + 4) + *(int*)((nint)this_ + 8) * 8 + n * 8)));
+        }
+        else if (*(int*)((nint)this_ + 8) > nNewSize)
+        {
+          // Elements are destroyed with flag 0, which runs the destructor only. Their storage
+          // belongs to the array buffer, so each slot must not be freed on its own.
+          for (int j = 0; j < *(int*)((nint)this_ + 8) - nNewSize; ++j)
+            DeleteIdAndName((CIdAndName*)(*(int*)((nint)this_ + 4) + nNewSize * 8 + j * 8), 0);
+        }
+        *(int*)((nint)this_ + 8) = nNewSize;
+      }
+      else
+      {
+        // When the stored step is 0, the step is size/8 clamped to the range 4..1024. A size of
+        // 16 gives 2, raised to 4. A size of 100 gives 12. A size of 10000 gives 1250, capped at
+        // 1024.
+        nGrowBy = *(int*)((nint)this_ + 16);
+        if (nGrowBy == 0)
+        {
+          int nClampedGrowBy;
+          nGrowBy = *(int*)((nint)this_ + 8) / 8;
+          if (nGrowBy < 4)
           {
-            int nClampedGrowBy;
-            nGrowBy = *(int*)((nint)this_ + 8) / 8;
-            if (nGrowBy < 4)
-            {
-              nClampedGrowBy = 4;
-            }
-            else
-            {
-              int nCappedGrowBy;
-              if (nGrowBy > 1024)
-              {
-                nCappedGrowBy = 1024;
-              }
-              else
-              {
-                nCappedGrowBy = nGrowBy;
-              }
-              nClampedGrowBy = nCappedGrowBy;
-            }
-            nGrowBy = nClampedGrowBy;
-          }
-          // The new capacity is the larger of capacity+step and nNewSize. With capacity 20, step 4
-          // and new size 30, the capacity becomes 30.
-          if (nNewSize < *(int*)((nint)this_ + 12) + nGrowBy)
-          {
-            nNewMax = *(int*)((nint)this_ + 12) + nGrowBy;
+            nClampedGrowBy = 4;
           }
           else
           {
-            nNewMax = nNewSize;
+            int nCappedGrowBy;
+            if (nGrowBy > 1024)
+            {
+              nCappedGrowBy = 1024;
+            }
+            else
+            {
+              nCappedGrowBy = nGrowBy;
+            }
+            nClampedGrowBy = nCappedGrowBy;
           }
-          // A capacity smaller than the old one can only come from int overflow in capacity+step,
-          // so that case throws before any allocation.
-          if (nNewMax < *(int*)((nint)this_ + 12))
-            AfxThrowInvalidArgException();
-          pNewData = (CIdAndName*)ajkh((uint)(nNewMax * 8));
-          // The existing elements are moved as raw bytes into the new buffer and are not
-          // copy-constructed. Only the added tail is constructed, and the old buffer is then freed
-          // without running destructors.
-          aejm(pNewData, (uint)(nNewMax * 8), (void*)*(int*)((nint)this_ + 4), (uint)(*(int*)((nint)this_ + 8) * 8));
-          memset((void*)((nint)pNewData + *(int*)((nint)this_ + 8) * 8), 0, (uint)((nNewSize - *(int*)((nint)this_ + 8)) * 8));
-          for (int k = 0; k < nNewSize - *(int*)((nint)this_ + 8); ++k)
-            ConstructIdAndName((CIdAndName*)@new(8, (void*)((nint)pNewData + *(int*)((nint)this_ + 8) * 8 + k * 8)));
-          ajgs((void*)*(int*)((nint)this_ + 4));
-          *(int*)((nint)this_ + 4) = (int)pNewData;
-          *(int*)((nint)this_ + 8) = nNewSize;
-          *(int*)((nint)this_ + 12) = nNewMax;
+          nGrowBy = nClampedGrowBy;
         }
+        // The new capacity is the larger of capacity+step and nNewSize. With capacity 20, step 4
+        // and new size 30, the capacity becomes 30.
+        if (nNewSize < *(int*)((nint)this_ + 12) + nGrowBy)
+        {
+          nNewMax = *(int*)((nint)this_ + 12) + nGrowBy;
+        }
+        else
+        {
+          nNewMax = nNewSize;
+        }
+        // A capacity smaller than the old one can only come from int overflow in capacity+step,
+        // so that case throws before any allocation.
+        if (nNewMax < *(int*)((nint)this_ + 12))
+          AfxThrowInvalidArgException();
+        pNewData = (CIdAndName*)ajkh((uint)(nNewMax * 8));
+        // The existing elements are moved as raw bytes into the new buffer and are not
+        // copy-constructed. Only the added tail is constructed, and the old buffer is then freed
+        // without running destructors.
+        aejm(pNewData, (uint)(nNewMax * 8), (void*)*(int*)((nint)this_ + 4), (uint)(*(int*)((nint)this_ + 8) * 8));
+        memset((void*)((nint)pNewData + *(int*)((nint)this_ + 8) * 8), 0, (uint)((nNewSize - *(int*)((nint)this_ + 8)) * 8));
+        for (int k = 0; k < nNewSize - *(int*)((nint)this_ + 8); ++k)
+          ConstructIdAndName((CIdAndName*)@new(8, (void*)((nint)pNewData + *(int*)((nint)this_ + 8) * 8 + k * 8)));
+        ajgs((void*)*(int*)((nint)this_ + 4));
+        *(int*)((nint)this_ + 4) = (int)pNewData;
+        *(int*)((nint)this_ + 8) = nNewSize;
+        *(int*)((nint)this_ + 12) = nNewMax;
       }
     }
   }
