@@ -9,9 +9,9 @@ internal struct CWspomagItem
     /// Copy constructor that delegates the copy to Module1.
     /// </summary>
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe void CCtor(CWspomagItem* pThis, CWspomagItem* __that)
+    public static unsafe void CCtor(CWspomagItem* pThis, CWspomagItem* other)
     {
-        Module1.CopyWspomagItem(pThis, __that);
+        Module1.CopyWspomagItem(pThis, other);
     }
 
     [System.Runtime.CompilerServices.SpecialName]

@@ -3,8 +3,8 @@
 public struct work_statistics_t
 {
     [System.Runtime.CompilerServices.SpecialName]
-    public static unsafe void CCtor(work_statistics_t* pThis, work_statistics_t* __that)
+    public static unsafe void CCtor(work_statistics_t* pThis, work_statistics_t* other)
     {
-        Module1.CopyWorkStatistics(pThis, __that);
+        Module1.CopyWorkStatistics(pThis, other);
     }
 }

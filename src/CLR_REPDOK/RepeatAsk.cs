@@ -26,12 +26,12 @@ namespace CLR_REPDOK
         /// </summary>
         public static void RemoveAll()
         {
-            int num=askScopeList.Count;
-            while (num > 0)
+            int count = askScopeList.Count;
+            while (count > 0)
             {
-                ((IDisposable)askScopeList[num - 1]).Dispose();
-                askScopeList.RemoveAt(num - 1);
-                num--;
+                ((IDisposable)askScopeList[count - 1]).Dispose();
+                askScopeList.RemoveAt(count - 1);
+                count--;
             }
         }
     }

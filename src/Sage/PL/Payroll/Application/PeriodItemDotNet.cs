@@ -269,7 +269,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     {
         ATL.AMOBJ.CAmPeriodItem* item = Module1.ajzo(Module1.GetPeriodMgr());
         // CopyValue must not get a null item; with no period the properties read as cleared.
-        if ((item != null))
+        if (item != null)
         {
             this.CopyValue(item);
         }
@@ -277,17 +277,17 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
         {
             this.Clear();
         }
-        uint num;
-        if ((item != null))
+        uint id;
+        if (item != null)
         {
-            num = Module1.aauw(((ATL.AMOBJ.CAmSalPeriod*)(item)));
+            id = Module1.aauw((ATL.AMOBJ.CAmSalPeriod*)item);
         }
         else
         {
-            num = 0;
+            id = 0;
         }
         // Widening to long keeps the unsigned 32-bit range intact, from 0 to 4294967295.
-        return ((long)(num));
+        return id;
     }
 
     /// <summary>
@@ -296,7 +296,7 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     public unsafe virtual long LastByOrder()
     {
         ATL.AMOBJ.CAmPeriodItem* item = Module1.ajzl(Module1.GetPeriodMgr());
-        if ((item != null))
+        if (item != null)
         {
             this.CopyValue(item);
         }
@@ -304,16 +304,16 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
         {
             this.Clear();
         }
-        uint num;
-        if ((item != null))
+        uint id;
+        if (item != null)
         {
-            num = Module1.aauw(((ATL.AMOBJ.CAmSalPeriod*)(item)));
+            id = Module1.aauw((ATL.AMOBJ.CAmSalPeriod*)item);
         }
         else
         {
-            num = 0;
+            id = 0;
         }
-        return ((long)(num));
+        return id;
     }
 
     /// <summary>
@@ -324,27 +324,14 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     public virtual int Clear()
     {
         this.Id = 0;
-        string _ = this.Name;
         this.Flags = 0;
         this.Type = 0;
-        System.DateTime dateTime;
-        System.DateTime dateTime1;
-        System.DateTime dateTime2;
-        System.DateTime dateTime3;
-        System.DateTime dateTime4;
-        System.DateTime dateTime5;
-        dateTime5 = new System.DateTime();
-        this.PeriodBase = dateTime5;
-        dateTime4 = new System.DateTime();
-        this.PeriodPodDoch = dateTime4;
-        dateTime3 = new System.DateTime();
-        this.PeriodZUS = dateTime3;
-        dateTime2 = new System.DateTime();
-        this.DataBegin = dateTime2;
-        dateTime1 = new System.DateTime();
-        this.DataEnd = dateTime1;
-        dateTime = new System.DateTime();
-        this.dat_wyplaty = dateTime;
+        this.PeriodBase = new System.DateTime();
+        this.PeriodPodDoch = new System.DateTime();
+        this.PeriodZUS = new System.DateTime();
+        this.DataBegin = new System.DateTime();
+        this.DataEnd = new System.DateTime();
+        this.dat_wyplaty = new System.DateTime();
         this.IdPrev = 0;
         this.IdTpl = 0;
         this.Szablon = 0;
@@ -363,92 +350,75 @@ public class PeriodItemDotNet : Sage.PL.Payroll.Interfaces.Business.IPeriodItemU
     /// </summary>
     private unsafe void CopyValue(ATL.AMOBJ.CAmPeriodItem* value)
     {
-        this.Id = ((long)(Module1.aauw(((ATL.AMOBJ.CAmSalPeriod*)(value)))));
+        this.Id = Module1.aauw((ATL.AMOBJ.CAmSalPeriod*)value);
         // The string constructor copies the characters into a managed string, so Name no longer
         // depends on the native buffer afterwards.
-        this.Name = new string(Module1.ajgq(((ATL.ATLSQLOB.FF_STR_TYPE*)(((byte*)(value) + 16)))));
-        this.Flags = Module1.aeke(((ATL.AMOBJ.CAmPeriodFlag*)(value)));
+        this.Name = new string(Module1.ajgq((ATL.ATLSQLOB.FF_STR_TYPE*)((byte*)value + 16)));
+        this.Flags = Module1.aeke((ATL.AMOBJ.CAmPeriodFlag*)value);
         this.Type = Module1.aeki(value);
-        System.DateTime dateTime;
-        System.DateTime dateTime1;
-        System.DateTime dateTime2;
-        System.DateTime dateTime3;
-        System.DateTime dateTime4;
         // A zero result from the check leaves the date as DateTime.MinValue; otherwise the three
         // parts go to the year, month and day constructor, which throws
         // ArgumentOutOfRangeException on an impossible combination such as month 13. The same rule
         // applies to every date below.
-        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 8)))) != 0))
+        if (Module1.ajnk((ATL.Misc.FF_DATE*)((byte*)value + 8)) != 0)
         {
-            System.DateTime dateTime5 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 8)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 8)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 8)))));
-            this.PeriodBase = dateTime5;
+            this.PeriodBase = new System.DateTime(Module1.ajnj((ATL.Misc.FF_DATE*)((byte*)value + 8)), Module1.ajni((ATL.Misc.FF_DATE*)((byte*)value + 8)), Module1.ajnd((ATL.Misc.FF_DATE*)((byte*)value + 8)));
         }
         else
         {
-            dateTime4 = System.DateTime.MinValue;
-            this.PeriodBase = dateTime4;
+            this.PeriodBase = System.DateTime.MinValue;
         }
-        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 20)))) != 0))
+        if (Module1.ajnk((ATL.Misc.FF_DATE*)((byte*)value + 20)) != 0)
         {
-            dateTime4 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 20)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 20)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 20)))));
-            this.PeriodPodDoch = dateTime4;
+            this.PeriodPodDoch = new System.DateTime(Module1.ajnj((ATL.Misc.FF_DATE*)((byte*)value + 20)), Module1.ajni((ATL.Misc.FF_DATE*)((byte*)value + 20)), Module1.ajnd((ATL.Misc.FF_DATE*)((byte*)value + 20)));
         }
         else
         {
-            dateTime3 = System.DateTime.MinValue;
-            this.PeriodPodDoch = dateTime3;
+            this.PeriodPodDoch = System.DateTime.MinValue;
         }
-        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 24)))) != 0))
+        if (Module1.ajnk((ATL.Misc.FF_DATE*)((byte*)value + 24)) != 0)
         {
-            dateTime3 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 24)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 24)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 24)))));
-            this.PeriodZUS = dateTime3;
+            this.PeriodZUS = new System.DateTime(Module1.ajnj((ATL.Misc.FF_DATE*)((byte*)value + 24)), Module1.ajni((ATL.Misc.FF_DATE*)((byte*)value + 24)), Module1.ajnd((ATL.Misc.FF_DATE*)((byte*)value + 24)));
         }
         else
         {
-            dateTime2 = System.DateTime.MinValue;
-            this.PeriodZUS = dateTime2;
+            this.PeriodZUS = System.DateTime.MinValue;
         }
-        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 70)))) != 0))
+        if (Module1.ajnk((ATL.Misc.FF_DATE*)((byte*)value + 70)) != 0)
         {
-            dateTime2 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 70)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 70)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 70)))));
-            this.DataBegin = dateTime2;
+            this.DataBegin = new System.DateTime(Module1.ajnj((ATL.Misc.FF_DATE*)((byte*)value + 70)), Module1.ajni((ATL.Misc.FF_DATE*)((byte*)value + 70)), Module1.ajnd((ATL.Misc.FF_DATE*)((byte*)value + 70)));
         }
         else
         {
-            dateTime1 = System.DateTime.MinValue;
-            this.DataBegin = dateTime1;
+            this.DataBegin = System.DateTime.MinValue;
         }
-        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 74)))) != 0))
+        if (Module1.ajnk((ATL.Misc.FF_DATE*)((byte*)value + 74)) != 0)
         {
-            dateTime1 = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 74)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 74)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 74)))));
-            this.DataEnd = dateTime1;
+            this.DataEnd = new System.DateTime(Module1.ajnj((ATL.Misc.FF_DATE*)((byte*)value + 74)), Module1.ajni((ATL.Misc.FF_DATE*)((byte*)value + 74)), Module1.ajnd((ATL.Misc.FF_DATE*)((byte*)value + 74)));
         }
         else
         {
-            dateTime = System.DateTime.MinValue;
-            this.DataEnd = dateTime;
+            this.DataEnd = System.DateTime.MinValue;
         }
         // Native 32-bit fields are read as unsigned, so a stored -1 becomes 4294967295 here rather
-        // than -1; the same holds for every uint-to-long cast below.
-        this.IdPrev = ((long)((uint)(*(((int*)(((byte*)(value) + 28)))))));
-        this.IdTpl = ((long)(Module1.aekf(value)));
-        this.Szablon = ((long)(Module1.aekg(value)));
-        this.Zestaw = ((long)(Module1.aekh(value)));
-        this.ZestElem = ((long)((uint)(*(((int*)(((byte*)(value) + 54)))))));
+        // than -1; the same holds for every field below.
+        this.IdPrev = (uint)*(int*)((byte*)value + 28);
+        this.IdTpl = Module1.aekf(value);
+        this.Szablon = Module1.aekg(value);
+        this.Zestaw = Module1.aekh(value);
+        this.ZestElem = (uint)*(int*)((byte*)value + 54);
         // Index 0 of a run of 4-byte slots starting at offset 58; RapSet1 reads slot 1, at 58 + 4
         // * 1 = 62.
-        this.RapSet0 = ((long)((uint)(*(((int*)(((byte*)(value) + (58 + (4 * 0))))))))); // konstans 0
-        this.RapSet1 = ((long)((uint)(*(((int*)(((byte*)(value) + 62)))))));
-        this.IdKorygowanego = ((long)((uint)(*(((int*)(((byte*)(value) + 4)))))));
-        if ((Module1.ajnk(((ATL.Misc.FF_DATE*)(((byte*)(value) + 78)))) != 0))
+        this.RapSet0 = (uint)*(int*)((byte*)value + 58);
+        this.RapSet1 = (uint)*(int*)((byte*)value + 62);
+        this.IdKorygowanego = (uint)*(int*)((byte*)value + 4);
+        if (Module1.ajnk((ATL.Misc.FF_DATE*)((byte*)value + 78)) != 0)
         {
-            dateTime = new System.DateTime(Module1.ajnj(((ATL.Misc.FF_DATE*)(((byte*)(value) + 78)))), Module1.ajni(((ATL.Misc.FF_DATE*)(((byte*)(value) + 78)))), Module1.ajnd(((ATL.Misc.FF_DATE*)(((byte*)(value) + 78)))));
-            this.dat_wyplaty = dateTime;
+            this.dat_wyplaty = new System.DateTime(Module1.ajnj((ATL.Misc.FF_DATE*)((byte*)value + 78)), Module1.ajni((ATL.Misc.FF_DATE*)((byte*)value + 78)), Module1.ajnd((ATL.Misc.FF_DATE*)((byte*)value + 78)));
         }
         else
         {
-            dateTime = System.DateTime.MinValue;
-            this.dat_wyplaty = dateTime;
+            this.dat_wyplaty = System.DateTime.MinValue;
         }
     }
 }
