@@ -156,12 +156,10 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
 
     public virtual int GetComponentCount()
     {
-        int count;
         // The component array is taken from m_pSalarySystem shifted by 124 bytes, so
         // m_pSalarySystem must be set before this call.
         CAmComponentArr* components = (CAmComponentArr*)NativeMethods.CPrivateAmSalarySystemGetComponentArrayPtr((CPrivateAmSalarySystem*)((byte*)m_pSalarySystem + 124), 4);
-        count = NativeMethods.CAmComponentArrSize(components);
-        return count;
+        return NativeMethods.CAmComponentArrSize(components);
     }
 
     /// <summary>
@@ -170,7 +168,6 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
     /// </summary>
     public virtual long GetComponent(int nComponentNo)
     {
-        long result;
         CAmSalaryComponent* component;
         CAmComponentArr* components;
         ushort index = (ushort)(nComponentNo-1);
@@ -178,8 +175,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         component = (CAmSalaryComponent*)NativeMethods.CAmComponentArrGetComponentPtr(components, index);
         // The low byte of the second int forms bits 16-23 and the first ushort forms bits 0-15.
         // For example, 0x1234 with a low byte of 0x05 gives 0x051234.
-        result = ((*(((int*)component)+1)&0xff)<<16)|*(ushort*)component;
-        return result;
+        return ((*(((int*)component)+1)&0xff)<<16)|*(ushort*)component;
     }
 
     public virtual int GetGroupCount()
@@ -187,17 +183,15 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
             stat = (CAmSalaryStat*)m_pExtSummary;
         }
-        int count;
         CAmExtSummary* summary = (CAmExtSummary*)stat;
         // The count comes from the extended part of whichever summary is active.
-        count = NativeMethods.CSummaryGetPeriodsArray((CSummary*)NativeMethods.CAmExtSummGetExtended(summary));
-        return count;
+        return NativeMethods.CSummaryGetPeriodsArray((CSummary*)NativeMethods.CAmExtSummGetExtended(summary));
     }
 
     public virtual long GetGroup(int nGroupPeriodNo)
@@ -205,13 +199,12 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
             stat = (CAmSalaryStat*)m_pExtSummary;
         }
-        long result;
         CAmSalPeriodArray* periods;
         ushort index;
         CAmExtSummary* summary = (CAmExtSummary*)stat;
@@ -219,8 +212,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         index = (ushort)(nGroupPeriodNo - 1);
         periods = (CAmSalPeriodArray*)NativeMethods.CAmExtSummGetExtended(summary);
         // Only the first int of the element is returned, sign-extended to long.
-        result = *(int*)NativeMethods.CWagArraysAccessorGetPeriodsArrayElemAt((CSummary*)periods, (uint)index);
-        return result;
+        return *(int*)NativeMethods.CWagArraysAccessorGetPeriodsArrayElemAt((CSummary*)periods, (uint)index);
     }
 
     /// <summary>
@@ -233,7 +225,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
@@ -272,7 +264,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
@@ -295,7 +287,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
@@ -320,7 +312,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
@@ -356,7 +348,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
@@ -389,7 +381,7 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
@@ -422,16 +414,14 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
             stat = (CAmSalaryStat*)m_pExtSummary;
         }
-        int size;
         CAmExtSummary* summary = (CAmExtSummary*)stat;
-        size = NativeMethods.CAmDiffArrSize(NativeMethods.CAmExtSummGetDiffArrayPtr(summary));
-        return size;
+        return NativeMethods.CAmDiffArrSize(NativeMethods.CAmExtSummGetDiffArrayPtr(summary));
     }
 
     public virtual int GetDiffCompIndex(int nComponentNo)
@@ -439,19 +429,17 @@ public unsafe partial class SummaryDotNet : ISummaryUnsafe
         CAmSalaryStat* stat;
         if (m_pStatSummary != null)
         {
-            stat = (CAmSalaryStat*)m_pStatSummary;
+            stat = m_pStatSummary;
         }
         else
         {
             stat = (CAmSalaryStat*)m_pExtSummary;
         }
-        int compIndex;
         ushort index;
         CAmExtSummary* summary = (CAmExtSummary*)stat;
         index = (ushort)(nComponentNo-1);
         // The index is zero-based after narrowing, and the diff array's flag value is returned
         // widened to int.
-        compIndex = (int)NativeMethods.CAmComponentArrGetWPAmRozFlag(NativeMethods.CAmExtSummGetDiffArrayPtr(summary), (int)index);
-        return compIndex;
+        return (int)NativeMethods.CAmComponentArrGetWPAmRozFlag(NativeMethods.CAmExtSummGetDiffArrayPtr(summary), (int)index);
     }
 }

@@ -143,10 +143,8 @@ public unsafe partial class WorkMgrDotNet : IWorkMgrUnsafe, IDisposable
 
     public virtual int GetWorkCount()
     {
-        int count;
         // m_Array must be set, because its size is read directly from the native pointer array.
-        count = NativeMethods.CPtrArrayGetSize((CPtrArray*)m_Array);
-        return count;
+        return NativeMethods.CPtrArrayGetSize((CPtrArray*)m_Array);
     }
 
     /// <summary>

@@ -19,18 +19,13 @@ public unsafe partial class ZestawMgrDotNet : IZestawMgrUnsafe, IDisposable
     /// </summary>
     public virtual int Load(long idZestawu)
     {
-        int result;
-        uint zestawId = (uint)idZestawu;
-        NativeMethods.CZestawyManagerLoad(zestawId, m_ZestawArray);
-        result = 1;
-        return result;
+        NativeMethods.CZestawyManagerLoad((uint)idZestawu, m_ZestawArray);
+        return 1;
     }
 
     public virtual int Count()
     {
-        int count;
-        count = NativeMethods.CPtrArrayGetSize((CPtrArray*)m_ZestawArray);
-        return count;
+        return NativeMethods.CPtrArrayGetSize((CPtrArray*)m_ZestawArray);
     }
 
     /// <summary>
@@ -40,22 +35,21 @@ public unsafe partial class ZestawMgrDotNet : IZestawMgrUnsafe, IDisposable
     public virtual int GetAt(out IInfoElementZestawu ElementZestawu, int iIndex)
     {
         CElementZestawu* element;
-        int index = iIndex;
         int result;
-        if (index>0&&index<=NativeMethods.CPtrArrayGetSize((CPtrArray*)m_ZestawArray))
+        if (iIndex>0&&iIndex<=NativeMethods.CPtrArrayGetSize((CPtrArray*)m_ZestawArray))
         {
-            element = *(CElementZestawu**)NativeMethods.CZestawArrayGetAt((CZestawArrayBase*)m_ZestawArray, index-1);
+            element = *(CElementZestawu**)NativeMethods.CZestawArrayGetAt((CZestawArrayBase*)m_ZestawArray, iIndex-1);
             ResolverOverride[] overrides = new ResolverOverride[0];
             // The element is resolved from the container and then filled from fixed byte offsets
             // of the native element. The 32-bit fields are zero-extended through uint, so
             // 0xFFFFFFFF becomes 4294967295, not -1.
             ElementZestawu = (IInfoElementZestawu)container.Resolve(typeof(IInfoElementZestawu), null, overrides);
-            ((IInfoElementZestawuUnsafe)ElementZestawu).IdZestawu = (long)(uint)(*(int*)((byte*)element+10));
-            ((IInfoElementZestawuUnsafe)ElementZestawu).IdElementu = (long)(uint)(*(int*)((byte*)element+14));
-            ((IInfoElementZestawuUnsafe)ElementZestawu).IdAtrybutu = (long)(uint)(*(int*)((byte*)element+18));
-            ((IInfoElementZestawuUnsafe)ElementZestawu).Numer = (int)(*(ushort*)((byte*)element+22));
-            ((IInfoElementZestawuUnsafe)ElementZestawu).Typ = (int)(*(ushort*)((byte*)element+24));
-            ((IInfoElementZestawuUnsafe)ElementZestawu).Flagi = (long)(uint)(*(int*)((byte*)element+26));
+            ((IInfoElementZestawuUnsafe)ElementZestawu).IdZestawu = (uint)*(int*)((byte*)element+10);
+            ((IInfoElementZestawuUnsafe)ElementZestawu).IdElementu = (uint)*(int*)((byte*)element+14);
+            ((IInfoElementZestawuUnsafe)ElementZestawu).IdAtrybutu = (uint)*(int*)((byte*)element+18);
+            ((IInfoElementZestawuUnsafe)ElementZestawu).Numer = *(ushort*)((byte*)element+22);
+            ((IInfoElementZestawuUnsafe)ElementZestawu).Typ = *(ushort*)((byte*)element+24);
+            ((IInfoElementZestawuUnsafe)ElementZestawu).Flagi = (uint)*(int*)((byte*)element+26);
             result = 1;
         }
         else

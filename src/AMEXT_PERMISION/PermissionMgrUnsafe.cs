@@ -57,7 +57,7 @@ namespace AMEXT_PERMISION
         {
             // The cast keeps only the low 32 bits, so 0x100000005 is checked as right 5. Any
             // nonzero reply from ajrp means the right is held.
-            return (Module1.ajrp((uint)prawo) != 0) ? true : false;
+            return Module1.ajrp((uint)prawo) != 0;
         }
 
     }

@@ -63,10 +63,7 @@ namespace AMEXT_TEMPLMGR
             {
                 // Any nonzero answer counts as access. The 107 and the trailing 0 are fixed; only
                 // the template id varies.
-                result =
-                    ((prawaDoDanychMgr->m_spr(107, idTemplate, 0) != 0) ?
-                        1 :
-                        0) != 0;
+                result = prawaDoDanychMgr->m_spr(107, idTemplate, 0) != 0;
             }
             else
             {
