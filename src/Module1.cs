@@ -610,31 +610,15 @@ internal partial class Module1 {
 
 
   internal unsafe static void aepu(CPersonalFilesDocumentsEmplWpfTblView* this_, uint nChar, uint nRepCnt, uint nFlags) {
-    int altDown;
-    // A negative key state means the key is held down. Key 18 is Alt and key 17 is Ctrl, both
-    // sampled at the moment of the keystroke.
-    if (GetKeyState(18) < 0) {
-      altDown = 1;
-    }
-    else {
-      altDown = 0;
-    }
-    System.Windows.Forms.Keys key;
-    bool bCtrlPressed;
-    bool bAltPressed = altDown != 0;
-    int ctrlDown;
-    if (GetKeyState(17) < 0) {
-      ctrlDown = 1;
-    }
-    else {
-      ctrlDown = 0;
-    }
-    bCtrlPressed = ctrlDown != 0;
-    key = ((System.Windows.Forms.Keys)nChar);
+    // A negative key state means the key is held down. Alt and Ctrl are both sampled at the
+    // moment of the keystroke.
+    bool bAltPressed = GetKeyState((int)System.Windows.Forms.Keys.Menu) < 0;
+    bool bCtrlPressed = GetKeyState((int)System.Windows.Forms.Keys.ControlKey) < 0;
+    System.Windows.Forms.Keys key = (System.Windows.Forms.Keys)nChar;
     if (aepx(((DocumentsListHandle*)((nint)this_ + 176))) != null) {
-      // Character 9 (Tab) is routed to ManageTab, while every other key goes to ManageKeyDown with
-      // the modifier flags.
-      if (nChar == 9) {
+      // Tab is routed to ManageTab, while every other key goes to ManageKeyDown with the modifier
+      // flags.
+      if (key == System.Windows.Forms.Keys.Tab) {
         aepw(((DocumentsListHandle*)((nint)this_ + 176))).ManageTab();
       }
       else {
