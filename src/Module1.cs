@@ -11,7 +11,7 @@ using Sage.PL.Payroll.PersonalFilesDocuments.UI;
 
 internal partial class Module1 {
 
-  internal unsafe static std.bjg* aeiv(std.bjg* result, std.piecewise_construct_t __formal, std.bju* __args1_tuple, std.og* __args2_tuple) {
+  internal unsafe static std.pair_CStringA* aeiv(std.pair_CStringA* result, std.piecewise_construct_t __formal, std.tuple_CStringA* __args1_tuple, std.tuple_empty* __args2_tuple) {
     std.bjc __tmp = default(std.bjc);
     std.bjd __indices1 = default(std.bjd);
     aeiz(result, __args1_tuple, __args2_tuple, __indices1, __tmp);
@@ -20,10 +20,10 @@ internal partial class Module1 {
 
 
 
-  internal unsafe static void aeiw(std.bjk* allocator, std.bjg* _Ptr, std.bjg* __position) {
+  internal unsafe static void aeiw(std.allocator_pair_CStringA* allocator, std.pair_CStringA* _Ptr, std.pair_CStringA* __position) {
     // This constructs in place at _Ptr, using an 8-byte placement new; the allocator argument is
     // not used.
-    aeix((std.bjg*)@new(8u, (void*)_Ptr), aeif(__position));
+    aeix((std.pair_CStringA*)@new(8u, (void*)_Ptr), aeif(__position));
   }
 
 
@@ -37,12 +37,12 @@ internal partial class Module1 {
   }
 
 
-  internal unsafe static std.bju* aejc(std.bju* __arg) {
+  internal unsafe static std.tuple_CStringA* aejc(std.tuple_CStringA* __arg) {
     return __arg;
   }
 
 
-  internal unsafe static ATL.CStringA* aejd(std.bju* __t) {
+  internal unsafe static ATL.CStringA* aejd(std.tuple_CStringA* __t) {
     return aeje((ATL.CStringA*)(*(int*)__t));
   }
 
@@ -51,7 +51,7 @@ internal partial class Module1 {
     return __arg;
   }
 
-  internal unsafe static std.og* zwx(std.og* __x) {
+  internal unsafe static std.tuple_empty* zwx(std.tuple_empty* __x) {
     return __x;
   }
 

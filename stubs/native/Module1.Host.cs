@@ -537,18 +537,18 @@ internal unsafe partial class Module1
 
     // STL helpers of the currency and string vectors
 
-    internal static std.bjg* aeif(std.bjg* pair)
+    internal static std.pair_CStringA* aeif(std.pair_CStringA* pair)
     {
         return pair;
     }
 
-    internal static void aeix(std.bjg* pair, std.bjg* source)
+    internal static void aeix(std.pair_CStringA* pair, std.pair_CStringA* source)
     {
         ajgy((ATL.CStringA*)pair, (ATL.CStringA*)source);
         *(int*)((byte*)pair + 4) = *(int*)((byte*)source + 4);
     }
 
-    internal static void aeiz(std.bjg* pair, std.bju* first, std.og* second, std.bjd indices, std.bjc tmp)
+    internal static void aeiz(std.pair_CStringA* pair, std.tuple_CStringA* first, std.tuple_empty* second, std.bjd indices, std.bjc tmp)
     {
         ajgy((ATL.CStringA*)pair, aejd(first));
         *(int*)((byte*)pair + 4) = 0;

@@ -190,10 +190,10 @@ namespace std
     public struct _Zero_then_variadic_args_t { }
     public struct bjc { }
     public struct bjd { }
-    public struct bjg { }
-    public struct bjk { }
+    public struct pair_CStringA { }
+    public struct allocator_pair_CStringA { }
     public struct bjt { }
-    public struct bju { }
+    public struct tuple_CStringA { }
     public struct vector_SWaluta { }
     public struct vector_CStringA { }
     public struct _Vector_alloc_CStringA { }
@@ -211,7 +211,7 @@ namespace std
     public struct _String_alloc_char { }
     public struct _String_val_char { }
     public struct allocator_char { }
-    public struct og { }
+    public struct tuple_empty { }
     public struct piecewise_construct_t { }
     public struct random_access_iterator_tag { }
 }
