@@ -709,12 +709,12 @@ internal unsafe partial class Module1
     return _Val;
   }
 
-  internal static std.basic_string_char* ForwardEdValue(std.basic_string_char* _Val)
+  internal static std.basic_string_char* ForwardBasicStringValue(std.basic_string_char* _Val)
   {
     return _Val;
   }
 
-  internal static std.basic_string_char* ForwardEdArg(std.basic_string_char* _Arg)
+  internal static std.basic_string_char* ForwardBasicStringArg(std.basic_string_char* _Arg)
   {
     return _Arg;
   }
